@@ -24,7 +24,7 @@ namespace VellaTro.ControlClass
         /// with another space.
         /// </summary>
         private string _TIMEFORMATORA = " HH24:MI:SS";
-        private string _TIMEFORMATSQL = " hh:mm:ss";
+        private string _TIMEFORMATSQL = " HH:mm:ss";
 
         public SqlHelperClass()
         {

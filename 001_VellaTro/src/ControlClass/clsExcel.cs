@@ -21,6 +21,18 @@ namespace VellaTro.ControlClass
         {
         }
 
+        /// <summary>
+        /// Releases an Excel object only when it is a COM object; without Excel the objects are
+        /// plain .NET ones, which System.Runtime.InteropServices.Marshal refuses.
+        /// </summary>
+        private static class Marshal
+        {
+            public static int ReleaseComObject(object o)
+            {
+                return System.Runtime.InteropServices.Marshal.IsComObject(o) ? System.Runtime.InteropServices.Marshal.ReleaseComObject(o) : 0;
+            }
+        }
+
 
         public class ExcelConnection
         {
@@ -31,7 +43,9 @@ namespace VellaTro.ControlClass
             /// </summary>
             string excelObject = "Provider=Microsoft.{0}.OLEDB.{1};Data Source={2};Extended Properties=\"Excel {3};{4};IMEX=1\"";
             private string _ConnectionString;
-            private OleDbConnection objConn = new OleDbConnection();
+            // Made on first use, so a connection entry can exist where no OLE DB provider does.
+            private OleDbConnection _objConn;
+            private OleDbConnection objConn { get { return _objConn ?? (_objConn = new OleDbConnection()); } set { _objConn = value; } }
            
             private int ConnectionID { set; get; }
            

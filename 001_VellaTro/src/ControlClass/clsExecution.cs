@@ -1,6 +1,3 @@
-using VellaTro.Helper;
-using VellaTro.Helper.Generator;
-using SelbeBex.ControlClass;
 using Oracle.ManagedDataAccess.Client;
 using System;
 using System.Collections.Generic;
@@ -86,7 +83,7 @@ namespace VellaTro.ControlClass
 
         /// <summary>
         /// This method returns the result schema only, for SQL Server or Oracle. Any connection
-        /// type other than SQLSERVER takes the Oracle path.
+        /// type other than SQL takes the Oracle path.
         /// </summary>
         public static DataSet getTableSchema(clsGlobal.eDBConnectionType ConnectionType, string myConnection, string SelectCmdString)
         {
@@ -96,7 +93,7 @@ namespace VellaTro.ControlClass
             {
                 myDataSet = new DataSet();
               
-                if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SqlDataAdapter myDataAdapter = new SqlDataAdapter(SelectCmdString, myConnection);              
 
@@ -164,7 +161,7 @@ namespace VellaTro.ControlClass
             {
                 myDataTable = new DataTable();
 
-                if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SqlCommand myCommand = new SqlCommand(SelectCmdString)
                     {
@@ -225,7 +222,7 @@ namespace VellaTro.ControlClass
             {
                 myDataSet = new DataSet();
 
-                if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SqlDataAdapter myDataAdapter = new SqlDataAdapter(SelectCmdString, myConnection);
 
@@ -268,7 +265,7 @@ namespace VellaTro.ControlClass
             {
                 myDataTable = new DataTable();
 
-                if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SqlDataAdapter myDataAdapter = new SqlDataAdapter(SelectCmdString, myConnection);
 
@@ -363,7 +360,7 @@ namespace VellaTro.ControlClass
             {
                 myDataTable = new DataTable();
                 
-                if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SqlConnection myConnection1 = new SqlConnection(myConnection);
 
@@ -511,7 +508,7 @@ namespace VellaTro.ControlClass
         {
             DataSet ds = new DataSet();
 
-            if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+            if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
             {
                 SqlParameter parameter;
 
@@ -807,7 +804,7 @@ namespace VellaTro.ControlClass
             DataSet myDataSet = new DataSet();
             try
             {
-                if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SqlDataAdapter myDataAdapter = new SqlDataAdapter(SelectCmdString, myConnection);
 

@@ -89,7 +89,8 @@ namespace VellaTro.ControlClass
         {
             TABLE,
             QUERY,
-            EXCELDATA
+            EXCELDATA,
+            INSERT
         }
 
         public static string DefaultPassword = "0000000000";

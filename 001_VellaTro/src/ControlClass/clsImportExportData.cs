@@ -689,7 +689,7 @@ namespace VellaTro.ControlClass
                     // Only a database destination gets command building, dependency handling,
                     // drops, creates and deletes. Excel and XML destinations run just Validate,
                     // TransferData and FinaliseDataTransfer.
-                    if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.DB)
+                    if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.Database)
                     {
                         _DataFlowTaskList.Add(eDataFlowTask.SetSQLCommands);
                         _DataFlowTaskList.Add(eDataFlowTask.Validate);
@@ -1015,7 +1015,7 @@ namespace VellaTro.ControlClass
             {
                 MappedTableQuery tableQuery = new MappedTableQuery();
 
-                if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.DB)
+                if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.Database)
                 {
                     // _DropQuery is set only for tables marked to drop and recreate. DropTable
                     // executes only those entries.
@@ -1346,7 +1346,7 @@ namespace VellaTro.ControlClass
 
                     // Excel and XML destinations need no open connection here. Their writers are
                     // set up in SetDestinationConnection.
-                    if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.DB)
+                    if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.Database)
                     {
                         if (_ImportExportObjects._DestinationConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                         {
@@ -2567,7 +2567,7 @@ namespace VellaTro.ControlClass
                                 {
                                     _DataReader = _SourceDbConnection._EXCELOLEDB._OleDbDataReader;
                                 }
-                                else if (_ImportExportObjects._SourceConnection._ExportType == clsGlobal.eExportType.DB)
+                                else if (_ImportExportObjects._SourceConnection._ExportType == clsGlobal.eExportType.Database)
                                 {
                                     if (_ImportExportObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                                     {
@@ -2926,7 +2926,7 @@ namespace VellaTro.ControlClass
                             catch { }
                         }
                     }
-                    if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.DB)
+                    if (_ImportExportObjects._DestinationConnection._ExportType == clsGlobal.eExportType.Database)
                     {
                         try 
                         {

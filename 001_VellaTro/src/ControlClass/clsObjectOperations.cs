@@ -1,8 +1,7 @@
 using System;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Common;
-using System.Windows.Forms;
 using System.Collections.Specialized;
 
 

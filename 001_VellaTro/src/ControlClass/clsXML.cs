@@ -169,7 +169,7 @@ namespace VellaTro.ControlClass
                     {
                         xmlElement.Add(new XElement(clsGeneral.ToObjectNameNoSchema(xTableInfo._SourceTableName)));
                     }
-
+                    xmlElement[0].Add(xmlElement[1]);
                 }
 
                 // The innermost element is the template for one row, and its parent receives every
