@@ -1,7 +1,9 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using SoftwareProtection;
+using VellaTro.ControlClass;
 
 namespace VellaTro
 {
@@ -44,7 +46,61 @@ namespace VellaTro
             if (licenseInfo.LicenseType == LicenseType.Expired || licenseInfo.LicenseType == LicenseType.UnKnown)
                 return;
 
+            InitialiseProgramState(licenseInfo, ApplicationDataPath);
             Application.Run(new frmMain { Text = "VellaTro Back End - " + licenseInfo.LicenseType + " Edition" });
+        }
+
+        /// <summary>
+        /// Assigns clsGlobal's program state: the licence, the program's files in the given folder,
+        /// the configuration, the saved connections and the login dialog.
+        /// </summary>
+        internal static void InitialiseProgramState(LicenseInfo licenseInfo, string folder)
+        {
+            clsGlobal.LicenseInfo = licenseInfo;
+            clsGlobal.ApplicationDataPath = folder;
+            clsGlobal.SQL_FileName = Path.Combine(folder, "SQLConnections.xml");
+            clsGlobal.ORACLE_FileName = Path.Combine(folder, "ORACLEConnections.xml");
+            clsGlobal.EXCEL_FileName = Path.Combine(folder, "EXCELConnections.xml");
+            clsGlobal.MappedDataTypeFileName = Path.Combine(folder, "MappedDataTypes.xml");
+            if (!File.Exists(clsGlobal.MappedDataTypeFileName))
+                clsTypeConverter.SaveDefaultDataTypeMapping(clsGlobal.MappedDataTypeFileName);
+
+            clsGlobal.Configuration = new SystemConfiguration();
+            if (!clsGlobal.Configuration.IsConfigurationCreated())
+                clsGlobal.Configuration.CreateConfiguration();
+            clsGlobal.Configuration.ReadConfiguration();
+
+            clsGlobal._clsConnectionInitializer = new clsConnectionInitializer();
+            foreach (DataRow row in ReadConnectionFile(clsGlobal.SQLConnectionsDataSet, clsGlobal.SQL_FileName))
+            {
+                clsConnections.SQLDBConnections connection = new clsConnections.SQLDBConnections();
+                connection.ReadSQLConnections(row);
+                clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST.Add(connection);
+            }
+            foreach (DataRow row in ReadConnectionFile(clsGlobal.ORACLEConnectionsDataSet, clsGlobal.ORACLE_FileName))
+            {
+                clsConnections.ORACLEDBConnection connection = new clsConnections.ORACLEDBConnection();
+                connection.ReadORACLEConnections(row);
+                clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST.Add(connection);
+            }
+            foreach (DataRow row in ReadConnectionFile(clsGlobal.EXCELConnectionsDataSet, clsGlobal.EXCEL_FileName))
+            {
+                clsExcel.ExcelConnection connection = new clsExcel.ExcelConnection();
+                connection.ReadExcelConnections(row);
+                clsGlobal._clsConnectionInitializer.EXCEL_CONNECTIONSLIST.Add(connection);
+            }
+            clsGlobal.ConnectionLoginForm = new frmConnection();
+        }
+
+        /// <summary>
+        /// Reads a saved-connection file into its (shared) DataSet and returns the rows.
+        /// </summary>
+        private static DataRowCollection ReadConnectionFile(DataSet connections, string fileName)
+        {
+            connections.Reset();
+            if (File.Exists(fileName))
+                connections.ReadXml(fileName);
+            return connections.Tables.Count > 0 ? connections.Tables[0].Rows : new DataTable().Rows;
         }
 
         /// <summary>
