@@ -34,7 +34,7 @@ namespace VellaTro
                 List<String> SourcePrimaryKeyColumns = new List<string>(), TargetPrimaryKeyColumns = new List<string>();
                 clsCompareDatabase.ObjectStructure __ObjectStructure;
 
-                if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLServer)
+                if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SourceSQLQuery = clsScript.SQLScript.Table_Scripts.GetTableColumnsDetails(_CompareObj.SourceObjects, String.Empty);
                 }
@@ -49,7 +49,7 @@ namespace VellaTro
                 // later pair, so duplicates are removed from both tables before pairing.
                 RemoveDuplicateRowsInTables(ref SourceTableData, _CompareDatabaseObjects._SourceConnection._ConnectionType);
 
-                if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLServer)
+                if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     SourceSQLQuery = clsScript.SQLScript.Table_Scripts.GetTableColumnsDetails(_CompareObj.TargetObjects, String.Empty);
                 }
@@ -72,7 +72,7 @@ namespace VellaTro
 
                 // These names follow the source engine. In the same-engine branch they are used
                 // for both tables; in the cross-engine branch the target gets its own names.
-                if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLServer)
+                if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     ColumnID = "ORDINAL_POSITION";
                     ColumnName = "COLUMN_NAME";
@@ -241,7 +241,7 @@ namespace VellaTro
                         // IS_IDENTITY. It is reached only when no earlier check reported the
                         // column, so an identity difference never adds a second entry for the same
                         // column.
-                        if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLServer &&
+                        if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL &&
                             SourceTableData.Rows[index]["IS_IDENTITY"].ToBoolean() != TargetTableData.Rows[index]["IS_IDENTITY"].ToBoolean())
                         {
                             __ObjectStructure.StructureDiffInSource.Add(String.Format("{0} {1}",
@@ -333,7 +333,7 @@ namespace VellaTro
                            _DefaultColumn, _IsNullable, _DataType, _LengthColumn,
                            _Precision, _Scale;
 
-                    if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLServer)
+                    if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                     {
                         _ColumnID = "ORDINAL_POSITION";
                         _ColumnName = "COLUMN_NAME";

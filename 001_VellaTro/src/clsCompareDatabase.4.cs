@@ -99,7 +99,7 @@ namespace VellaTro
 				string ScriptSqlCommand;
 				// Each side's parameter query is chosen by that side's own engine, so a SQL Server
 				// source can be compared with an Oracle target.
-				if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+				if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
 				{
 					ScriptSqlCommand = clsScript.SQLScript.procedure.GetProcedureParemeters(_CompareObj.SourceObjects);
 				}
@@ -109,7 +109,7 @@ namespace VellaTro
 				}
 				DataTable sourceStructure = clsExecution.getTableData(_CompareDatabaseObjects._SourceConnection._ConnectionType, _CompareDatabaseObjects._SourceConnection._ConnectionString, ScriptSqlCommand, false);
 
-				if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+				if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
 				{
 					ScriptSqlCommand = clsScript.SQLScript.procedure.GetProcedureParemeters(_CompareObj.TargetObjects);
 				}
@@ -124,7 +124,7 @@ namespace VellaTro
 				// then equal.
 				string Dtype, MaxLength = "", Precision = "", Scale = "", sDefaultValue = "", pName = "", isOutput = "", sequence = "";
 
-				if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+				if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
 				{
 					pName = "PARAMETER NAME";
 					MaxLength = "MAX LENGTH";
@@ -296,7 +296,7 @@ namespace VellaTro
 
 					// The target's column names follow the target engine, because the two sides
 					// use different result layouts here.
-					if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+					if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
 					{
 						pName2 = "PARAMETER NAME";
 						sDefaultValue2 = "HAS DEFAULT VALUE";
@@ -327,6 +327,7 @@ namespace VellaTro
 					objStructDiff.TargetObjectName = clsGeneral.ToObjectNameNoSchema(_CompareObj.TargetObjects);
 					objStructDiff.StructureDiffInSource = new List<string>();
 					objStructDiff.StructureDiffInTarget = new List<string>();
+					objStructDiff.StructureDiffComments = new List<string>();
 
 					for (int j = 0; j < DataRowCount; j++)
 					{
@@ -416,7 +417,7 @@ namespace VellaTro
 				string value;
 				string MaxLength, Precision, Scale, sDefaultValue, pName, Dtype, isOutput;
 
-				if (_ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+				if (_ConnectionType == clsGlobal.eDBConnectionType.SQL)
 				{
 					pName = "PARAMETER NAME";
 					MaxLength = "MAX LENGTH";
@@ -450,7 +451,7 @@ namespace VellaTro
 					{
 						// A size suffix is added only for SQL Server and only for a positive
 						// length, so a zero or missing length shows the bare type.
-						if (_ConnectionType == clsGlobal.eDBConnectionType.MSSQL && clsGeneral.ToInteger(row[MaxLength]) > 0)
+						if (_ConnectionType == clsGlobal.eDBConnectionType.SQL && clsGeneral.ToInteger(row[MaxLength]) > 0)
 						{
 							value += string.Format("({0})", row[MaxLength]);
 						}
@@ -460,7 +461,7 @@ namespace VellaTro
 					 clsGeneral.ToStringNew(row[Dtype]).ToUpper().Contains("DOUBLE") ||
 					 clsGeneral.ToStringNew(row[Dtype]).ToUpper().Contains("NUMERIC"))
 					{
-						if (_ConnectionType == clsGlobal.eDBConnectionType.MSSQL && clsGeneral.ToInteger(row[Precision]) > 0)
+						if (_ConnectionType == clsGlobal.eDBConnectionType.SQL && clsGeneral.ToInteger(row[Precision]) > 0)
 						{
 							// A numeric type with precision 10 and scale 2 becomes "decimal(10,
 							// 2)". The scale is written as an integer even when the column is
@@ -480,7 +481,7 @@ namespace VellaTro
 				 clsGeneral.ToStringNew(row[Dtype]).ToUpper().Equals("DATETIME2") ||
 				 clsGeneral.ToStringNew(row[Dtype]).ToUpper().Equals("RAW"))
 				{
-					if (_ConnectionType == clsGlobal.eDBConnectionType.MSSQL && clsGeneral.ToInteger(row[MaxLength]) > 0)
+					if (_ConnectionType == clsGlobal.eDBConnectionType.SQL && clsGeneral.ToInteger(row[MaxLength]) > 0)
 					{
 						value += string.Format("({0})", row[MaxLength]);
 					}
@@ -490,7 +491,7 @@ namespace VellaTro
 				 clsGeneral.ToStringNew(row[Dtype]).ToUpper().Contains("DOUBLE") ||
 				 clsGeneral.ToStringNew(row[Dtype]).ToUpper().Contains("NUMERIC"))
 				{
-					if (_ConnectionType == clsGlobal.eDBConnectionType.MSSQL && clsGeneral.ToInteger(row[Precision]) > 0)
+					if (_ConnectionType == clsGlobal.eDBConnectionType.SQL && clsGeneral.ToInteger(row[Precision]) > 0)
 					{
 						value += string.Format("({0}, {1})", row[Precision], clsGeneral.ToInteger(row[Scale]));
 					}

@@ -102,7 +102,7 @@ namespace VellaTro {
                 List<string> sourceSourceColumnList = new List<string>();
                 List<string> sourceReferenceColumnList = new List<string>();
 
-                if (_SourceConnectionType == clsGlobal.eDBConnectionType.SQLSERVER) {
+                if (_SourceConnectionType == clsGlobal.eDBConnectionType.SQL) {
                     string[] _KeyInfo = clsGeneral.ToStringNew(_SourceKeyTable.Rows[0]["CONSTRAINT_KEYS"]).Split(':');
 
                     SourceTable = clsGeneral.ToStringNew(_SourceKeyTable.Rows[0]["TABLE_NAME"]);
@@ -129,7 +129,7 @@ namespace VellaTro {
                     }
                 }
 
-                if (_TargetConnectionType == clsGlobal.eDBConnectionType.SQLSERVER) {
+                if (_TargetConnectionType == clsGlobal.eDBConnectionType.SQL) {
                     string[] _KeyInfo = clsGeneral.ToStringNew(_TargetKeyTable.Rows[0]["CONSTRAINT_KEYS"]).Split(':');
 
                     TargetFKTableName = clsGeneral.ToStringNew(_TargetKeyTable.Rows[0]["TABLE_NAME"]);
@@ -246,7 +246,7 @@ namespace VellaTro {
 
                 string _ContraintSQLScript;
 
-                if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER) {
+                if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL) {
                     _ContraintSQLScript = clsScript.SQLScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.SourceObjects);
                 } else {
                     _ContraintSQLScript = clsScript.ORACLEScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.SourceObjects);
@@ -254,7 +254,7 @@ namespace VellaTro {
 
                 DataTable _SourceConstraints = clsExecution.getTableData(_CompareDatabaseObjects._SourceConnection._ConnectionType, _CompareDatabaseObjects._SourceConnection._ConnectionString, _ContraintSQLScript, false);
 
-                if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER) {
+                if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL) {
                     // The target query is also built from the source object name.
                     _ContraintSQLScript = clsScript.SQLScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.SourceObjects);
                 } else {
@@ -311,14 +311,14 @@ namespace VellaTro {
                             // This builds the name for the target lookup. It is qualified with the
                             // schema only for SQL Server, and only when TABLE_SCHEMA is not empty.
                             string sourceTableName = clsGeneral.ToStringNew(_TargetConstraints.Rows[0]["TABLE_NAME"]);
-                            if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER && !clsGeneral.IsEmpty(clsGeneral.ToStringNew(_TargetConstraints.Rows[0]["TABLE_SCHEMA"]))) {
+                            if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL && !clsGeneral.IsEmpty(clsGeneral.ToStringNew(_TargetConstraints.Rows[0]["TABLE_SCHEMA"]))) {
                                 sourceTableName = string.Format("{0}.{1}", _TargetConstraints.Rows[0]["TABLE_SCHEMA"], _TargetConstraints.Rows[0]["TABLE_NAME"]);
                             }
 
                             // This builds the name for the source lookup, under the same schema
                             // rule.
                             string targetTableName = clsGeneral.ToStringNew(_SourceConstraints.Rows[0]["TABLE_NAME"]);
-                            if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER && !clsGeneral.IsEmpty(clsGeneral.ToStringNew(_SourceConstraints.Rows[0]["TABLE_SCHEMA"]))) {
+                            if (_CompareDatabaseObjects._SourceConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL && !clsGeneral.IsEmpty(clsGeneral.ToStringNew(_SourceConstraints.Rows[0]["TABLE_SCHEMA"]))) {
                                 targetTableName = string.Format("{0}.{1}", _SourceConstraints.Rows[0]["TABLE_SCHEMA"], _SourceConstraints.Rows[0]["TABLE_NAME"]);
                             }
 

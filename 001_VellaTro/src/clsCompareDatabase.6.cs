@@ -1,8 +1,6 @@
 using System;
 using VellaTro.ControlClass;
 using System.Collections.Generic;
-using VellaTro.ControlClass.Trace;
-using VellaTro.ControlClass.DatabaseCreation;
 using System.Linq;
 using System.Data;
 using Oracle.ManagedDataAccess.Client;
@@ -16,7 +14,6 @@ namespace VellaTro
     {
         public partial class CompareDatabaseProcess
         {
-           CompareDatabaseObjects _CompareDatabaseObjects;
             #region Common Methods
 
             /// <summary>

@@ -214,11 +214,11 @@ namespace VellaTro
                                     // though no rows go into them. The common header uses the
                                     // source query, as common rows are always taken from the
                                     // source side.
-                                    ResultData2File._ExportData2File_Common.WriteDataHeaderToFile(getTableDataSchema(SourceDataQuery, true).Columns);
+                                    ResultData2File._ExportData2File_Common.WriteDataHeaderToFile(getTableDataSchema(SourceTableName, true).Columns);
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords == true)
                                 {
-                                    ResultData2File._ExportData2File_Target.WriteDataHeaderToFile(getTableDataSchema(TargetDataQuery, false).Columns);
+                                    ResultData2File._ExportData2File_Target.WriteDataHeaderToFile(getTableDataSchema(TargetTableName, false).Columns);
                                 }
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords == true)
@@ -232,11 +232,11 @@ namespace VellaTro
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords == true)
                                 {
-                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.CommonSheetName, getTableDataSchema(SourceDataQuery, true));
+                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.CommonSheetName, getTableDataSchema(SourceTableName, true));
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords == true)
                                 {
-                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.TargetSheetName, getTableDataSchema(TargetDataQuery, false));
+                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.TargetSheetName, getTableDataSchema(TargetTableName, false));
                                 }
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords == true)
@@ -286,11 +286,11 @@ namespace VellaTro
                                 {
                                     // With the source empty, the common header here comes from the
                                     // target query schema.
-                                    ResultData2File._ExportData2File_Common.WriteDataHeaderToFile(getTableDataSchema(TargetDataQuery, false).Columns);
+                                    ResultData2File._ExportData2File_Common.WriteDataHeaderToFile(getTableDataSchema(TargetTableName, false).Columns);
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords == true)
                                 {
-                                    ResultData2File._ExportData2File_Source.WriteDataHeaderToFile(getTableDataSchema(SourceDataQuery, true).Columns);
+                                    ResultData2File._ExportData2File_Source.WriteDataHeaderToFile(getTableDataSchema(SourceTableName, true).Columns);
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords == true)
                                 {
@@ -303,11 +303,11 @@ namespace VellaTro
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords == true)
                                 {
-                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.CommonSheetName, getTableDataSchema(TargetDataQuery, false));
+                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.CommonSheetName, getTableDataSchema(TargetTableName, false));
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords == true)
                                 {
-                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.SourceSheetName, getTableDataSchema(SourceDataQuery, true));
+                                    ResultData2Excel._ExportData2Excel.ExportDataColumn2Excel(ResultData2Excel.SourceSheetName, getTableDataSchema(SourceTableName, true));
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords == true)
                                 {
@@ -318,7 +318,7 @@ namespace VellaTro
                         }
                         else
                         {
-                            _DataResult.TargetDataOnly = getTableData(TargetDataQuery, false);
+                            _DataResult.TargetDataOnly = getTableData(TargetTableName, false);
                         } 
 
                         // Reported as the target count with no running total.
@@ -1404,6 +1404,13 @@ namespace VellaTro
                     // The progress event is always raised here with the final Compared or Error
                     // status, whichever way the try block ended.
                     OnCompareDatabase(_CompareDatabaseEventArgs);
+                    // close the files of the outputs that are switched on
+                    if (IsExportDataToFile)
+                    {
+                        if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords) ResultData2File._ExportData2File_Common.FinaliseExportToFile();
+                        if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords) ResultData2File._ExportData2File_Source.FinaliseExportToFile();
+                        if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords) ResultData2File._ExportData2File_Target.FinaliseExportToFile();
+                    }
 
                     // With optimisation on, the target common table is always released, because
                     // common rows are kept only from the source side. The other tables are

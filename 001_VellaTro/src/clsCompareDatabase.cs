@@ -551,13 +551,13 @@ namespace VellaTro
                         _CompareDatabaseCompletedEventArgs.Action = "Database Comparison Process Completed";
 
                     // Errors or warnings take priority over a cancel, so a cancelled run that had
-                    // any error reports CompletedWithErrorOrWarnings instead of Cancelled.
+                    // any error reports CompletedWithErrors instead of OperationCancelled.
                     if (TotalError > 0 || TotalWarning > 0)
-                        _CompareDatabaseCompletedEventArgs.Status = CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedWithErrorOrWarnings;
+                        _CompareDatabaseCompletedEventArgs.Status = CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors;
                     else if (CancelOperation)
-                        _CompareDatabaseCompletedEventArgs.Status = CompareDatabaseCompletedEventArgs.eOverallProgressStatus.Cancelled;
+                        _CompareDatabaseCompletedEventArgs.Status = CompareDatabaseCompletedEventArgs.eOverallProgressStatus.OperationCancelled;
                     else
-                        _CompareDatabaseCompletedEventArgs.Status = CompareDatabaseCompletedEventArgs.eOverallProgressStatus.Successful;
+                        _CompareDatabaseCompletedEventArgs.Status = CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedSuccessfully;
 
                     // The completed event is raised even when an exception is leaving
                     // DatabaseComparison, because it sits in the finally with no catch.
@@ -732,7 +732,7 @@ namespace VellaTro
                         case ControlClass.clsGlobal.eObjectType.Tables:
 
                             // Any connection type other than MSSQL gets the Oracle script.
-                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.MSSQL)
+                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.SQL)
                                 _Sql = ControlClass.clsScript.SQLScript.Table_Scripts.GetTables(true, false);
                             else
                                 _Sql = ControlClass.clsScript.ORACLEScript.Table_Scripts.GetTables(true, false);
@@ -741,7 +741,7 @@ namespace VellaTro
 
                         case ControlClass.clsGlobal.eObjectType.Views:
 
-                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.MSSQL)
+                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.SQL)
                                 _Sql = ControlClass.clsScript.SQLScript.Views_Scripts.GetViews(true, false);
                             else
                                 _Sql = ControlClass.clsScript.ORACLEScript.Views_Scripts.GetViews(true, false);
@@ -750,7 +750,7 @@ namespace VellaTro
 
                         case ControlClass.clsGlobal.eObjectType.Procedures:
 
-                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.MSSQL)
+                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.SQL)
                                 _Sql = ControlClass.clsScript.SQLScript.procedure.GetProcedure(true, false);
                             else
                                 _Sql = ControlClass.clsScript.ORACLEScript.procedure.GetProcedure(true, false);
@@ -759,7 +759,7 @@ namespace VellaTro
 
                         case ControlClass.clsGlobal.eObjectType.Functions:
 
-                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.MSSQL)
+                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.SQL)
                                 _Sql = ControlClass.clsScript.SQLScript.Function.GetFunction(true, false);
                             else
                                 _Sql = ControlClass.clsScript.ORACLEScript.Function.GetFunction(true, false);
@@ -768,7 +768,7 @@ namespace VellaTro
 
                         case ControlClass.clsGlobal.eObjectType.Constraints:
 
-                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.MSSQL)
+                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.SQL)
                                 _Sql = ControlClass.clsScript.SQLScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(string.Empty);
                             else
                                 _Sql = ControlClass.clsScript.ORACLEScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(string.Empty);
@@ -776,7 +776,7 @@ namespace VellaTro
 
                         case ControlClass.clsGlobal.eObjectType.Triggers:
 
-                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.MSSQL)
+                            if (_Connection._ConnectionType == ControlClass.clsGlobal.eDBConnectionType.SQL)
                                 _Sql = ControlClass.clsScript.SQLScript.Table_Scripts.GetAllTableTriggers();
                             else
                                 _Sql = ControlClass.clsScript.ORACLEScript.Table_Scripts.GetAllTableTriggers();

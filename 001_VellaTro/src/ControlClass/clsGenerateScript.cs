@@ -1068,7 +1068,7 @@ namespace VellaTro.ControlClass
                         if (_GenerateScriptObject.Options.ExecutionConnectionType == clsGlobal.eDBConnectionType.ORACLE)
                         {
                             //Set ORACLE connection String properties and command object
-                            _DbConnection._ORACLE._OracleConnection.ConnectionString = _GenerateScriptObject.Options.ExecutionOracleConnection.ConnectionString;
+                            _DbConnection._ORACLE._OracleConnection.ConnectionString = _GenerateScriptObject.Options.ExecutionOracleConnection.GetConnectionString();
                             // A timeout of 0 means no limit, so long DDL is not cut off.
                             _DbConnection._ORACLE._OracleCommand.CommandTimeout = 0;
                             // The maximum fetch sizes make LONG and LOB columns come back whole in
@@ -1080,7 +1080,7 @@ namespace VellaTro.ControlClass
                         else
                         {
                             //Set SQL connection string properties
-                            _DbConnection._SQL._SqlConnection.ConnectionString = _GenerateScriptObject.Options.ExecutionSQLConnection.ConnectionString;
+                            _DbConnection._SQL._SqlConnection.ConnectionString = _GenerateScriptObject.Options.ExecutionSQLConnection.GetConnectionString();
                             _DbConnection._SQL._SqlCommand.CommandTimeout = 0;
                             _DbConnection._SQL._SqlCommand.CommandType = CommandType.Text;
                         }
@@ -3252,7 +3252,7 @@ namespace VellaTro.ControlClass
                         if (_RunScriptObject.ConnectionType == clsGlobal.eDBConnectionType.ORACLE)
                         {
                             //Set ORACLE connection String properties and command object
-                            _DbConnection._ORACLE._OracleConnection.ConnectionString = _RunScriptObject.OracleConnection.ConnectionString;
+                            _DbConnection._ORACLE._OracleConnection.ConnectionString = _RunScriptObject.OracleConnection.GetConnectionString();
                             _DbConnection._ORACLE._OracleCommand.CommandTimeout = 0;
                             _DbConnection._ORACLE._OracleCommand.InitialLONGFetchSize = Int32.MaxValue;
                             _DbConnection._ORACLE._OracleCommand.InitialLOBFetchSize = Int32.MaxValue;
@@ -3261,7 +3261,7 @@ namespace VellaTro.ControlClass
                         else
                         {
                             //Set SQL connection string properties
-                            _DbConnection._SQL._SqlConnection.ConnectionString = _RunScriptObject.SQLConnection.ConnectionString;
+                            _DbConnection._SQL._SqlConnection.ConnectionString = _RunScriptObject.SQLConnection.GetConnectionString();
                             _DbConnection._SQL._SqlCommand.CommandTimeout = 0;
                             _DbConnection._SQL._SqlCommand.CommandType = CommandType.Text;
                         }

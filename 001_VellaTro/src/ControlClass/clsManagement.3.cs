@@ -35,7 +35,7 @@ namespace VellaTro.ControlClass
                                     {
                                         try
                                         {
-                                            this.ProcessOutput.Add(new BackupRestoreProcessOutput { FileName = _Param.FILENAME, BackupRestoreType = "Data Pump Import", ProcessOutput = new StringBuilder() });
+                                            this.ProcessOutput.Add(new BackupRestoreProcessOutput { FileName = _Param.FILENAME, BackupRestoreType = "Data Pump Export", ProcessOutput = new StringBuilder() });
                                            
                                             _BackupRestoreOracleArgs.Data = string.Format("Backing up Oracle Database to '{0}'\n", _Param.FILENAME);
                                             _BackupRestoreOracleArgs.Data += "---------------------------------------------------------------------------------";
@@ -105,7 +105,7 @@ namespace VellaTro.ControlClass
                                     {
                                         try
                                         {
-                                            this.ProcessOutput.Add(new BackupRestoreProcessOutput { FileName=_Param.FILENAME, BackupRestoreType="Data Pump Export", ProcessOutput = new StringBuilder() });
+                                            this.ProcessOutput.Add(new BackupRestoreProcessOutput { FileName=_Param.FILENAME, BackupRestoreType="Data Pump Import", ProcessOutput = new StringBuilder() });
                                          
                                             _BackupRestoreOracleArgs.Data = string.Format("Restoring Oracle Database from '{0}'\n", _Param.FILENAME);
                                             _BackupRestoreOracleArgs.Data += "---------------------------------------------------------------------------------";
@@ -458,7 +458,7 @@ namespace VellaTro.ControlClass
                     bool _ExecStatus = false;
                     if (_DBExistInfo.Rows.Count > 0)
                     {
-                        _ExecStatus = !clsGeneral.IsEmpty(clsManagement.clsGeneral.ToStringNew(_DBExistInfo.Rows[0][0]));
+                        _ExecStatus = !clsGeneral.IsEmpty(clsGeneral.ToStringNew(_DBExistInfo.Rows[0][0]));
                     }
                     return _ExecStatus;
                 }
@@ -890,12 +890,11 @@ namespace VellaTro.ControlClass
                 {
                     #region Restore Type
 
-                    public enum eRestoreType { Database, FilesGroup, Page }
-
                     /// <summary>
-                    /// Database: Perform a full database backup. 
-                    /// FilesGroup: Perform a backup of a specified list of files or filegroups. 
-                    /// Page: Perform a Partial backup operation on the specified scope.
+                    /// Database: Restore the full database. 
+                    /// Piecemeal_Restore, Files_or_filegroups, Transaction_Log: Restore the listed files or filegroups. 
+                    /// Specific_Pages: Restore the listed pages. 
+                    /// Revert_Database_to_Snapshot: Revert the database to Database_SnapShot.
                     /// </summary>
                     public eRestoreType RestoreType
                     {
@@ -907,9 +906,8 @@ namespace VellaTro.ControlClass
 
                     #region Restore Method
 
-                    public enum eRestoreOption {Complete_Entire_Database, Transaction_Log, Database_Snapshot, Plan_to_completed_later, Point_in_time  }
                     /// <summary>
-                    /// Complete_Entire_Database,Transaction_Log, Transaction_Log_File_need_to_be_rolled_back, Point_in_time
+                    /// Restore, View_Backup_set_File_List, View_Backup_set_Header, View_Backup_set_Label, Verify_Backup_set
                     /// </summary>
                     public eRestoreOption RestoreOption
                     {
@@ -934,7 +932,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Only Used when eRestoreType= FilesGroup
+                    /// Only Used when eRestoreType= Piecemeal_Restore, Files_or_filegroups, Transaction_Log or Specific_Pages
                     /// Select the specific File or Group to Backup
                     /// </summary>
                     public List<String> File_or_Filegroup
@@ -943,7 +941,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Only Used when eRestoreType= Page
+                    /// Only Used when eRestoreType= Specific_Pages
                     /// </summary>
                     public List<String> Pages
                     {
@@ -955,7 +953,7 @@ namespace VellaTro.ControlClass
                     #region Plan to complete later
 
                     /// <summary>
-                    /// Only Used when eRestoreOption= Database_Snapshot
+                    /// Only Used when eRestoreType= Revert_Database_to_Snapshot
                     /// </summary>
                     public String Database_SnapShot
                     {
@@ -963,7 +961,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Only Used when eRestoreOption= Transaction_Log
+                    /// Only Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public Boolean Recovery
@@ -990,7 +988,7 @@ namespace VellaTro.ControlClass
 
                     #region General
                     /// <summary>
-                    /// Used when both eRestoreOption= Point_in_time and eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore or Verify_Backup_set
                     /// </summary>
                     public List<String> General_Move
                     {
@@ -998,7 +996,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public Boolean General_Replace
@@ -1007,7 +1005,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public Boolean General_RestrictedUsers
@@ -1019,7 +1017,7 @@ namespace VellaTro.ControlClass
 
                     #region Backup Sets to Restore
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore, View_Backup_set_File_List, View_Backup_set_Header or Verify_Backup_set
                     /// </summary>
                     /// 
                     public String BacksetFile
@@ -1036,7 +1034,7 @@ namespace VellaTro.ControlClass
 
                     #region Media Set
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used with any eRestoreOption
                     /// </summary>
                     /// 
                     public String MediaSetName
@@ -1045,7 +1043,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used with any eRestoreOption
                     /// </summary>
                     /// 
                     public String MediaSetPassword
@@ -1054,7 +1052,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public String MediaSetBlockSize
@@ -1067,7 +1065,7 @@ namespace VellaTro.ControlClass
                     #region Data transfer
 
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public String DataTransferBufferCount
@@ -1076,7 +1074,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public String DataTransferMaxTransferSize
@@ -1087,10 +1085,8 @@ namespace VellaTro.ControlClass
                     #endregion
 
                     #region Error Management
-                    public enum eErrorManagementCHECKSUM { Default, Enable_Checksum, Disable_Checksum }
-
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used with any eRestoreOption
                     /// </summary>
                     /// 
                     public eErrorManagementCHECKSUM ErrorManagementCHECKSUM
@@ -1099,7 +1095,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used with any eRestoreOption
                     /// </summary>
                     /// 
                     public Boolean eErrorManagementContinueAfterError
@@ -1111,7 +1107,7 @@ namespace VellaTro.ControlClass
 
                     #region Other
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public Boolean Keep_Replication
@@ -1120,7 +1116,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public Boolean PointInTime_UseSpecificDateTime
@@ -1129,7 +1125,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public String PointInTime_Date
@@ -1138,7 +1134,7 @@ namespace VellaTro.ControlClass
                         set;
                     }
                     /// <summary>
-                    /// Used when eRestoreOption= Transaction_Log
+                    /// Used when eRestoreOption= Restore
                     /// </summary>
                     /// 
                     public String PointInTime_Time

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using Vellatro.LoggingManagementSystem;
 using Oracle.ManagedDataAccess.Client;
 
 namespace VellaTro.ControlClass

@@ -478,7 +478,7 @@ namespace VellaTro.ControlClass
                 {
                     if (DatabaseFiles.Find(fnd => fnd.FileGroup.Equals(filespec.FileGroup, StringComparison.CurrentCultureIgnoreCase) && fnd.LogicalName.Equals(filespec.LogicalName, StringComparison.CurrentCultureIgnoreCase)) == null)
                     {
-                        MSSQLFileSpec searchfilespec = DatabaseFiles.Find(fnd => fnd.FileGroup.Equals(filespec.FileGroup, StringComparison.CurrentCultureIgnoreCase) && fnd.OSFileName.Equals(filespec.OSFileName, StringComparison.CurrentCultureIgnoreCase));
+                        MSSQLFileSpec searchfilespec = DatabaseFiles.Find(fnd => fnd.FileGroup.Equals(filespec.FileGroup, StringComparison.CurrentCultureIgnoreCase) && fnd.FileName.Equals(filespec.FileName, StringComparison.CurrentCultureIgnoreCase));
 
                         if (searchfilespec == null)
                         {
@@ -507,7 +507,7 @@ namespace VellaTro.ControlClass
 
                     if (modifiedfilespec == null)
                     {
-                        if (ModifiedMSSQLDB.DatabaseFiles.Find(fnd => fnd.FileGroup.Equals(filespec.FileGroup, StringComparison.CurrentCultureIgnoreCase) && fnd.OSFileName.Equals(filespec.OSFileName, StringComparison.CurrentCultureIgnoreCase)) == null)
+                        if (ModifiedMSSQLDB.DatabaseFiles.Find(fnd => fnd.FileGroup.Equals(filespec.FileGroup, StringComparison.CurrentCultureIgnoreCase) && fnd.FileName.Equals(filespec.FileName, StringComparison.CurrentCultureIgnoreCase)) == null)
                         {
                             createtemplate += string.Format(alter, DatabaseName, string.Format("REMOVE FILE [{0}]", filespec.LogicalName));
                         }
