@@ -27,7 +27,7 @@ namespace BackEnd.Tests
                 PAD_INDEX = ONOFF.OFF, STATISTICS_NORECOMPUTE = ONOFF.OFF, ALLOW_ROW_LOCKS = ONOFF.ON, ALLOW_PAGE_LOCKS = ONOFF.ON,
                 OnPartition = true, OnPartitionValue = "1", DATA_COMPRESSION = Opt.DataCompression.PAGE };
             Assert.Equal("FILLFACTOR = 80, IGNORE_DUP_KEY = ON, ONLINE = ON, SORT_IN_TEMPDB = OFF, PAD_INDEX = OFF, STATISTICS_NORECOMPUTE = OFF, "
-                + "ALLOW_ROW_LOCKS = ON, ALLOW_PAGE_LOCKS = ON, MAXDOP = 4, DATA_COMPRESSION = PAGE ON (1)", o.getRebuildIndexOption());
+                + "ALLOW_ROW_LOCKS = ON, ALLOW_PAGE_LOCKS = ON, MAXDOP = 4, DATA_COMPRESSION = PAGE ON PARTITIONS (1)", o.getRebuildIndexOption());
             Assert.Equal("IGNORE_DUP_KEY = ON, STATISTICS_NORECOMPUTE = OFF, ALLOW_ROW_LOCKS = ON, ALLOW_PAGE_LOCKS = ON", o.getSETIndexOption());
         }
 

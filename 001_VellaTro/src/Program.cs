@@ -47,7 +47,7 @@ namespace VellaTro
                 return;
 
             InitialiseProgramState(licenseInfo, ApplicationDataPath);
-            Application.Run(new frmMain { Text = "VellaTro Back End - " + licenseInfo.LicenseType + " Edition" });
+            Application.Run(new frmMain());
         }
 
         /// <summary>

@@ -102,7 +102,7 @@ namespace VellaTro.ControlClass
                         // OnPartitionValue is inserted as given.
                         if (OnPartition == true)
                         {
-                            resultList.Add("DATA_COMPRESSION = " + DATA_COMPRESSION.ToString() + " ON (" + OnPartitionValue + ")");
+                            resultList.Add("DATA_COMPRESSION = " + DATA_COMPRESSION.ToString() + " ON PARTITIONS (" + OnPartitionValue + ")");
                         }
 
                         string result = System.String.Join(", ", resultList.ToArray());

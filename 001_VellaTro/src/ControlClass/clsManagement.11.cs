@@ -187,7 +187,7 @@ namespace VellaTro.ControlClass
                                 break;
                         }
 
-                        DataSet ds = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, strScript, false);
+                        DataSet ds = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, ConnectionString, strScript, false);
                         if (ds != null && ds.Tables.Count > 0)
                         {
                             //Use a new blank row if no rows have been returned
