@@ -83,8 +83,8 @@ namespace VellaTro.DataViewList.GUI.Forms
             {
                 rdbPages.Enabled = _AllowPagination;
                 // Current Page is offered when pagination is on or when the statement type is
-                // SQL_DATATABLE. Otherwise All is forced.
-                rdbCurrentPage.Enabled = _AllowPagination || _SQLStatementType == clsGlobal.eSQLStatementType.SQL_DATATABLE;
+                // EXCELDATA. Otherwise All is forced.
+                rdbCurrentPage.Enabled = _AllowPagination || _SQLStatementType == clsGlobal.eSQLStatementType.EXCELDATA;
                 if (!(rdbCurrentPage.Enabled)) { rdbAllPages.Checked = true; }
                 else { rdbCurrentPage.Checked = true; }
             }
@@ -226,7 +226,7 @@ namespace VellaTro.DataViewList.GUI.Forms
                                 txtPages.Focus();
                                 throw new Exception("Invalid page ranges.");
                             }
-                            else if (listRange[0].Contains('-') || listRange[1].Contains('-') || listRange[0].Contains(' ') || listRange[1].Contains(' '))
+                            else if (listRange[0].Contains('-') || listRange[1].Contains('-') || listRange[0].Trim().Contains(' ') || listRange[1].Trim().Contains(' '))
                             {
                                 txtPages.Focus();
                                 throw new Exception("Invalid page ranges.");
@@ -516,7 +516,14 @@ namespace VellaTro.DataViewList.GUI.Forms
             // every batch gets the same columns.
             getExcelColumns();
 
-            Export2Excel.ExportDataToExcelAfterInit(pDataTable, clsExcel.ExportStyle.Format);
+            // The sheet matches the output names against the table's column names, so a copy of
+            // the table carries the names typed in cell 1.
+            pDataTable = pDataTable.Copy();
+            foreach (DataGridViewRow dgrow in dgvColumnNames.Rows)
+                if (dgrow.Cells[1].Value != null && pDataTable.Columns.Contains(dgrow.Cells[0].Value.ToString()))
+                    pDataTable.Columns[dgrow.Cells[0].Value.ToString()].ColumnName = dgrow.Cells[1].Value.ToString();
+
+            Export2Excel.ExportDataToExcelAfterInit(pDataTable, clsExcel.ExportStyle.RowWise);
         }
 
 

@@ -206,7 +206,7 @@ namespace VellaTro.DataViewList.GUI.Forms
                 String ConString;
                 String SQLStr;
 
-                if (ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+                if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     ConString = clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST[ConnectionIndex].GetConnectionString();
                     SQLStr = clsScript.SQLScript.Table_Scripts.GetTables(true, false);
@@ -251,22 +251,22 @@ namespace VellaTro.DataViewList.GUI.Forms
 
             if (lblDatabaseName.Text == string.Empty || cboTableName.Text.Trim() == string.Empty) return;
 
-            if (ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+            if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 retriever = new DataRetriever(ConnectionType, clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST[ConnectionIndex].GetConnectionString(), cboTableName.Value(false));
             else
                 retriever = new DataRetriever(ConnectionType, clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST[ConnectionIndex].GetConnectionString(), cboTableName.Value(true));
 
             dgvTransferDataColumns.Columns["colMap"].Visible = true;
-            dgvTransferDataColumns.Columns["ColTargetColumns"].Visible = true;
-            dgvTransferDataColumns.Columns["ColTargetDataType"].Visible = true;
+            dgvTransferDataColumns.Columns["colTargetColumns"].Visible = true;
+            dgvTransferDataColumns.Columns["colTargetDataType"].Visible = true;
 
-            DataGridViewComboBoxColumn columnTargetColumns = (DataGridViewComboBoxColumn)dgvTransferDataColumns.Columns["ColTargetColumns"];
+            DataGridViewComboBoxColumn columnTargetColumns = (DataGridViewComboBoxColumn)dgvTransferDataColumns.Columns["colTargetColumns"];
             columnTargetColumns.Items.Clear();
 
             foreach (DataGridViewRow row in dgvTransferDataColumns.Rows)
             {
-                row.Cells["ColTargetColumns"].Value = null;
-                row.Cells["ColTargetDataType"].Value = null;
+                row.Cells["colTargetColumns"].Value = null;
+                row.Cells["colTargetDataType"].Value = null;
                 row.Cells["colIsKey"].Value = false;
             }
 
@@ -459,7 +459,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             {
                 type2Convert = Type.GetType("System.Double");
             }
-            else if (type.ToUpper().Equals("SINGLE") || type.ToUpper().Equals("INT16") ||
+            else if (type.ToUpper().Equals("INTEGER") || type.ToUpper().Equals("SINGLE") || type.ToUpper().Equals("INT16") ||
                 type.ToUpper().Equals("INT32") || type.ToUpper().Equals("INT64") ||
                 type.ToUpper().Equals("UINT16") || type.ToUpper().Equals("UINT32") || type.ToUpper().Equals("UINT64"))
             {
@@ -624,7 +624,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             _sqlHelperTransferGen.ConnectionType = _TableQueryConfiguration.Target_Connection._ConnectionType;
             _sqlHelperTransferGen.DateFormat = clsGlobal.Configuration.DateFormat;
 
-            if (_sqlHelperTransferGen.ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+            if (_sqlHelperTransferGen.ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 _sqlHelperTransferGen.TimeFormat = clsGlobal.Configuration.TimeFormatSQL;
             else
                 _sqlHelperTransferGen.TimeFormat = clsGlobal.Configuration.TimeFormatORACLE;
@@ -833,7 +833,7 @@ namespace VellaTro.DataViewList.GUI.Forms
 
                 tbcExecution.SelectedTab = tbpProcessStatus;
 
-                _sqlHelperTransferGen.OutputType = SqlHelperClass.SqlOutputType.StringBuilder;
+                _sqlHelperTransferGen.OutputType = SqlHelperClass.SqlOutputType.GenerateScript;
 
                 lblExecutionType.Text = "Generating Scripts";
 
@@ -978,7 +978,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                _sqlHelperTransferGen.OutputType = SqlHelperClass.SqlOutputType.StringBuilder;
+                _sqlHelperTransferGen.OutputType = SqlHelperClass.SqlOutputType.GenerateScript;
                 StringBuilder mScriptText = new StringBuilder();
                 InitialiseProcess();
 
@@ -1099,7 +1099,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             try
             {
                 InitialiseProcess();
-                _sqlHelperTransferGen.OutputType = SqlHelperClass.SqlOutputType.ExecuteScript;
+                _sqlHelperTransferGen.OutputType = SqlHelperClass.SqlOutputType.Execute;
                 tbcExecution.SelectedTab = tbpProcessStatus;
                 ArrayList MainColumns = new ArrayList(DB_Table.Columns);
                 string ConString = "";
@@ -1545,7 +1545,7 @@ namespace VellaTro.DataViewList.GUI.Forms
                     lblServerName.Text = clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST[ConnectionIndex].GetServerName();
                     lblDatabaseName.Text = clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST[ConnectionIndex].UserName;
                 }
-                else if (_TableQueryConfiguration.Target_Connection._ConnectionType == clsGlobal.eDBConnectionType.MSSQL)
+                else if (_TableQueryConfiguration.Target_Connection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                 {
                     lblServerName.Text = clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST[ConnectionIndex].ServerName;
                     lblDatabaseName.Text = clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST[ConnectionIndex].Database;
@@ -1660,13 +1660,13 @@ namespace VellaTro.DataViewList.GUI.Forms
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                DataGridViewComboBoxColumn columnTargetColumns = (DataGridViewComboBoxColumn)dgvTransferDataColumns.Columns["ColTargetColumns"];
-                DataGridViewComboBoxColumn columnTargetDataType = (DataGridViewComboBoxColumn)dgvTransferDataColumns.Columns["ColTargetDataType"];
+                DataGridViewComboBoxColumn columnTargetColumns = (DataGridViewComboBoxColumn)dgvTransferDataColumns.Columns["colTargetColumns"];
+                DataGridViewComboBoxColumn columnTargetDataType = (DataGridViewComboBoxColumn)dgvTransferDataColumns.Columns["colTargetDataType"];
 
                 foreach (DataGridViewRow row in dgvTransferDataColumns.Rows)
                 {
-                    row.Cells["ColTargetColumns"].Value = null;
-                    row.Cells["ColTargetDataType"].Value = null;
+                    row.Cells["colTargetColumns"].Value = null;
+                    row.Cells["colTargetDataType"].Value = null;
 
                     foreach (string item in columnTargetColumns.Items)
                     {
@@ -1674,8 +1674,8 @@ namespace VellaTro.DataViewList.GUI.Forms
                         {
                             if (row.Cells["colSourceColumns"].Value.ToString().ToUpper().Equals(item.ToUpper()))
                             {
-                                row.Cells["ColTargetColumns"].Value = item;
-                                row.Cells["ColTargetDataType"].Value = GetColumnDataType(retriever.Columns[item].DataType);
+                                row.Cells["colTargetColumns"].Value = item;
+                                row.Cells["colTargetDataType"].Value = GetColumnDataType(retriever.Columns[item].DataType);
                                 break;
                             }
 
@@ -1688,8 +1688,8 @@ namespace VellaTro.DataViewList.GUI.Forms
                                 if (row.Cells["colSourceColumns"].Value.ToString().ToUpper().Equals(item.ToUpper()) &&
                                     row.Cells["colSourceDataType"].Value.ToString().ToUpper().Equals(targetType.ToUpper()))
                                 {
-                                    row.Cells["ColTargetColumns"].Value = item;
-                                    row.Cells["ColTargetDataType"].Value = targetType;
+                                    row.Cells["colTargetColumns"].Value = item;
+                                    row.Cells["colTargetDataType"].Value = targetType;
                                     break;
                                 }
                             }
