@@ -4,8 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using VellaTro.ControlClass;
 using System.Collections.Generic;
-using QueryBuilderHelper;
-using ICSharpCode.TextEditor;
+using JoinTables = VellaTro.QueryBuilder.QueryBuilderHelper.JoinTables;
 
 namespace VellaTro.QueryBuilder
 {
@@ -239,7 +238,7 @@ namespace VellaTro.QueryBuilder
         #region From
         /// <summary>
         /// Adds a child node under TableNode for each foreign key of that table whose referenced
-        /// table is also selected. The query text depends on the connection type: ODBC uses the SQL
+        /// table is also selected. The query text depends on the connection type: SQL uses the SQL
         /// script set, and every other type uses the Oracle script set.
         /// </summary>
         private void GetTableRelation(TreeNode TableNode)
@@ -248,7 +247,7 @@ namespace VellaTro.QueryBuilder
             try
             {
                 string _Query = null;
-                if (_ConnectionType == VellaTro.ControlClass.clsGlobal.eDBConnectionType.DBCon_Type_ODBC)
+                if (_ConnectionType == VellaTro.ControlClass.clsGlobal.eDBConnectionType.SQL)
                 {
                     _Query = clsScript.SQLScript.Table_Scripts.GetTableForeignKeys(TableNode.Text);
                 }
@@ -295,7 +294,7 @@ namespace VellaTro.QueryBuilder
             TreeNode _TableRelationNode = null;
             List<JoinTables.TableColumn> _TableColumns = null;
 
-            if (this._ConnectionType == VellaTro.ControlClass.clsGlobal.eDBConnectionType.DBCon_Type_ODBC)
+            if (this._ConnectionType == VellaTro.ControlClass.clsGlobal.eDBConnectionType.SQL)
             {
                 _Query = clsScript.SQLScript.Table_Scripts.GetTableKeyConstraintsDetails(m_Node.Text);
                 DataSet _ds = clsExecution.getData(this._ConnectionType, this._ConnectionString, _Query, false);
@@ -377,7 +376,7 @@ namespace VellaTro.QueryBuilder
                             {
                                 if (getObjectName(_RefNode.Text) == _DR["REFERENCE_TABLE"].ToString())
                                 {
-                                    // Unlike the ODBC branch, these column names carry no alias
+                                    // Unlike the SQL branch, these column names carry no alias
                                     // prefix.
                                     _TableColumns.Add(new JoinTables.TableColumn() { Column_Table_1 = _DR["SOURCE_COLUMN"].ToString().Trim(), Column_Table_2 = _DR["REFERENCE_COLUMN"].ToString().Trim() });
                                     _HasFoundNode = true;
@@ -890,9 +889,9 @@ namespace VellaTro.QueryBuilder
             {
                 string _Table1, _Table2;
                 List<JoinTables.TableColumn> _JoinTableColumns = null;
-                // Uses the user-edited ON columns when any exist, and falls back to the columns
-                // mapped from keys otherwise.
-                if (_JoinTables.JoinONType == JoinTables.ONType.ON && _JoinTables.ONClauseColumns.Count > 0)
+                // Uses the Using columns when any exist, and falls back to the mapped columns
+                // otherwise, as frmTableJoin does.
+                if (_JoinTables.JoinONType == JoinTables.ONType.Using && _JoinTables.ONClauseColumns.Count > 0)
                 {
                     _JoinTableColumns = _JoinTables.ONClauseColumns;
                 }
@@ -918,51 +917,6 @@ namespace VellaTro.QueryBuilder
             return _JoinONClause;
         }
         #endregion
-        #endregion
-
-        #region Declarations
-        public string _ConnectionString { get; set; }
-        public clsGlobal.eDBConnectionType _ConnectionType { get; set; }
-        private System.Windows.Forms.Button btnFROMClauseRemoveAllTables;
-        private TreeView tvSELECTTableColumns;
-        private RichTextBox rtbWHERECondition;
-        private ComboBox cboWHERESQLFunctions;
-        private TreeView tvWHERECondition;
-        private Button btnAddWhereCondition;
-        private ListView lvGroupBySelected;
-        private Button btnGroupByMoveDown;
-        private Button btnGroupByMoveUp;
-        private Button btnRemoveGroupBy;
-        private TreeView tvGroupByAvailable;
-        private Button btnAddGroupBy;
-        private Label lblHavingGroupBy;
-        private TreeViewMS.TreeViewMS tvFROMClauseSelected;
-        private ListView lvSelectColumnsList;
-        private Button btnColumnMoveDown;
-        private Button btnColumnMoveUp;
-        private Button btnRemoveColumns;
-        private System.Windows.Forms.TextBox txtSELECTExpression;
-        private System.Windows.Forms.TextBox txtSELECTAlias;
-        private ComboBox cboSELECTSQLFunctions;
-        private Button btnAddSELECTSQLFunction;
-        private Button btnAddSELECTTableColumn;
-        private Button btnAddSELECTTableColumns;
-        private CheckBox chkMultipleSELECTTabColumns;
-        private Button btnORDERBYMoveDOWN;
-        private Button btnORDERBYMoveUp;
-        private Button btnRemoveORDERBY;
-        private ListView lvORDERByList;
-        private ComboBox cboORDERBY;
-        private System.Windows.Forms.TextBox txtORDERBYExpression;
-        private CheckBox chkMultipleSelectORDERBY;
-        private Button btnAddSelectedORDERBY;
-        private ComboBox cboORDERBYSQLFunction;
-        private Button btnAddORDERBY;
-        private TreeView tvORDERBY;
-        private Button btnRemoveAllGroupBy;
-        private RichTextBox rtbHavingCondition;
-        private TreeView tvHavingTableObjects;
-        private ComboBox cboHavingSQLFunction;
         #endregion
     }
 }

@@ -235,7 +235,7 @@ namespace VellaTro.QueryBuilder
             string strFilter = string.Empty;
             // For Oracle, a nonzero top-N count becomes a ROWNUM filter in WHERE. For example, 10
             // gives " ROWNUM <= 10".
-            if (_ConnectionType == clsGlobal.eDBConnectionType.Oracle)
+            if (_ConnectionType == clsGlobal.eDBConnectionType.ORACLE)
             {
                 if (nupTOPNValues.Value > 0)
                 {
@@ -604,6 +604,7 @@ namespace VellaTro.QueryBuilder
                                 if (isTharTOPFound)
                                 {
                                     nupTOPNValues.Value = clsGeneral.ToInteger(part);
+                                    isTharTOPFound = false;
                                 }
                                 else if (part.ToUpper().Equals("DISTINCT"))
                                 {
@@ -744,7 +745,7 @@ namespace VellaTro.QueryBuilder
             foreach (string val in strValues)
             {
                 if (!clsGeneral.IsEmpty(val.Trim()))
-                    lvORDERByList.Items.Add(val.Trim());
+                    lvORDERByList.Items.Insert(lvORDERByList.Items.Count - 1, val.Trim());
             }
         }
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ICSharpCode.TextEditor.Document;
 
 using VellaTro.ControlClass;
 using VellaTro.QueryEditor.MultiQueryForm;

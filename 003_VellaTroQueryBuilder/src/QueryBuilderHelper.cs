@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using VellaTro.ControlClass;
 
 using System.Data;
-using VellaTro.QueryEditor;
 
 
 
@@ -77,7 +76,7 @@ namespace VellaTro.QueryBuilder
             List<JoinTables.TableColumn> item = null;
 
 
-            if (ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+            if (ConnectionType == clsGlobal.eDBConnectionType.SQL)
             {
                 Query = clsScript.SQLScript.Table_Scripts.GetTableKeyConstraintsDetails(_JoinTables.Table_2._TableName);
 
@@ -230,13 +229,13 @@ namespace VellaTro.QueryBuilder
         #region methods
         /// <summary>
         /// Returns the function templates for the query editor in upper case; any type other than
-        /// SQLSERVER gets the Oracle list.
+        /// SQL gets the Oracle list.
         /// </summary>
         public List<string> SQLFunctions(clsGlobal.eDBConnectionType _ConnectionType)
         {
             string[] Functions;
 
-            if (_ConnectionType == clsGlobal.eDBConnectionType.SQLSERVER)
+            if (_ConnectionType == clsGlobal.eDBConnectionType.SQL)
             {
                 // Empty parentheses and commas mark where arguments go; "as [Data Type]" is a
                 // placeholder for the target type.

@@ -116,9 +116,9 @@ namespace VellaTro.QueryBuilder
             string SQL_Distinct = chkDistinct.Checked ? "DISTINCT" : string.Empty;
             string SQL_TOP_N_Values = string.Empty;
 
-            // TOP is added only for the SQL Server ODBC connection and only for a positive value.
+            // TOP is added only for the SQL Server connection and only for a positive value.
             // The decimal from the up-down control is converted to int, so 10 becomes "TOP 10".
-            if (_ConnectionType == clsGlobal.eDBConnectionType.SQLServerODBC && nupTOPNValues.Value > 0)
+            if (_ConnectionType == clsGlobal.eDBConnectionType.SQL && nupTOPNValues.Value > 0)
                 SQL_TOP_N_Values = "TOP " + Convert.ToInt32(nupTOPNValues.Value);
 
             return string.Format("SELECT {0} {1} \n{2} ", SQL_Distinct,SQL_TOP_N_Values, string.Join(", \n", SelectColumns));

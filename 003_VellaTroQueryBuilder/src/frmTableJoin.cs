@@ -26,7 +26,7 @@ namespace VellaTro.QueryBuilder
         }
 
         /// <summary>
-        /// odbc selects the Oracle column scripts; every other value selects the SQL scripts.
+        /// ORACLE selects the Oracle column scripts; every other value selects the SQL scripts.
         /// </summary>
         public clsGlobal.eDBConnectionType _ConnectionType { get; set; }
 
@@ -373,7 +373,7 @@ namespace VellaTro.QueryBuilder
         /// <summary>
         /// Fills both combo columns of the mapping grid and rebuilds Table_1._TableColumns and
         /// Table_2._TableColumns from them. Plain tables are listed by a database query: Oracle
-        /// scripts for odbc, SQL scripts otherwise. Nested joins supply the column names in their
+        /// scripts for ORACLE, SQL scripts otherwise. Nested joins supply the column names in their
         /// ON settings, and subqueries supply their QueryColumns.
         /// </summary>
         private void LoadMapONClauseColumns()
@@ -381,7 +381,7 @@ namespace VellaTro.QueryBuilder
             string sbSqlTable1 = string.Empty;
             string sbSqlTable2 = string.Empty;
 
-            if (_ConnectionType==clsGlobal.eDBConnectionType.odbc)
+            if (_ConnectionType==clsGlobal.eDBConnectionType.ORACLE)
             {
                 if (_JoinTables.Table_1.IsJoinTable == false && _JoinTables.Table_1.IsSubQueryTable == false)
                 {

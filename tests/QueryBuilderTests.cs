@@ -1,0 +1,108 @@
+using System;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using VellaTro.ControlClass;
+using VellaTro.QueryBuilder;
+using Xunit;
+
+namespace BackEnd.Tests
+{
+    using QueryBuilder = VellaTro.QueryBuilder.QueryBuilder;
+
+    public class QueryBuilderTests
+    {
+        /// <summary>
+        /// Hosts the control as a caller does: shown in a form, connection set (no server here),
+        /// then InitialiseScriptGenerator, which decodes a given script into the pages.
+        /// </summary>
+        private static QueryBuilder Open(clsGlobal.eDBConnectionType type, string script)
+        {
+            Form form = new Form();
+            QueryBuilder qb = new QueryBuilder { Dock = DockStyle.Fill, _ConnectionType = type, _ConnectionString = string.Empty, _Script = script };
+            form.Controls.Add(qb);
+            form.Show();
+            qb.InitialiseScriptGenerator();
+            return qb;
+        }
+
+        private static string Flat(string sql)
+        {
+            return Regex.Replace(sql, @"\s+", " ").Trim();
+        }
+
+        private static T Field<T>(QueryBuilder qb, string name)
+        {
+            return (T)typeof(QueryBuilder).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(qb);
+        }
+
+        private static void LoadPage(QueryBuilder qb, int index)
+        {
+            try
+            {
+                typeof(QueryBuilder).GetMethod("LoadPageObjects", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(qb, new object[] { index });
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        [Fact]
+        public void GivenScriptIsDecodedIntoThePagesAndRebuilt()
+        {
+            QueryBuilder qb = Open(clsGlobal.eDBConnectionType.SQL,
+                "SELECT o.ID, SUM(o.QTY) AS TOTAL FROM ORDERS o WHERE o.ID > 1 GROUP BY o.ID HAVING SUM(o.QTY) > 2 ORDER BY o.ID DESC");
+
+            Assert.Equal("SELECT O.ID, SUM(O.QTY) AS TOTAL FROM ORDERS O WHERE O.ID > 1 GROUP BY O.ID HAVING SUM(O.QTY) > 2 ORDER BY o.ID DESC",
+                Flat(qb.GetSQLQuery()));
+            ListView orderBy = Field<ListView>(qb, "lvORDERByList");
+            Assert.Equal("<Empty>", orderBy.Items[orderBy.Items.Count - 1].Text);
+        }
+
+        [Fact]
+        public void JoinOfForeignKeyColumnsWritesItsOnClause()
+        {
+            QueryBuilder qb = Open(clsGlobal.eDBConnectionType.SQL, "SELECT o.ID FROM ORDERS o");
+            TreeView from = Field<TreeView>(qb, "tvFROMClauseSelected");
+            from.Nodes.Clear();
+
+            // What a foreign-key join carries: the default Using type and the key column pairs.
+            QueryBuilderHelper.JoinTables join = qb.getJoinTables("o", "l", "ORDERS", "LINES");
+            join.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = "ID", Column_Table_2 = "ORDER_ID" });
+            join.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = "X", Column_Table_2 = "Y", IsSelected = false });
+            from.Nodes.Add("INNER JOIN").Tag = join;
+            from.Nodes[0].Nodes.Add("o(ORDERS)");
+            from.Nodes[0].Nodes.Add("l(LINES)");
+
+            Assert.EndsWith("FROM ORDERS o INNER JOIN LINES l ON o.ID = l.ORDER_ID", Flat(qb.GetSQLQuery()));
+
+            join.JoinTableType = QueryBuilderHelper.JoinTables.JoinType.CROSS;
+            Assert.EndsWith("FROM ORDERS o CROSS JOIN LINES l", Flat(qb.GetSQLQuery()));
+        }
+
+        [Fact]
+        public void GroupByPageOpensOnlyWithAnAggregateInTheSelectList()
+        {
+            QueryBuilder plain = Open(clsGlobal.eDBConnectionType.SQL, "SELECT o.ID FROM ORDERS o");
+            Exception refused = Assert.Throws<Exception>(() => LoadPage(plain, 3));
+            Assert.Contains("no aggregate", refused.Message);
+            Assert.Throws<Exception>(() => LoadPage(plain, 4));
+
+            QueryBuilder grouped = Open(clsGlobal.eDBConnectionType.SQL, "SELECT COUNT(o.ID) AS N FROM ORDERS o");
+            LoadPage(grouped, 3);
+            Assert.True(Field<ListView>(grouped, "lvGroupBySelected").Enabled);
+        }
+
+        [Fact]
+        public void TopRowsAreTopForSqlServerAndRownumForOracle()
+        {
+            QueryBuilder qb = Open(clsGlobal.eDBConnectionType.SQL, "SELECT DISTINCT TOP 5 o.ID FROM ORDERS o WHERE o.ID > 1");
+
+            Assert.Equal("SELECT DISTINCT TOP 5 O.ID FROM ORDERS O WHERE O.ID > 1", Flat(qb.GetSQLQuery()));
+
+            qb._ConnectionType = clsGlobal.eDBConnectionType.ORACLE;
+            Assert.Equal("SELECT DISTINCT O.ID FROM ORDERS O WHERE O.ID > 1 AND ROWNUM <= 5", Flat(qb.GetSQLQuery()));
+        }
+    }
+}
