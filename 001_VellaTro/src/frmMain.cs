@@ -130,12 +130,98 @@ namespace VellaTro
         #endregion
 
         #region Screens
-        private void OpenQueryBuilder()
+        /// <summary>
+        /// The connection of the selected explorer node (a database or user, or a node under it):
+        /// its type, its index in its list and its connection string. False, with a message, when
+        /// no such node is selected.
+        /// </summary>
+        private bool GetSelectedConnection(out clsGlobal.eDBConnectionType ConnectionType, out int ConnectionIndex, out string ConnectionString)
         {
+            TreeView _Tree = (TreeView)tcExplorer.SelectedTab.Controls[0];
+            TreeNode _Node = _Tree.SelectedNode;
+            ConnectionType = _Tree == tvORACLE ? clsGlobal.eDBConnectionType.ORACLE : clsGlobal.eDBConnectionType.SQL;
+            ConnectionIndex = -1;
+            ConnectionString = null;
+            while (_Node != null && _Node.Level > 1)
+                _Node = _Node.Parent;
+            if (_Tree != tvEXCEL && _Node != null && _Node.Level == 1)
+            {
+                string _Server = _Node.Parent.Text, _Database = _Node.Text;
+                if (_Tree == tvORACLE)
+                {
+                    ConnectionIndex = clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST.FindIndex(_Con => _Con.GetServerName() == _Server && _Con.UserName == _Database);
+                    if (ConnectionIndex >= 0)
+                        ConnectionString = clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST[ConnectionIndex].GetConnectionString();
+                }
+                else
+                {
+                    ConnectionIndex = clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST.FindIndex(_Con => _Con.ServerName == _Server && _Con.Database == _Database);
+                    if (ConnectionIndex >= 0)
+                        ConnectionString = clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST[ConnectionIndex].GetConnectionString();
+                }
+            }
+            if (ConnectionIndex < 0)
+                MessageBox.Show("Select a database or user of a SQL Server or Oracle connection.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return ConnectionIndex >= 0;
         }
 
+        private void OpenQueryBuilder()
+        {
+            clsGlobal.eDBConnectionType _Type;
+            int _Index;
+            string _ConnectionString;
+            if (!GetSelectedConnection(out _Type, out _Index, out _ConnectionString))
+                return;
+            VellaTro.QueryBuilder.QueryBuilder _QueryBuilder = new VellaTro.QueryBuilder.QueryBuilder { Dock = DockStyle.Fill, _ConnectionString = _ConnectionString, _ConnectionType = _Type };
+            Form frm = new Form { Text = "Query Builder", Size = new Size(900, 650) };
+            frm.Controls.Add(_QueryBuilder);
+            frm.Shown += (s, e) => _QueryBuilder.InitialiseScriptGenerator();
+            frm.Show(this);
+        }
+
+        /// <summary>
+        /// Shows the rows of the selected table or view, with Export Data and Transfer Data /
+        /// Generate Script on its grid.
+        /// </summary>
         private void OpenViewData()
         {
+            clsGlobal.eDBConnectionType _Type;
+            int _Index;
+            string _ConnectionString;
+            TreeNode _Node = ((TreeView)tcExplorer.SelectedTab.Controls[0]).SelectedNode;
+            if (_Node == null || _Node.Level != 3 || (_Node.Parent.Text != "Tables" && _Node.Parent.Text != "Views"))
+            {
+                MessageBox.Show("Select a table or view.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (!GetSelectedConnection(out _Type, out _Index, out _ConnectionString))
+                return;
+            string _TableName = _Node.Text;
+            VellaTro.QueryBuilder.frmViewData frm = new VellaTro.QueryBuilder.frmViewData { Text = _TableName, _ConnectionString = _ConnectionString, _ConnectionType = _Type, _SQLQuery = "SELECT * FROM " + _TableName };
+            ToolStrip _Tools = new ToolStrip();
+            _Tools.Items.Add("Export Data", null, (s, e) => new VellaTro.DataViewList.GUI.Forms.ExportData
+            {
+                _DataSource = frm.dgvData.DataSource,
+                _TableName = _TableName,
+                _ConnectionType = _Type,
+                _ConnectionString = _ConnectionString,
+                _SQLStatementType = clsGlobal.eSQLStatementType.TABLE,
+                _AllowPagination = clsGlobal.Configuration.AllowPagination,
+                _MaximumRecordsPerPage = clsGlobal.Configuration.MaximumRecordsPerPage,
+                _NoOfBatches = 1,
+                _CurrentPageNumber = 1
+            }.ShowDialog(frm));
+            _Tools.Items.Add("Transfer Data / Generate Script", null, (s, e) => new VellaTro.DataViewList.GUI.Forms.TransferDataScriptGen
+            {
+                dataGridView = frm.dgvData,
+                TableName = _TableName,
+                TableType = VellaTro.DataViewList.GUI.Forms.TransferDataScriptGen.eTableType.Actual_Table,
+                ConnectionIndex = _Index,
+                ConnectionType = _Type,
+                ConnectionString = _ConnectionString
+            }.ShowDialog(frm));
+            frm.Controls.Add(_Tools);
+            frm.Show(this);
         }
         #endregion
     }

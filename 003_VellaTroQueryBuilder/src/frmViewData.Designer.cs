@@ -59,6 +59,6 @@ namespace VellaTro.QueryBuilder
 
         #endregion
 
-        private System.Windows.Forms.DataGridView dgvData;
+        internal System.Windows.Forms.DataGridView dgvData;
     }
 }
