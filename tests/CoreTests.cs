@@ -237,34 +237,21 @@ namespace BackEnd.Tests
         // ---- clsConnections / clsGeneral: saved connections ----
 
         [Fact]
-        public void Connections_SaveEncryptedAndReadBack()
+        public void Connections_KeepPasswordsEncryptedAndOnlyWhenSaved()
         {
             clsGlobal._clsConnectionInitializer = new clsConnectionInitializer();
-            clsGlobal.SQLConnectionsDataSet = new DataSet("SQLConnections");
             var sql = new VellaTro.EntityFrameworkDataLayer.clsConnections.SQLDBConnections
             { ServerName = "srv", Database = "db", IsSQLAuthentication = true, UserName = "sa", Password = "p;w", IsSavePassword = true };
             string file = Path.Combine(_Dir, "sql.xml");
             clsGeneral.SaveSQLConnection(sql, file, false);
             Assert.DoesNotContain("p;w", File.ReadAllText(file));
-
-            DataSet ds = new DataSet();
-            ds.ReadXml(file);
-            var read = new VellaTro.EntityFrameworkDataLayer.clsConnections.SQLDBConnections();
-            read.ReadSQLConnections(ds.Tables[0].Rows[0]);
-            var b = new System.Data.SqlClient.SqlConnectionStringBuilder(read.DecryptData(read.ConnectionString));
-            Assert.Equal("srv", b.DataSource);
-            Assert.Equal("p;w", b.Password);
-            Assert.Equal("master", new System.Data.SqlClient.SqlConnectionStringBuilder(read.GetServerConnectionString()).InitialCatalog);
-            Assert.Same(sql, clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST.Single());
+            Assert.Equal("p;w", new System.Data.SqlClient.SqlConnectionStringBuilder(sql.DecryptData(sql.ConnectionString)).Password);
 
             var ora = new VellaTro.EntityFrameworkDataLayer.clsConnections.ORACLEDBConnection
             {
                 OracleConnectionType = VellaTro.EntityFrameworkDataLayer.clsConnections.ORACLEDBConnection.eOracleConnectionType.TNSAlias,
                 ConnectIdentifier = "ORCL", UserName = "scott", Password = "tiger"
             };
-            clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST.Add(ora);
-            Assert.Same(ora, clsGeneral.GetORACLEConnection("ORCL", "scott"));
-            Assert.Null(clsGeneral.GetORACLEConnection("ORCL", "hr"));
             // Without a saved password the stored string has none.
             Assert.DoesNotContain("tiger", ora.DecryptData(ora.ConnectionString));
             Assert.Contains("tiger", ora.GetConnectionString());

@@ -128,7 +128,7 @@ namespace BackEnd.Tests
         }
 
         /// <summary>
-        /// Opens the generate-script screen on grid rows, with a saved SQL Server connection
+        /// Opens the generate-script screen on grid rows, with a saved Oracle connection
         /// whose target table TGT (key ID) is put where the server's answer would go.
         /// </summary>
         private static TransferDataScriptGen OpenScriptGen(out Form owner)

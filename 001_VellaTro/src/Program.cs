@@ -12,7 +12,7 @@ namespace VellaTro
         /// <summary>
         /// The program's folder in the user's application data.
         /// </summary>
-        internal static readonly string ApplicationDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "VellaTro");
+        private static readonly string ApplicationDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "VellaTro");
 
         /// <summary>
         /// The key the licence, free-edition and trial files are encrypted with.
@@ -24,10 +24,10 @@ namespace VellaTro
         /// </summary>
         internal static readonly SupportInfo SupportInfo = new SupportInfo
         {
-            CompanyName = "VellaTro",
+            CompanyName = "VellaTro Technologies",
             ContactNumber = string.Empty,
-            EmailAddress = "support@vellatro.com",
-            WebAddress = "www.vellatro.com",
+            EmailAddress = string.Empty,
+            WebAddress = string.Empty,
             FreeEditionKey = "VellaTro Back End Free Edition",
             TrialEditionKey = "VellaTro Back End Trial Edition"
         };

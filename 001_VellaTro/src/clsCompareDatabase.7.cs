@@ -209,10 +209,10 @@ namespace VellaTro
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords == true)
                                 {
-                                    // The other outputs get headers only, built from the query
+                                    // The other outputs get headers only, built from the table
                                     // schema. Their files and sheets then exist with columns even
                                     // though no rows go into them. The common header uses the
-                                    // source query, as common rows are always taken from the
+                                    // source table, as common rows are always taken from the
                                     // source side.
                                     ResultData2File._ExportData2File_Common.WriteDataHeaderToFile(getTableDataSchema(SourceTableName, true).Columns);
                                 }
@@ -285,7 +285,7 @@ namespace VellaTro
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords == true)
                                 {
                                     // With the source empty, the common header here comes from the
-                                    // target query schema.
+                                    // target table schema.
                                     ResultData2File._ExportData2File_Common.WriteDataHeaderToFile(getTableDataSchema(TargetTableName, false).Columns);
                                 }
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords == true)

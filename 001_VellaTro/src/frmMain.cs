@@ -72,7 +72,7 @@ namespace VellaTro
         /// <summary>
         /// Lists the saved connections in their trees.
         /// </summary>
-        internal void PopulateExplorer()
+        private void PopulateExplorer()
         {
             int _Server = imgExplorer.Images.IndexOfKey("Server.png");
             if (tvSQLServer != null)
@@ -205,7 +205,7 @@ namespace VellaTro
                 _TableName = _TableName,
                 _ConnectionType = _Type,
                 _ConnectionString = _ConnectionString,
-                _SQLStatementType = clsGlobal.eSQLStatementType.TABLE,
+                _SQLStatementType = clsGlobal.eSQLStatementType.EXCELDATA,
                 _AllowPagination = clsGlobal.Configuration.AllowPagination,
                 _MaximumRecordsPerPage = clsGlobal.Configuration.MaximumRecordsPerPage,
                 _NoOfBatches = 1,

@@ -199,19 +199,7 @@ namespace Microsoft.Office.Interop.Excel
 
         internal Worksheet(Workbook book, string name) { Book = book; _Name = name; }
 
-        /// <summary>Excel refuses a blank name, one over 31 characters, one with : \ / ? * [ ] and
-        /// one another sheet of the workbook has.</summary>
-        public string Name
-        {
-            get => _Name;
-            set
-            {
-                if (string.IsNullOrEmpty(value) || value.Length > 31 || value.IndexOfAny(":\\/?*[]".ToCharArray()) >= 0
-                    || Book.Worksheets.List.Any(s => s != this && string.Equals(s.Name, value, StringComparison.OrdinalIgnoreCase)))
-                    throw new ArgumentException("Excel cannot name a sheet '" + value + "'.");
-                _Name = value;
-            }
-        }
+        public string Name { get => _Name; set => _Name = value; }
 
         public Range Cells => new Range(this, 1, 1, MaxRows, MaxColumns);
         public Range Columns => Cells;

@@ -24,7 +24,7 @@ namespace VellaTro.ControlClass
         private String _Delimter = ";";
         private String _DateFormat = "yyyy-MM-dd";
         private String _OracleTimeFormat = "HH24:MI:SS";
-        private String _SQLTimeFormat = "hh:mm:ss";
+        private String _SQLTimeFormat = "HH:mm:ss";
         private String _ScriptDefaultLocation = "ScriptToQueryWindow"; /* Definition for three enums are ScriptToFile,ScriptToClipboard,ScriptToQueryWindow */
 
         private Boolean _AllowPagination = true;

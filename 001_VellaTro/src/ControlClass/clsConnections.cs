@@ -212,7 +212,7 @@ namespace VellaTro.EntityFrameworkDataLayer
         public class ORACLEDBConnection : ICloneable
         {
             public enum eOracleConnectionType { Direct, LDAP, TNSAlias }
-            public enum eOracleRoles { Normal, SYSDBA, SYSOPER }
+            public enum eOracleRoles { Normal, SYSDBA }
 
             private OracleConnection objConn = new OracleConnection();
             private string _ConnectionString;

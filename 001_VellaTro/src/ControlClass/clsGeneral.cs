@@ -382,7 +382,7 @@ namespace VellaTro.ControlClass
             SetDoubleBuffered(List);
         }
 
-        private static void SetDoubleBuffered(Control _Control)
+        internal static void SetDoubleBuffered(Control _Control)
         {
             typeof(Control).GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_Control, true, null);
         }

@@ -7,9 +7,7 @@ namespace VellaTro.DataViewList.Classes
     {
         public enum AddModifyType
         {
-            AddRecords,
-            ModifyRecords,
-            DeleteRecords
+            AddRecords
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using VellaTro.ControlClass;
 
@@ -27,7 +26,7 @@ namespace VellaTro.DataViewList.Classes
         /// </summary>
         public static void MakeGridViewDoubleBuffered(DataGridView Grid)
         {
-            typeof(DataGridView).GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Grid, true, null);
+            VellaTro.ControlClass.clsGeneral.SetDoubleBuffered(Grid);
         }
         #endregion
 
