@@ -214,13 +214,14 @@ namespace BackEnd.Tests
         // ---- clsExcel.Export: DataTable to a workbook ----
 
         [Fact]
-        public void Excel_ExportsTableToSavedWorkbook()
+        public void Excel_ExportsBatchesOneBelowAnotherToSavedWorkbook()
         {
             DataTable dt = People();
             clsExcel.Export e = new clsExcel.Export { SheetName = "Sheet1" };
             e.ExcelColumnList.Add(new clsExcel.ExcelColumns { ColumName = "Id" });
             e.ExcelColumnList.Add(new clsExcel.ExcelColumns { ColumName = "Name" });
             e.InitialiseExcel();
+            e.ExportDataToExcelAfterInit(dt, clsExcel.ExportStyle.RowWise);
             e.ExportDataToExcelAfterInit(dt, clsExcel.ExportStyle.RowWise);
             e.FileName = Path.Combine(_Dir, "people.xls");
             e.SaveExcelSheet = true;
@@ -232,6 +233,8 @@ namespace BackEnd.Tests
             Assert.Equal(new[] { "Id", "Name" }, rows[0]);
             Assert.Equal(new[] { "1", "O'Neil" }, rows[1]);
             Assert.Equal("2", rows[2][0]);
+            Assert.Equal(new[] { "1", "O'Neil" }, rows[3]);
+            Assert.Equal(5, rows.Count);
         }
 
         // ---- clsConnections / clsGeneral: saved connections ----

@@ -88,19 +88,21 @@ namespace BackEnd.Tests
         }
 
         [Fact]
-        public void PageListWithSpacesCountsEachRangeAsOneBatch()
+        public void PageListIsCheckedBeforeItIsReadAndEachRangeIsOneBatch()
         {
             ExportData form = new ExportData { _ConnectionType = clsGlobal.eDBConnectionType.ORACLE, _ConnectionString = "Data Source=nowhere", _TableQuery = "T", _AllowPagination = true, _NoOfBatches = 5, _MaximumRecordsPerPage = 10 };
             form.Show();
             Field<RadioButton>(form, "rdbPages").Checked = true;
-            Field<TextBox>(form, "txtPages").Text = "1, 3, 4-5";
+            Click(form, "btnExport");
+            Assert.Contains("Error: Selected Data Page is empty.", Field<RichTextBox>(form, "rtbError").Text);
 
+            Field<TextBox>(form, "txtPages").Text = "1, 3, 4-5";
             Click(form, "btnExport");
             form.Close();
 
-            // The pages were accepted; the export then stops at the server, which is not here.
+            // The pages were accepted; the export then stops at the client's refusal, as no server is here.
             Assert.Equal("3", Field<Label>(form, "lblNoOfBatches").Text);
-            Assert.DoesNotContain("Invalid page", Field<RichTextBox>(form, "rtbError").Text);
+            Assert.Contains("Error: No Oracle server is reachable (data source 'nowhere')", Field<RichTextBox>(form, "rtbError").Text);
         }
 
         [Fact]

@@ -201,14 +201,15 @@ namespace VellaTro
             ToolStrip _Tools = new ToolStrip();
             _Tools.Items.Add("Export Data", null, (s, e) => new VellaTro.DataViewList.GUI.Forms.ExportData
             {
-                _DataSource = frm.dgvData.DataSource,
+                _datagridview = frm.dgvData,
                 _TableName = _TableName,
+                _TableQuery = frm._SQLQuery,
                 _ConnectionType = _Type,
                 _ConnectionString = _ConnectionString,
-                _SQLStatementType = clsGlobal.eSQLStatementType.EXCELDATA,
+                _SQLStatementType = clsGlobal.eSQLStatementType.TABLE,
                 _AllowPagination = clsGlobal.Configuration.AllowPagination,
                 _MaximumRecordsPerPage = clsGlobal.Configuration.MaximumRecordsPerPage,
-                _NoOfBatches = 1,
+                _NoOfBatches = Math.Max(1, (frm.dgvData.Rows.Count + clsGlobal.Configuration.MaximumRecordsPerPage - 1) / clsGlobal.Configuration.MaximumRecordsPerPage),
                 _CurrentPageNumber = 1
             }.ShowDialog(frm));
             _Tools.Items.Add("Transfer Data / Generate Script", null, (s, e) => new VellaTro.DataViewList.GUI.Forms.TransferDataScriptGen

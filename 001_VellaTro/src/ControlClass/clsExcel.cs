@@ -1393,7 +1393,8 @@ namespace VellaTro.ControlClass
                 }
                 else
                 {
-                    newRowIdx = rowIndex;
+                    // A further table starts on the row below the last one written.
+                    newRowIdx = rowIndex + 1;
                 }
 
 

@@ -1,13 +1,15 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Data.SqlClient;
+using Oracle.ManagedDataAccess.Client;
 using System.Text.RegularExpressions;
 using VellaTro.ControlClass;
 
 namespace VellaTro.DataViewList.Classes
 {
     /// <summary>
-    /// Reads the rows of a table or a query a page at a time through clsExecution. A text that
+    /// Reads the rows of a table or a query a page at a time. A text that
     /// starts with SELECT or WITH is run as it is; any other text is taken as a table name.
     /// </summary>
     public class DataRetriever
@@ -59,13 +61,16 @@ namespace VellaTro.DataViewList.Classes
         /// </summary>
         public void SupplyPageOfData(int FirstRow, int LastRow)
         {
-            DbDataReader _Reader = _ConnectionType == clsGlobal.eDBConnectionType.SQL
-                ? (DbDataReader)clsExecution.getSQLDataReader(_ConnectionString, _SelectCommand)
-                : clsExecution.getORACLEDataReader(_ConnectionString, _SelectCommand);
-            if (_Reader == null) throw new Exception("The data cannot be read from the server.");
+            DbConnection _Connection = _ConnectionType == clsGlobal.eDBConnectionType.SQL ? (DbConnection)new SqlConnection(_ConnectionString) : new OracleConnection(_ConnectionString);
+            DbCommand _Command = _ConnectionType == clsGlobal.eDBConnectionType.SQL
+                ? (DbCommand)new SqlCommand(_SelectCommand, (SqlConnection)_Connection)
+                : new OracleCommand(_SelectCommand, (OracleConnection)_Connection) { InitialLONGFetchSize = int.MaxValue, InitialLOBFetchSize = int.MaxValue };
+            _Command.CommandTimeout = 0;
+            // The client's own error, such as a refused connection, reaches the caller.
+            _Connection.Open();
 
             DataTable _Page = new DataTable();
-            using (_Reader)
+            using (DbDataReader _Reader = _Command.ExecuteReader(CommandBehavior.CloseConnection))
             {
                 for (int i = 0; i < _Reader.FieldCount; i++)
                 {

@@ -198,6 +198,20 @@ namespace VellaTro.DataViewList.GUI.Forms
 
             if (_XmlData == null)
             {
+                // txtPages is checked before it is parsed. Exceptions land in ExportMyDataToExcel's
+                // catch, which shows the message.
+                if (rdbPages.Checked && txtPages.Text == string.Empty)
+                {
+                    txtPages.Focus();
+                    throw new Exception("Selected Data Page is empty.");
+                }
+
+                if (rdbPages.Checked && !_reg.IsMatch(txtPages.Text))
+                {
+                    txtPages.Focus();
+                    throw new Exception("Invalid page number and/or page ranges.");
+                }
+
                 if (rdbCurrentPage.Checked)
                 {
                     // A current page export is always one batch.
@@ -294,24 +308,6 @@ namespace VellaTro.DataViewList.GUI.Forms
                 InitialiseProcess();
 
                 this.rtbError.Text = "Exporting Data to Excel........" + "\r\n";
-
-                if (_XmlData == null)
-                {
-                    // InitialiseProcess has already parsed txtPages by this point. Exceptions from
-                    // either place land in the catch below, which shows the message.
-                    if (rdbPages.Checked && txtPages.Text == string.Empty)
-                    {
-                        txtPages.Focus();
-                        throw new Exception("Selected Data Page is empty.");
-                    }
-
-                    if (rdbPages.Checked && !_reg.IsMatch(txtPages.Text))
-                    {
-                        txtPages.Focus();
-                        throw new Exception("Invalid page number and/or page ranges.");
-                    }
-
-                }
 
                 btnExport.Enabled = false;
                 btnSelectAll.Enabled = false;
