@@ -103,20 +103,29 @@ namespace BackEnd.Tests
             Assert.DoesNotContain("Invalid page", Field<RichTextBox>(form, "rtbError").Text);
         }
 
-        [Fact]
-        public void XmlSpoolRoundTripsRowsAndDisposeDeletesItsFiles()
+        /// <summary>
+        /// Spools the rows to compressed files as the grid does, one file per MAX_RECORDS_ON_PAGE rows.
+        /// </summary>
+        private XMLDataTable.XmlData Spool(IEnumerable<object[]> rows)
         {
             XMLDataTable.XmlData spool = new XMLDataTable.XmlData { XmlDataTable = People().Clone(), XmlFileFolder = Path.Combine(_Dir, "spool") };
             Directory.CreateDirectory(spool.XmlFileFolder);
-            foreach (DataRow source in People().Rows)
+            foreach (object[] values in rows)
             {
                 DataRow row = spool.XmlDataTable.NewRow();
-                row.ItemArray = source.ItemArray;
+                row.ItemArray = values;
                 spool.AddDataRow(row);
                 spool.XmlTotalRecords++;
                 spool.FinaliseDataToXmlFile();
             }
             spool.FinaliseDataToXmlFile(true);
+            return spool;
+        }
+
+        [Fact]
+        public void XmlSpoolRoundTripsRowsAndDisposeDeletesItsFiles()
+        {
+            XMLDataTable.XmlData spool = Spool(People().Rows.Cast<DataRow>().Select(r => r.ItemArray));
 
             string file = spool.XmlFileNames.Single();
             DataTable back = spool.GetDataFromXML(file);
@@ -125,6 +134,20 @@ namespace BackEnd.Tests
 
             spool.Dispose();
             Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void XmlPagesReturnTheRowsTheyNameFromTheFileHoldingThem()
+        {
+            XMLDataTable.XmlData spool = Spool(Enumerable.Range(0, 10250).Select(i => new object[] { i, "n", 0 }));
+            XMLDataTable.CacheDataFromXML cache = new XMLDataTable.CacheDataFromXML(new XMLDataTable.XMLDataRetriever(spool), 100);
+
+            // File 0 is loaded first; then rows of file 1, one page twice over, and back to file 0.
+            foreach (int row in new[] { 10000, 10150, 10249, 250 })
+            {
+                Assert.Equal(row.ToString(), cache.RetrieveElement(row, 0));
+            }
+            spool.Dispose();
         }
 
         /// <summary>

@@ -197,8 +197,9 @@ namespace DataViewList.Classes
                     {
                         using (BufferedStream bufstream = new BufferedStream(gZipStr))
                         {
-                            // ReadXml adds to rows already in XmlDataTable and does not clear them
-                            // first.
+                            // ReadXml adds to the rows already there, so the previous file's rows
+                            // are cleared first.
+                            XmlDataTable.Clear();
                             XmlDataTable.ReadXml(bufstream);
                         }
                     }
@@ -363,10 +364,10 @@ namespace DataViewList.Classes
             public DataTable SupplyPageOfData(int lowerPageBoundary, int rowsPerPage)
             {
                 // Maps a row position to the index of the compressed file holding it. Each file
-                // holds MAX_RECORDS_ON_PAGE rows, so boundary 10001 gives (10000 / 10000) = file
+                // holds MAX_RECORDS_ON_PAGE rows, so boundary 10000 gives (10000 / 10000) = file
                 // 1. The integer division happens before the cast, so Math.Truncate has nothing
-                // left to drop. A boundary of 0 gives -1 / 10000 = 0 rather than a negative index.
-                int FileIndex = clsGeneral.ToInteger(Math.Truncate((decimal)((lowerPageBoundary - 1) / XMLDataTable.MAX_RECORDS_ON_PAGE)));
+                // left to drop.
+                int FileIndex = clsGeneral.ToInteger(Math.Truncate((decimal)(lowerPageBoundary / XMLDataTable.MAX_RECORDS_ON_PAGE)));
 
                 DataTable table = xmlData.XmlDataTable.Clone();
                 // With no records written, or a negative index, an empty table with the right
@@ -376,17 +377,12 @@ namespace DataViewList.Classes
                     return table; //If no records. just return a cloned table
                 }
 
-                int startPageIndex = 0;
-                // Reading a different file replaces XmlDataTable with that file's rows, and the
-                // skip then starts at 0. When the file is already loaded, the raw boundary is used
-                // as the skip count and is not reduced to an offset within the file.
+                // The skip is the boundary's offset within its file. A file not yet loaded replaces
+                // XmlDataTable's rows.
+                int startPageIndex = lowerPageBoundary % XMLDataTable.MAX_RECORDS_ON_PAGE;
                 if (FileIndex != xmlData.CurrentXmlFileIndex)
                 {
                     xmlData.ReadDataFromXML(FileIndex);
-                }
-                else
-                {
-                    startPageIndex = lowerPageBoundary;
                 }
 
                 //now extract the relevant rows from the Enumerable object
