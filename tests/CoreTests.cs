@@ -179,6 +179,11 @@ namespace BackEnd.Tests
             Assert.Equal(n.When, back.When);
             Assert.Equal("child", back.Children.Single().Name);
             Assert.Equal(3.5, back.Values["pi"]);
+            // Text of only spaces and a CR LF come back as they went in.
+            new Node { Name = "   ", Children = { new Node { Name = "\r\n" } } }.SerializeToXmlFile(file);
+            Node ws = (Node)file.DeserializeFromXmlFile();
+            Assert.Equal("   ", ws.Name);
+            Assert.Equal("\r\n", ws.Children[0].Name);
 
             // A self reference needs graph serialization, which the attribute turns on.
             GraphNode g = new GraphNode { Name = "g" };

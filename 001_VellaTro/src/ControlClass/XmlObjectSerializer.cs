@@ -128,7 +128,9 @@ namespace VellaTro.ControlClass
             SetType(_Element, _Type);
             if (IsSimple(_Type))
             {
-                _Element.Value = ToText(value);
+                // XML text drops whitespace-only content and turns "\r\n" into "\n"; an attribute keeps both.
+                string _Text = ToText(value);
+                if (_Text.Trim().Length == 0 || _Text.Contains("\r")) _Element.SetAttributeValue("value", _Text); else _Element.Value = _Text;
                 return _Element;
             }
             if (Attribute.IsDefined(_Type, typeof(XmlSerializeAsCustomTypeAttribute)))
@@ -255,7 +257,7 @@ namespace VellaTro.ControlClass
             if (element.Attribute("ref") != null) return _Objects[(int)element.Attribute("ref")];
 
             Type _Type = GetElementType(element);
-            if (XmlObjectSerializer.IsSimple(_Type)) return ReadSimple(_Type, element.Value);
+            if (XmlObjectSerializer.IsSimple(_Type)) return ReadSimple(_Type, (string)element.Attribute("value") ?? element.Value);
             if (Attribute.IsDefined(_Type, typeof(XmlSerializeAsCustomTypeAttribute)))
             {
                 object _Custom = _Converter != null ? _Converter.ConvertFromString(_Type, element.Value) : null;

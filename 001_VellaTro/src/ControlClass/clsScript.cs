@@ -97,7 +97,7 @@ namespace VellaTro.ControlClass
                 }
 
                 /// <summary>
-                /// Columns of a table or view, one row per column and key (primary/foreign) it is in.
+                /// Columns of a table or view, one row per column and key type (primary/foreign) it is in.
                 /// </summary>
                 /// <param name="WithKeys">Fill CONSTRAINT_TYPE and CONSTRAINT_NAME</param>
                 /// <param name="OnlyKeyColumns">Only columns that are in a key</param>
@@ -122,10 +122,10 @@ namespace VellaTro.ControlClass
                         + "CAST(COLUMNPROPERTY(OBJECT_ID(QUOTENAME(c.TABLE_SCHEMA) + N'.' + QUOTENAME(c.TABLE_NAME)), c.COLUMN_NAME, 'IsIdentity') AS bit) AS IS_IDENTITY, "
                         + (WithKeys ? "k.CONSTRAINT_TYPE, k.CONSTRAINT_NAME " : "CAST(NULL AS nvarchar(20)) AS CONSTRAINT_TYPE, CAST(NULL AS sysname) AS CONSTRAINT_NAME ")
                         + "FROM INFORMATION_SCHEMA.COLUMNS c "
-                        + (WithKeys ? "LEFT JOIN (SELECT tc.TABLE_SCHEMA, tc.TABLE_NAME, kcu.COLUMN_NAME, tc.CONSTRAINT_TYPE, tc.CONSTRAINT_NAME "
+                        + (WithKeys ? "LEFT JOIN (SELECT tc.TABLE_SCHEMA, tc.TABLE_NAME, kcu.COLUMN_NAME, tc.CONSTRAINT_TYPE, MAX(tc.CONSTRAINT_NAME) AS CONSTRAINT_NAME "
                             + "FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS tc JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE kcu "
                             + "ON kcu.CONSTRAINT_SCHEMA = tc.CONSTRAINT_SCHEMA AND kcu.CONSTRAINT_NAME = tc.CONSTRAINT_NAME "
-                            + "WHERE tc.CONSTRAINT_TYPE IN ('PRIMARY KEY', 'FOREIGN KEY')) k "
+                            + "WHERE tc.CONSTRAINT_TYPE IN ('PRIMARY KEY', 'FOREIGN KEY') GROUP BY tc.TABLE_SCHEMA, tc.TABLE_NAME, kcu.COLUMN_NAME, tc.CONSTRAINT_TYPE) k "
                             + "ON k.TABLE_SCHEMA = c.TABLE_SCHEMA AND k.TABLE_NAME = c.TABLE_NAME AND k.COLUMN_NAME = c.COLUMN_NAME " : string.Empty)
                         + "WHERE " + NameIs("c.TABLE_SCHEMA", "c.TABLE_NAME", TableName) + AndNameIs("c.COLUMN_NAME", ColumnName)
                         + (WithKeys && OnlyKeyColumns ? " AND k.CONSTRAINT_NAME IS NOT NULL" : string.Empty)
@@ -1377,7 +1377,7 @@ namespace VellaTro.ControlClass
                 public static string GetAllDirectories(bool GrantedOnly, string UserName)
                 {
                     return "SELECT DIRECTORY_NAME FROM ALL_DIRECTORIES" +
-                           (GrantedOnly ? " WHERE DIRECTORY_NAME IN (SELECT TABLE_NAME FROM ALL_TAB_PRIVS WHERE GRANTEE IN (" + L(UserName) + ", 'PUBLIC'))" : "") +
+                           (GrantedOnly ? " WHERE DIRECTORY_NAME IN (SELECT TABLE_NAME FROM ALL_TAB_PRIVS WHERE GRANTEE IN (UPPER(" + L(UserName) + "), 'PUBLIC'))" : "") +
                            " ORDER BY 1";
                 }
 
@@ -2054,12 +2054,12 @@ namespace VellaTro.ControlClass
                 }
 
                 /// <summary>
-                /// Foreign key, check and unique constraints, CONSTRAINT_NAME first; an empty name
-                /// takes them all.
+                /// Foreign key, check and unique constraints, CONSTRAINT_NAME first, with TABLE_NAME,
+                /// CONSTRAINT_TYPE and SEARCH_CONDITION; an empty name takes them all.
                 /// </summary>
                 public static string GetAllTableForeignkeyCheckAndUniqueConstraints(string ConstraintName)
                 {
-                    return "SELECT CONSTRAINT_NAME, TABLE_NAME, CONSTRAINT_TYPE FROM USER_CONSTRAINTS WHERE CONSTRAINT_TYPE IN ('R', 'C', 'U') AND TABLE_NAME NOT LIKE 'BIN$%'" +
+                    return "SELECT CONSTRAINT_NAME, TABLE_NAME, CONSTRAINT_TYPE, SEARCH_CONDITION FROM USER_CONSTRAINTS WHERE CONSTRAINT_TYPE IN ('R', 'C', 'U') AND TABLE_NAME NOT LIKE 'BIN$%'" +
                            (string.IsNullOrEmpty(ConstraintName) ? "" : " AND CONSTRAINT_NAME = " + L(ConstraintName)) + " ORDER BY CONSTRAINT_NAME";
                 }
 
@@ -2117,13 +2117,12 @@ namespace VellaTro.ControlClass
                 }
 
                 /// <summary>
-                /// Index rows (INDEX_NAME, INDEX_TYPE, ... one per column); one index when named.
+                /// Index rows (INDEX_NAME, INDEX_TYPE, UNIQUENESS, STATUS), one per index; one index when named.
                 /// </summary>
                 public static string GetTableIndexes(string TableName, string IndexName = "")
                 {
-                    return "SELECT i.INDEX_NAME, i.INDEX_TYPE, i.UNIQUENESS, c.COLUMN_NAME, c.COLUMN_POSITION, c.DESCEND, i.STATUS FROM USER_INDEXES i " +
-                           "JOIN USER_IND_COLUMNS c ON c.INDEX_NAME = i.INDEX_NAME WHERE i.TABLE_NAME = " + L(TableName) +
-                           (string.IsNullOrEmpty(IndexName) ? "" : " AND i.INDEX_NAME = " + L(IndexName)) + " ORDER BY i.INDEX_NAME, c.COLUMN_POSITION";
+                    return "SELECT i.INDEX_NAME, i.INDEX_TYPE, i.UNIQUENESS, i.STATUS FROM USER_INDEXES i WHERE i.TABLE_NAME = " + L(TableName) +
+                           (string.IsNullOrEmpty(IndexName) ? "" : " AND i.INDEX_NAME = " + L(IndexName)) + " ORDER BY i.INDEX_NAME";
                 }
 
                 /// <summary>
@@ -2279,8 +2278,8 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public static string GetOtherUsers(bool UserObjects, string UserName)
                 {
-                    return UserObjects ? "SELECT DISTINCT OWNER FROM ALL_OBJECTS WHERE OWNER <> " + L(UserName) + " ORDER BY 1"
-                                       : "SELECT USERNAME FROM ALL_USERS WHERE USERNAME <> " + L(UserName) + " ORDER BY 1";
+                    return UserObjects ? "SELECT DISTINCT OWNER FROM ALL_OBJECTS WHERE OWNER <> UPPER(" + L(UserName) + ") ORDER BY 1"
+                                       : "SELECT USERNAME FROM ALL_USERS WHERE USERNAME <> UPPER(" + L(UserName) + ") ORDER BY 1";
                 }
 
                 public static string GetOtherUserDetails(string UserName)
