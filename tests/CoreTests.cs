@@ -50,6 +50,7 @@ namespace BackEnd.Tests
         {
             SqlHelperClass h = new SqlHelperClass { ConnectionType = clsGlobal.eDBConnectionType.ORACLE };
             Assert.Equal("TO_DATE('2021-03-04', 'yyyy-MM-dd')", h.ToSQLString(new DateTime(2021, 3, 4), typeof(DateTime), "D"));
+            Assert.Equal("TO_DATE('2024-03-05 13:05:09', 'yyyy-MM-dd  HH24:MI:SS')", h.ToSQLString(new DateTime(2024, 3, 5, 13, 5, 9, 123), typeof(DateTime), "D"));
             // Binary values become bind parameters when executing, NULL in a script.
             Assert.Equal(":PIC", h.ToSQLString(new byte[] { 1 }, typeof(byte[]), "PIC"));
             Assert.Equal(new List<string> { "PIC" }, h.ParameterNames);
@@ -100,6 +101,7 @@ namespace BackEnd.Tests
             DataRow bigint = map.Select("SQLDataTypes = 'BIGINT'").Single();
             Assert.Equal("NUMBER", bigint["ORACLEDataTypes"]);
             Assert.Equal("19", bigint["ORACLESizeMax"]);
+            Assert.Equal("36", map.Select("SQLDataTypes = 'UNIQUEIDENTIFIER'").Single()["ORACLESizeMax"]);
         }
 
         [Fact]

@@ -101,9 +101,9 @@ namespace BackEnd.Tests
             var expdp = new ORA.DataPumpBackupRestoreParam.Parameters_EXPDP { USERID = "scott/tiger", FILENAME = "/d/x.dmp", DIRECTORY = "DPD", DUMPFILE = "x.dmp", SCHEMAS = "HR" };
             Assert.Equal(new[] { "EXPDP", "scott/tiger", "DIRECTORY=DPD", "DUMPFILE=x.dmp", "SCHEMAS=HR" }, Args(expdp.GetBackupDBCommand()));
 
-            // FROMUSER and TOUSER reach IMPDP only as REMAP_SCHEMA.
+            // FROMUSER reaches IMPDP as SCHEMAS, and with TOUSER as REMAP_SCHEMA.
             var impdp = new ORA.DataPumpBackupRestoreParam.Parameters_IMPDP { USERID = "system/pw", FILENAME = "/d/x.dmp", DUMPFILE = "x.dmp", FROMUSER = "HR", TOUSER = "HR2", USERPASSWORD = "pw2" };
-            Assert.Equal(new[] { "IMPDP", "system/pw", "DUMPFILE=x.dmp", "REMAP_SCHEMA=HR:HR2" }, Args(impdp.GetRestoreDBCommand()));
+            Assert.Equal(new[] { "IMPDP", "system/pw", "DUMPFILE=x.dmp", "REMAP_SCHEMA=HR:HR2", "SCHEMAS=HR" }, Args(impdp.GetRestoreDBCommand()));
         }
 
         [Fact]
@@ -229,6 +229,32 @@ namespace BackEnd.Tests
 
             u.Password = "";
             Assert.Equal("Password has not been specified.", Assert.Throws<Exception>(() => u.GenerateCreateScript()).Message);
+        }
+
+        [Fact]
+        public void Scripts_TSqlAndOracleSyntax()
+        {
+            var b = Blank(new SQL.BackupDBParameters { Database_Name = "[Sales]", Backup_Type = SQL.BackupDBParameters.eBackupType.Partial_Backup, read_only_filegroup = new[] { "FILEGROUP = 'RO1'" }.ToList() });
+            b.Backup_Device.Add("DISK = 'd.bak'");
+            Assert.Equal("BACKUP DATABASE [Sales] READ_WRITE_FILEGROUPS , FILEGROUP = 'RO1' TO DISK = 'd.bak' WITH STATS = 1", Flat(b.GetBackupSyntax()));
+
+            var r = Blank(new SQL.RestoreDBParameters { Database_Name = "[Sales]", RestoreType = SQL.RestoreDBParameters.eRestoreType.Transaction_Log });
+            r.Backup_Device.Add("DISK = 'l.trn'");
+            Assert.StartsWith("RESTORE LOG [Sales] FROM DISK = 'l.trn'", Flat(r.GetRestoreSyntax()));
+
+            var db = NewDb();
+            db.DatabaseFiles.Add(Spec("Sales_A", "c:\\d\\a.ndf", "FG_A", MSDB.eFileType.RowsData, 50));
+            db.FileGroups.Add(new MSDB.MSSQLFilegroups { Name = "FG_A" });
+            Assert.Equal("ALTER DATABASE [Sales] REMOVE FILE [Sales_A]\nALTER DATABASE [Sales] REMOVE FILEGROUP [FG_A]", db.GenerateAlterScript(NewDb()));
+
+            var u = new ORADB { Name = "APP", Authentication = ORADB.eAuthentication.External };
+            Assert.StartsWith("CREATE USER APP\n\tIDENTIFIED EXTERNALLY\n", u.GenerateCreateScript());
+            Assert.Equal("ALTER USER APP\n\tIDENTIFIED EXTERNALLY;\n", new ORADB { Name = "APP", Password = "pw" }.GenerateAlterScript(u));
+
+            var d = new clsManagement.DropObject { ObjectName = "Q", ObjectType = clsGlobal.eObjectType.Queues, ConnectionType = clsGlobal.eDBConnectionType.ORACLE };
+            Assert.Equal("BEGIN\n\tDBMS_AQADM.DROP_QUEUE (queue_name => 'Q');\nEND;", d.GenerateDropSQL().Trim());
+            d.ObjectType = clsGlobal.eObjectType.Queues_Tables;
+            Assert.Equal("BEGIN\n\tDBMS_AQADM.DROP_QUEUE_TABLE (queue_table => 'Q');\nEND;", d.GenerateDropSQL().Trim());
         }
 
         [Fact]

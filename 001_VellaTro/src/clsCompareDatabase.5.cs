@@ -255,10 +255,9 @@ namespace VellaTro {
                 DataTable _SourceConstraints = clsExecution.getTableData(_CompareDatabaseObjects._SourceConnection._ConnectionType, _CompareDatabaseObjects._SourceConnection._ConnectionString, _ContraintSQLScript, false);
 
                 if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL) {
-                    // The target query is also built from the source object name.
-                    _ContraintSQLScript = clsScript.SQLScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.SourceObjects);
+                    _ContraintSQLScript = clsScript.SQLScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.TargetObjects);
                 } else {
-                    _ContraintSQLScript = clsScript.ORACLEScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.SourceObjects);
+                    _ContraintSQLScript = clsScript.ORACLEScript.Table_Scripts.GetAllTableForeignkeyCheckAndUniqueConstraints(_CompareObj.TargetObjects);
                 }
 
                 DataTable _TargetConstraints = clsExecution.getTableData(_CompareDatabaseObjects._TargetConnection._ConnectionType, _CompareDatabaseObjects._TargetConnection._ConnectionString, _ContraintSQLScript, false);

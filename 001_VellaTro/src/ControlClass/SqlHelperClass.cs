@@ -184,9 +184,9 @@ namespace VellaTro.ControlClass
                 else
                 {
                     TimeSpan aTimeBuffer = iDateTime.TimeOfDay;
-                    // TimeSpan.ToString gives hh:mm:ss for a time of day, for example 13:05:09.
+                    // The time goes in as hh:mm:ss, for example 13:05:09, without fractions.
                     // The Oracle mask from GetDateAndTimeFormat has to accept that shape.
-                    strTempBuffer = aTimeBuffer.ToString();
+                    strTempBuffer = aTimeBuffer.ToString(@"hh\:mm\:ss");
                     strResult = string.Format("{0} {1}", strDateBuffer, strTempBuffer);
                     return "TO_DATE('" + strResult.Trim() + "', '" + GetDateAndTimeFormat().Trim() + "')";
                 }

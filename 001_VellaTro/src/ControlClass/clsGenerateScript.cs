@@ -2395,9 +2395,7 @@ namespace VellaTro.ControlClass
                             }
                             break;
                         case clsGlobal.eObjectType.Users:
-                            // Users always uses the SQL Server schema query, whatever the
-                            // connection type.
-                            sql = clsScript.SQLScript.SecurityTypes.GetDatabaseCurrentSchemas();
+                            sql = _GenerateScriptObject.ConnectionType == clsGlobal.eDBConnectionType.SQL ? clsScript.SQLScript.SecurityTypes.GetDatabaseCurrentSchemas() : clsScript.ORACLEScript.Users.GetUsers(false);
                             break;
                         case clsGlobal.eObjectType.Types:
                             if (_GenerateScriptObject.ConnectionType == clsGlobal.eDBConnectionType.SQL)

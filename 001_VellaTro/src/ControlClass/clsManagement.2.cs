@@ -440,7 +440,7 @@ namespace VellaTro.ControlClass
 									// user is stored (compared against the empty string only),
 									// REMAP_SCHEMA becomes "from:to"; for example, FROMUSER="HR"
 									// with TOUSER="HR2" gives REMAP_SCHEMA="HR:HR2". Otherwise
-									// SCHEMAS is cleared.
+									// the user becomes SCHEMAS.
 									this.fromUsr = value;
 									// Only string.Empty counts as "no target user" here. A null
 									// ToUsr is not equal to the empty string, so it takes the
@@ -448,7 +448,7 @@ namespace VellaTro.ControlClass
 									if (this.ToUsr != string.Empty)
 										REMAP_SCHEMA = string.Format("{0}:{1}", this.fromUsr, this.ToUsr);
 									else
-										this.SCHEMAS = string.Empty;
+										this.SCHEMAS = this.fromUsr;
 								}
 							} 
 

@@ -765,7 +765,7 @@ namespace VellaTro.ControlClass
                                 break;
                             case eBackupType.Partial_Backup:
                                 _BackupString = string.Format(@"BACKUP DATABASE {0} READ_WRITE_FILEGROUPS {1}
-                                                         TO {2} {3} {4}", this.Database_Name, (string.Join(", ", this.read_only_filegroup.ToArray())),(string.Join(", ", this.Backup_Device.ToArray())),(Mirror_To.Count>0 ? "MIRROR TO " + string.Join(", ", this.Mirror_To.ToArray()) : string.Empty),
+                                                         TO {2} {3} {4}", this.Database_Name, (read_only_filegroup.Count > 0 ? ", " + string.Join(", ", this.read_only_filegroup.ToArray()) : string.Empty),(string.Join(", ", this.Backup_Device.ToArray())),(Mirror_To.Count>0 ? "MIRROR TO " + string.Join(", ", this.Mirror_To.ToArray()) : string.Empty),
                                                                              (this.Differential ? "WITH DIFFERENTIAL" : this.getWITHOPTIONS()));
                                 break;
                             case eBackupType.Transaction_Log:

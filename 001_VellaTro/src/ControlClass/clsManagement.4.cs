@@ -377,7 +377,7 @@ namespace VellaTro.ControlClass
                                     case eRestoreType.Piecemeal_Restore:
                                     case eRestoreType.Files_or_filegroups:
                                     case eRestoreType.Transaction_Log:
-                                        Opertion = string.Format(@"RESTORE DATABASE {0} {1}
+                                        Opertion = string.Format((RestoreType == eRestoreType.Transaction_Log ? "RESTORE LOG" : "RESTORE DATABASE") + @" {0} {1}
                                                                      FROM {2} {3}",
                                                                     Database_Name,
                                                                     string.Join(", ", File_or_Filegroup.ToArray()),

@@ -117,7 +117,7 @@ namespace VellaTro.ControlClass
                     case eAuthentication.Password:
                         create += string.Format("By {0}\n", Password); break;
                     case eAuthentication.External:
-                        create += "By EXTERNAL\n"; break;
+                        create += "EXTERNALLY\n"; break;
                     case eAuthentication.Global:
                         create += string.Format("GLOBALLY AS '{0}'\n", GlobalDistinguishedName); break;
                 }
@@ -193,7 +193,7 @@ namespace VellaTro.ControlClass
                         case eAuthentication.Password:
                             update += string.Format("By {0} REPLACE {1}\n", ModifiedOracleDB.Password, Password); break;
                         case eAuthentication.External:
-                            update += "By EXTERNAL\n"; break;
+                            update += "EXTERNALLY\n"; break;
                         case eAuthentication.Global:
                             update += string.Format("GLOBALLY AS '{0}'\n", ModifiedOracleDB.GlobalDistinguishedName); break;
                     }
@@ -519,17 +519,13 @@ namespace VellaTro.ControlClass
                     }
                 }
 
-                // For a dropped filegroup, its files are removed before the filegroup itself,
-                // because SQL Server only removes an empty filegroup.
+                // A dropped filegroup's files were removed above, since SQL Server only removes
+                // an empty filegroup.
                 foreach (MSSQLFilegroups filegrp in FileGroups)
                 {
                     MSSQLFilegroups modifiedfilegp = ModifiedMSSQLDB.FileGroups.Find(fnd => fnd.Name.Equals(filegrp.Name, StringComparison.CurrentCultureIgnoreCase));
                     if (modifiedfilegp == null)
                     {
-                        foreach (MSSQLFileSpec filespec in DatabaseFiles.FindAll(fnd => fnd.FileGroup.Equals(filegrp.Name, StringComparison.CurrentCultureIgnoreCase)))
-                        {
-                            createtemplate += string.Format(alter, DatabaseName, string.Format("REMOVE FILE [{0}]", filespec.LogicalName));
-                        }
                         createtemplate += string.Format(alter, DatabaseName, string.Format("REMOVE FILEGROUP [{0}]", filegrp.Name));
                     }
                     else

@@ -247,16 +247,15 @@ namespace VellaTro.ControlClass
                         SQL = string.Format("DROP PACKAGE{0} {1}", propAdd, this.ObjectName);
                         break;
                     case clsGlobal.eObjectType.Queues:
-                        // Queues and Queues_Tables both build the same DROP_QUEUE block. The name
-                        // goes inside a quoted string literal, so a quote in the name would end
-                        // that literal.
+                        // The name goes inside a quoted string literal, so a quote in the name
+                        // would end that literal.
                         SQL = string.Format("BEGIN\n" +
-                                            "\tEXECUTE DBMS_AQADM.DROP_QUEUE (queue_name => '{0}');" +
+                                            "\tDBMS_AQADM.DROP_QUEUE (queue_name => '{0}');" +
                                             "\nEND;" ,this.ObjectName);
                         break;
                     case clsGlobal.eObjectType.Queues_Tables:
                         SQL = string.Format("BEGIN\n" +
-                                            "\tEXECUTE DBMS_AQADM.DROP_QUEUE (queue_name => '{0}');" +
+                                            "\tDBMS_AQADM.DROP_QUEUE_TABLE (queue_table => '{0}');" +
                                             "\nEND;", this.ObjectName);
                         break;
                     case clsGlobal.eObjectType.Types:

@@ -340,7 +340,7 @@ namespace VellaTro.ControlClass
                 {new DataTypeDetails(){DataTypeName="NUMERIC",           Precision=0,  Scale=0,  Size=0  }, new DataTypeDetails() {DataTypeName="NUMBER",    Precision=0,    Scale=0,    Size=0      }},
                 {new DataTypeDetails(){DataTypeName="NVARCHAR(MAX)",     Precision=0,  Scale=0,  Size=0  }, new DataTypeDetails() {DataTypeName="NCLOB",     Precision=0,    Scale=0,    Size=0      }},
                 {new DataTypeDetails(){DataTypeName="NTEXT",             Precision=0,  Scale=0,  Size=0  }, new DataTypeDetails() {DataTypeName="NCLOB",     Precision=0,    Scale=0,    Size=0      }},
-                {new DataTypeDetails(){DataTypeName="UNIQUEIDENTIFIER",  Precision=0,  Scale=0,  Size=0  }, new DataTypeDetails() {DataTypeName="CHAR",      Precision=0,    Scale=0,    Size=3      }},
+                {new DataTypeDetails(){DataTypeName="UNIQUEIDENTIFIER",  Precision=0,  Scale=0,  Size=0  }, new DataTypeDetails() {DataTypeName="CHAR",      Precision=0,    Scale=0,    Size=36     }},
                 {new DataTypeDetails(){DataTypeName="XML",               Precision=0,  Scale=0,  Size=0  }, new DataTypeDetails() {DataTypeName="XMLTYPE",   Precision=0,    Scale=0,    Size=0      }},
             };
         }
