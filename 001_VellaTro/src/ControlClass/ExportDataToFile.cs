@@ -232,7 +232,7 @@ namespace VellaTro.ControlClass
               {
                   if (_IsSCVFile)
                   {
-                      _Streamwriter.Write(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName))) + _CSVDelimeter);
+                      _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName)))) + _CSVDelimeter);
                   }
                   else
                   {
@@ -250,7 +250,7 @@ namespace VellaTro.ControlClass
               {
                   if (_IsSCVFile)
                   {
-                      _Streamwriter.Write(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName))) + _CSVDelimeter);
+                      _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName)))) + _CSVDelimeter);
                   }
                   else
                   { _Streamwriter.Write(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName))).PadRight(_ColumnWidth[iCount]) + " "); }
@@ -282,7 +282,7 @@ namespace VellaTro.ControlClass
                   {
                       if (_IsSCVFile)
                       {
-                          _Streamwriter.Write(clsGeneral.ToStringNew(dr.GetValue(iColumn)) + _CSVDelimeter);
+                          _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(iColumn))) + _CSVDelimeter);
                       }
                       else
                       {
@@ -307,7 +307,7 @@ namespace VellaTro.ControlClass
                   {
                       if (_IsSCVFile)
                       {
-                          _Streamwriter.Write(clsGeneral.ToStringNew(dr.GetValue(iColumn)) + _CSVDelimeter);
+                          _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(iColumn))) + _CSVDelimeter);
                       }
                       else
                       {
@@ -332,6 +332,17 @@ namespace VellaTro.ControlClass
       {
           _Streamwriter.Close();
           _Streamwriter.Dispose();
+      }
+
+      /// <summary>
+      /// A value holding the delimiter, a quote or a line break is put in quotes, with its quotes
+      /// doubled, so that it stays one CSV field.
+      /// </summary>
+      private string QuoteCSVField(string value)
+      {
+          if (string.IsNullOrEmpty(value)) return value;
+          if (!value.Contains(_CSVDelimeter) && value.IndexOfAny(new[] { '"', '\r', '\n' }) < 0) return value;
+          return "\"" + value.Replace("\"", "\"\"") + "\"";
       }
 
     }
