@@ -633,8 +633,11 @@ namespace VellaTro.ControlClass
                     }//End Switch
                     return;
                 }//Try
-                catch
+                catch (Exception ex)
                 {
+                    pNode.Nodes.Clear();
+                    pNode.Nodes.Add(string.Empty, string.Empty);
+                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 finally
@@ -1706,8 +1709,11 @@ namespace VellaTro.ControlClass
                     }//End Switch
                     return;
                 }//Try
-                catch
+                catch (Exception ex)
                 {
+                    pNode.Nodes.Clear();
+                    pNode.Nodes.Add(string.Empty, string.Empty);
+                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 finally
