@@ -173,9 +173,10 @@ namespace VellaTro.ControlClass
 
                     SqlDataReader myReader = myCommand.ExecuteReader();
 
-                    // The reader is closed, but the connection it uses is not closed here.
+                    // The reader is closed, and then the connection it uses.
                     myDataTable = myReader.GetSchemaTable();                   
                     myReader.Close();
+                    myCommand.Connection.Close();
                               
                 }
                 else
@@ -194,6 +195,7 @@ namespace VellaTro.ControlClass
 
                     myDataTable = myReader.GetSchemaTable();
                     myReader.Close();
+                    myCommand.Connection.Close();
                                    
                 }
             }
@@ -545,13 +547,12 @@ namespace VellaTro.ControlClass
                     mySqlCommand.Parameters.Add(parameter);
                 }
 
-                // RowsAffected is the count from ExecuteNonQuery. For a procedure whose statements
-                // use SET NOCOUNT ON, the provider reports -1.
-                RowsAffected = mySqlCommand.ExecuteNonQuery();
+                // RowsAffected is the number of rows that Fill added to the data set.
                 SqlDataAdapter myDataAdapter = new SqlDataAdapter(mySqlCommand);
                 // The adapter reuses the same command, including its parameters and open
-                // connection. The data set is filled by a separate execution.
-                myDataAdapter.Fill(ds);
+                // connection. The procedure runs once, during Fill.
+                RowsAffected = myDataAdapter.Fill(ds);
+                Connection.Close();
                 
             }
             else
@@ -590,9 +591,9 @@ namespace VellaTro.ControlClass
 
                 }
 
-                 RowsAffected = mySqlCommand.ExecuteNonQuery();
                  OracleDataAdapter myDataAdapter = new OracleDataAdapter(mySqlCommand);
-                 myDataAdapter.Fill(ds);
+                 RowsAffected = myDataAdapter.Fill(ds);
+                 Connection.Close();
 
                
             }
@@ -1084,10 +1085,9 @@ namespace VellaTro.ControlClass
                 };
 
 
-                // No CloseConnection behavior is passed here. Closing the returned reader leaves
-                // its connection open, and this method keeps no other reference to that
-                // connection.
-                myreader = myCommand.ExecuteReader();
+                // CloseConnection ties the connection's lifetime to the reader. Closing the
+                // returned reader also closes its connection.
+                myreader = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
 
 
             }
