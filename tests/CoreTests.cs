@@ -69,7 +69,7 @@ namespace BackEnd.Tests
             Assert.Equal(" = 'kept'", f.GetOperatorsSymbolAndData("equals", "'kept'", null));
             Assert.Equal(" NOT LIKE '%a''b%'", f.GetOperatorsSymbolAndData("Not Contain", "a'b", null));
             Assert.Equal(" BETWEEN '1' AND '9'", f.GetOperatorsSymbolAndData("Between", 1, 9));
-            Assert.Equal(" IN (1,2)", f.GetOperatorsSymbolAndData("In", "1,2", null));
+            Assert.Equal(" IN ('1','2')", f.GetOperatorsSymbolAndData("In", "1,2", null));
 
             f.AddSortToList("Name DESC");
             Assert.Equal("DESC", f._DataSortList[0].SortOrder);
@@ -80,6 +80,7 @@ namespace BackEnd.Tests
             clsFilter.ObjectFilterSettings o = new clsFilter.ObjectFilterSettings();
             Assert.Equal(" IS NULL ", o.GetOperatorsSymbolAndData("Equals", "  "));
             Assert.Equal("LIKE 'x''y%'", o.GetOperatorsSymbolAndData("Start with", "x'y"));
+            Assert.Equal("IN ('EMP','O''Neil')", o.GetOperatorsSymbolAndData("In", "EMP, 'O''Neil'"));
             Assert.Equal(string.Empty, o.GetOperatorsSymbolAndData("", "x"));
         }
 

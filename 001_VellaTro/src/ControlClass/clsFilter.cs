@@ -55,6 +55,20 @@ namespace VellaTro.ControlClass
             }
 
             /// <summary>
+            /// Splits a comma separated list and quotes each item as its own SQL literal. An item
+            /// already wrapped in single quotes is unwrapped first.
+            /// </summary>
+            internal static string QuoteList(object DataValue)
+            {
+                return string.Join(",", Convert.ToString(DataValue).Split(',').Select(v =>
+                {
+                    string s = v.Trim();
+                    if (s.Length > 1 && s.StartsWith("'") && s.EndsWith("'")) { s = s.Substring(1, s.Length - 2).Replace("''", "'"); }
+                    return "'" + EscapeQuotes(s) + "'";
+                }).ToArray());
+            }
+
+            /// <summary>
             /// Returns only the operator and value part, and the caller supplies the column. An
             /// unknown or empty operator gives an empty string. Operator must not be null, and
             /// DataValue must not be null.
@@ -77,7 +91,7 @@ namespace VellaTro.ControlClass
                         FinalString = "= '" + EscapeQuotes(DataValue) + "'";
                     }
                 }
-                else if (Operator == "in") { FinalString = "IN (" + DataValue + ")"; }
+                else if (Operator == "in") { FinalString = "IN (" + QuoteList(DataValue) + ")"; }
                 else if (Operator == "start with") { FinalString = "LIKE '" + EscapeQuotes(DataValue) + "%'"; }
                 else if (Operator == "end with") { FinalString = "LIKE '%" + EscapeQuotes(DataValue) + "'"; }
                 else if (Operator == "contain") { FinalString = "LIKE '%" + EscapeQuotes(DataValue) + "%'"; }
@@ -94,7 +108,7 @@ namespace VellaTro.ControlClass
                         FinalString = "<> '" + EscapeQuotes(DataValue) + "'";
                     }
                 }
-                else if (Operator == "not in") { FinalString = "NOT IN (" + DataValue + ")"; }
+                else if (Operator == "not in") { FinalString = "NOT IN (" + QuoteList(DataValue) + ")"; }
                 else if (Operator == "does not start with") { FinalString = "NOT LIKE '" + EscapeQuotes(DataValue) + "%'"; }
                 else if (Operator == "does not end with") { FinalString = "NOT LIKE '%" + EscapeQuotes(DataValue) + "'"; }
                 else if (Operator == "not contain") { FinalString = "NOT LIKE '%" + EscapeQuotes(DataValue) + "%'"; }
@@ -247,7 +261,7 @@ namespace VellaTro.ControlClass
                 }
                 else if (Operator.Equals("In", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    FinalString = " IN (" + DataValue1 + ")";
+                    FinalString = " IN (" + ObjectFilterSettings.QuoteList(DataValue1) + ")";
                 }
                 else if (Operator.Equals("Start with", StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -266,7 +280,7 @@ namespace VellaTro.ControlClass
                     // instead of testing for NULL.
                     FinalString = " <> " + clsGeneral.ToSingleQuote(clsGeneral.ToStringNew(DataValue1)); 
                 }
-                else if (Operator.Equals("Not In", StringComparison.CurrentCultureIgnoreCase)) { FinalString = " NOT IN (" + DataValue1 + ")"; }
+                else if (Operator.Equals("Not In", StringComparison.CurrentCultureIgnoreCase)) { FinalString = " NOT IN (" + ObjectFilterSettings.QuoteList(DataValue1) + ")"; }
                 else if (Operator.Equals("Does not Start with", StringComparison.CurrentCultureIgnoreCase)) { FinalString = " NOT LIKE '" + clsGeneral.AddSingleQuoteIfAny(clsGeneral.ToStringNew(DataValue1)) + "%'"; }
                 else if (Operator.Equals("Does not End with", StringComparison.CurrentCultureIgnoreCase)) { FinalString = " NOT LIKE '%" + clsGeneral.AddSingleQuoteIfAny(clsGeneral.ToStringNew(DataValue1)) + "'"; }
                 else if (Operator.Equals("Not Contain", StringComparison.CurrentCultureIgnoreCase)) { FinalString = " NOT LIKE '%" + clsGeneral.AddSingleQuoteIfAny(clsGeneral.ToStringNew(DataValue1)) + "%'"; }
