@@ -156,6 +156,24 @@ namespace BackEnd.Tests
             Assert.Equal(string.Empty, p.ScriptBuilder.ToString());
             Assert.Equal(clsGenerateScript.GenerateScriptProcess.GenerateScriptCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors, done.Status);
         }
+
+        [Fact]
+        public void RunScriptLineByLine_FileStartingWithABlankLine_RunsEveryLine()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sql");
+            File.WriteAllText(file, "\r\nselect 1 from dual\r\n");
+            var o = new clsGenerateScript.RunScriptOnDatabase.RunScriptObject { ConnectionType = clsGlobal.eDBConnectionType.ORACLE,
+                OracleConnection = new clsConnections.ORACLEDBConnection { ServerName_SID_Value = "orahost/XE", UserName = "hr", Password = "x", IsSavePassword = true } };
+            o.scriptFileObjects.Add(new clsGenerateScript.RunScriptOnDatabase.RunScriptObject.ScriptFileObject { FilePath = file, fileName = "a.sql",
+                Text_ScriptExecutionType = clsGenerateScript.RunScriptOnDatabase.RunScriptObject.ScriptFileObject.eScriptExecutionType.LineByLine });
+            var p = new clsGenerateScript.RunScriptOnDatabase.RunScriptProcess(o);
+            var messages = new List<string>();
+            p.RunScriptOperation += (s, e) => messages.Add(e.Message);
+            try { p.PerformRunScript(); }
+            finally { File.Delete(file); }
+            // Both lines go to the server, which the client refuses here.
+            Assert.Contains(messages, m => m != null && m.EndsWith("Scripts Executed with 2 Lines in Error"));
+        }
         #endregion
 
         #region Compare engine

@@ -930,10 +930,11 @@ namespace VellaTro.ControlClass
                 finally
                 {
                     //'Finalize the Application, ensure proper cleanup of all objects.
-                    if (this.CancelOperation == true)
+                    if (this.CancelOperation == true && _DbConnection != null)
                     {
                         // On a normal run finalising was already done as the last task. It is
-                        // repeated here only when cancellation skipped it.
+                        // repeated here only when cancellation skipped it, which leaves
+                        // _DbConnection set.
                         FinaliseGenerateScript();
                     }
 
@@ -2213,7 +2214,7 @@ namespace VellaTro.ControlClass
                                     // SMO output separates batches with GO. When another delimiter
                                     // is chosen, the text is split on GO so each batch can take
                                     // the chosen delimiter instead.
-                                    string[] ls = Regex.Split(_CreateTableScript.Trim(), @"(\s+|;|\n|\r)GO|Go|go|gO", RegexOptions.Multiline);
+                                    string[] ls = Regex.Split(_CreateTableScript.Trim(), @"\s*^[ \t]*GO[ \t]*\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
                                     List<string> sToCreate = new List<string>();
                                     foreach (string item in ls)
                                     {
@@ -2273,7 +2274,8 @@ namespace VellaTro.ControlClass
                         throw new Exception("Script cannot be generated.");
                     }
 
-                    if (_GenerateScriptObject.Options.OutputMode == GenerateScriptObject.GenerateScriptOptions.eOutputMode.ExecuteOnDatabase)
+                    if (_GenerateScriptObject.Options.OutputMode == GenerateScriptObject.GenerateScriptOptions.eOutputMode.ExecuteOnDatabase
+                        && this._GenerateScriptObject.ScriptType == GenerateScriptObject.eScriptType.ScriptCreateSelectedObjects)
                     {
                         if (_GenerateScriptObject.Options.ExecutionConnectionType == clsGlobal.eDBConnectionType.SQL)
                         {
@@ -2286,7 +2288,7 @@ namespace VellaTro.ControlClass
                             _DbConnection._ORACLE._OracleCommand.ExecuteNonQuery();
                         }
                     }
-                    else
+                    else if (_GenerateScriptObject.Options.OutputMode != GenerateScriptObject.GenerateScriptOptions.eOutputMode.ExecuteOnDatabase)
                     {
                         _ScriptBuilder.Append(_CreateTableScript).Append(Environment.NewLine);
                     }
@@ -2458,7 +2460,18 @@ namespace VellaTro.ControlClass
                     || this._GenerateScriptObject.ScriptType == GenerateScriptObject.eScriptType.ScriptDropSelectedObjects)
                 {
                     //Get Lists of All Objects
-                    GetDatabaseAllObjects();
+                    try
+                    {
+                        GetDatabaseAllObjects();
+                    }
+                    catch (Exception ex)
+                    {
+                        this.TotalError += 1;
+                        _GenerateScriptEventArgs.Message = ex.Message;
+                        _GenerateScriptEventArgs.Status = GenerateScriptEventArgs.ProgressStatus.Error;
+                        OnGenerateScript(_GenerateScriptEventArgs);
+                        return;
+                    }
 
                     //Create All Objects
                     ScriptEntireDatabase();
@@ -2531,6 +2544,11 @@ namespace VellaTro.ControlClass
                     }
                     catch
                     {
+                        if (this.TotalError == 0)
+                        {
+                            this.TotalError += 1;
+                            _GenerateScriptEventArgs.Message = "Transaction could not be committed.";
+                        }
                         if (this._GenerateScriptObject.Options.ExecutionConnectionType == clsGlobal.eDBConnectionType.SQL)
                         {
                             if (_DbConnection._SQL != null && _DbConnection._SQL._SqlTransaction != null)
@@ -2591,9 +2609,19 @@ namespace VellaTro.ControlClass
                     _GenerateScriptEventArgs.Status = GenerateScriptEventArgs.ProgressStatus.Successful;
                     this.TotalSuccess += 1;
                 }
-                catch
+                catch (Exception ex)
                 {
-                    return;
+                    this.TotalError += 1;
+                    _GenerateScriptEventArgs.Message = ex.Message;
+                    _GenerateScriptEventArgs.Status = GenerateScriptEventArgs.ProgressStatus.Error;
+                    if (_DbConnection != null && _DbConnection._SQL != null && _DbConnection._SQL._SqlConnection != null)
+                    {
+                        _DbConnection._SQL._SqlConnection.Dispose();
+                    }
+                    if (_DbConnection != null && _DbConnection._ORACLE != null && _DbConnection._ORACLE._OracleConnection != null)
+                    {
+                        _DbConnection._ORACLE._OracleConnection.Dispose();
+                    }
                 }
                 finally
                 {
@@ -3518,7 +3546,7 @@ namespace VellaTro.ControlClass
                                             }
                                             finally
                                             {
-                                                _RunScriptEventArgs.Success = String.Format("{0}% Complete", (++CurrentDelimeterCount * 100) / this.TotalLines);
+                                                _RunScriptEventArgs.Success = String.Format("{0}% Complete", (++CurrentDelimeterCount * 100) / Math.Max(this.TotalLines, CurrentDelimeterCount));
                                                 _RunScriptEventArgs.Message = String.Format("{0}/{1} Scripts Executed with {2} Lines in Error", this.LinesExecuted, this.TotalLines, this.LinesInError);
                                                 OnRunScript(_RunScriptEventArgs);
                                             }
@@ -3769,6 +3797,11 @@ namespace VellaTro.ControlClass
                         }
                         catch
                         {
+                            if (this.TotalError == 0)
+                            {
+                                this.TotalError += 1;
+                                _RunScriptEventArgs.Message = "Transaction could not be committed.";
+                            }
                             if (this._RunScriptObject.ConnectionType == clsGlobal.eDBConnectionType.SQL)
                             {
                                 if (_DbConnection._SQL != null && _DbConnection._SQL._SqlTransaction != null)
@@ -3810,9 +3843,19 @@ namespace VellaTro.ControlClass
                         _RunScriptEventArgs.Status = RunScriptEventArgs.ProgressStatus.Successful;
                         this.TotalSuccess += 1;
                     }
-                    catch
+                    catch (Exception ex)
                     {
-                        return;
+                        this.TotalError += 1;
+                        _RunScriptEventArgs.Message = ex.Message;
+                        _RunScriptEventArgs.Status = RunScriptEventArgs.ProgressStatus.Error;
+                        if (_DbConnection != null && _DbConnection._SQL != null && _DbConnection._SQL._SqlConnection != null)
+                        {
+                            _DbConnection._SQL._SqlConnection.Dispose();
+                        }
+                        if (_DbConnection != null && _DbConnection._ORACLE != null && _DbConnection._ORACLE._OracleConnection != null)
+                        {
+                            _DbConnection._ORACLE._OracleConnection.Dispose();
+                        }
                     }
                     finally
                     {
