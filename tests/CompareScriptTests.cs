@@ -95,7 +95,7 @@ namespace BackEnd.Tests
         public void CreateTable_SqlDestinationKeepsTypeNames_ExcelGivesNothing()
         {
             var dest = new clsImportExportData.Connection { _ExportType = clsGlobal.eExportType.Database, _ConnectionType = clsGlobal.eDBConnectionType.SQL };
-            Assert.Equal("CREATE TABLE dbo.T\n(\n  ID int NOT NULL,\n  NAME nvarchar(50) NULL,\n  NOTES nvarchar(2147483647) NULL\n)",
+            Assert.Equal("CREATE TABLE dbo.T\n(\n  ID int NOT NULL,\n  NAME nvarchar(50) NULL,\n  NOTES nvarchar(MAX) NULL\n)",
                 new clsImportExportData.TableInfo().getCreateSQL(dest, Columns(), "dbo.T"));
             dest._ExportType = clsGlobal.eExportType.Excel;
             Assert.Equal(string.Empty, new clsImportExportData.TableInfo().getCreateSQL(dest, Columns(), "dbo.T"));

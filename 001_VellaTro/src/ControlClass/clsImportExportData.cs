@@ -276,7 +276,7 @@ namespace VellaTro.ControlClass
                     }
                     else if ((Size != string.Empty) && (Size != "255") && (Size != "0"))
                     {
-                        ColName = string.Format("{0} {1}({2}) {3}", ColName, dataType, Size, Nullable ? "NULL" : "NOT NULL");
+                        ColName = string.Format("{0} {1}({2}) {3}", ColName, dataType, (Size == "2147483647" || Size == "1073741823") ? "MAX" : Size, Nullable ? "NULL" : "NOT NULL");
                     }
                     else
                     {
@@ -645,6 +645,7 @@ namespace VellaTro.ControlClass
             private Dictionary<TableInfo, MappedTableQuery> _TableMappedQuery;
             private List<TableInfo> _TableMappedDependencyDeleteOrder;
             private List<string> _SelfReferencingMappedTables;
+            private HashSet<TableInfo> _OracleDependencyPath = new HashSet<TableInfo>();
             #endregion
 
             public bool ViewXMLDataInExplorer { get; private set; }
@@ -830,9 +831,9 @@ namespace VellaTro.ControlClass
                 }
                 finally
                 {
-                    // FinaliseDataTransfer is called here only on cancel. Without cancel it has
-                    // already run as the last queued task.
-                    if (CancelOperation)
+                    // FinaliseDataTransfer is called here only on cancel, while the source is still
+                    // held. Without cancel, or after a cancel during finalising, it has already run.
+                    if (CancelOperation && _SourceDbConnection != null)
                     {
                         FinaliseDataTransfer();
                     }
@@ -1457,6 +1458,12 @@ namespace VellaTro.ControlClass
                 }
                 else
                 {
+                    // A table already on the current recursion path closes a cycle and is not
+                    // visited again.
+                    if (!_OracleDependencyPath.Add(_Table))
+                    {
+                        return;
+                    }
                     foreach (DataRow row in foundRows)
                     {
                         // This recursion is depth first. Every child table is added before the
@@ -1465,6 +1472,7 @@ namespace VellaTro.ControlClass
                         // shared child is added only once.
                         OracleTableDependencies(_DataTable, row["CHILD_TABLE"].ToString(), ref tableCount);
                     }
+                    _OracleDependencyPath.Remove(_Table);
 
                     if (!_TableMappedDependencyDeleteOrder.Contains(_Table))
                     {
@@ -2900,8 +2908,8 @@ namespace VellaTro.ControlClass
 
             /// <summary>
             /// Re-enables the constraints of self-referencing tables, commits or rolls back, saves
-            /// the Excel workbook, and releases the source and all state. Errors are swallowed, so
-            /// finalisation always reports and never throws.
+            /// the Excel workbook, and releases the source and all state. Errors are caught and
+            /// counted, so finalisation always reports and never throws.
             /// </summary>
             private void FinaliseDataTransfer()
             {
@@ -2958,6 +2966,11 @@ namespace VellaTro.ControlClass
                         }
                         catch 
                         {
+                            if (TotalError == 0)
+                            {
+                                TotalError++;
+                                _ImportExportEventArgs.Message = "Transaction could not be committed.";
+                            }
                             if (_ImportExportObjects._DestinationConnection._ConnectionType == clsGlobal.eDBConnectionType.SQL)
                             {
                                 if ((_DestinationDbConnection._SQL != null) && (_DestinationDbConnection._SQL._SqlTransaction != null))
@@ -3043,14 +3056,29 @@ namespace VellaTro.ControlClass
 
                     }
                     _SourceDbConnection = null;
-                    _DestinationDbConnection = null;
 
                     _ImportExportEventArgs.Status = ImportExportEventArgs.ProgressStatus.Successful;
                     TotalSuccess++;
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    TotalError++;
+                    _ImportExportEventArgs.Message = ex.Message;
+                    _ImportExportEventArgs.Status = ImportExportEventArgs.ProgressStatus.Error;
+                }
                 finally
                 {
+                    // The destination connection is released whether or not the steps above
+                    // failed.
+                    if (_DestinationDbConnection != null && _DestinationDbConnection._SQL != null && _DestinationDbConnection._SQL._SqlConnection != null)
+                    {
+                        _DestinationDbConnection._SQL._SqlConnection.Dispose();
+                    }
+                    if (_DestinationDbConnection != null && _DestinationDbConnection._ORACLE != null && _DestinationDbConnection._ORACLE._OracleConnection != null)
+                    {
+                        _DestinationDbConnection._ORACLE._OracleConnection.Dispose();
+                    }
+                    _DestinationDbConnection = null;
                     OnDataTransfer(_ImportExportEventArgs);
                 }
             }
