@@ -216,6 +216,8 @@ namespace VellaTro.ControlClass
                                     // compared without regard to case.
                                     if (ConstraintName != string.Empty)
                                     {
+                                        if (!aItemArray[1].ToString().Trim().Equals(string.Empty))
+                                            ContainsCompositePK = false;
                                         if (ConstraintName.ToUpper().Equals(
                                             aItemArray[1].ToString().ToUpper()) | ContainsCompositePK)
                                         {
