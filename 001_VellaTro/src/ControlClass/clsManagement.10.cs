@@ -54,8 +54,8 @@ namespace VellaTro.ControlClass
                             return _dtblTableColumns;
 
                         // _iIndex must name the output row that the constraint flags below apply
-                        // to. It is set to the matching row when the column was already seen, and
-                        // it is advanced once per source row.
+                        // to: the row just added for a new column, or the matching row when the
+                        // column was already seen.
                         int _iIndex = 0;
                         // One buffer is reused for every row. DataRowCollection.Add copies the
                         // values into the new row, so overwriting the buffer later does not change
@@ -101,6 +101,7 @@ namespace VellaTro.ControlClass
                                 _aItemArray[7] = false.ToString();
                                 _aItemArray[8] = _Row["ORDINAL_POSITION"].ToString();
                                 _dtblTableColumns.Rows.Add(_aItemArray);
+                                _iIndex = _dtblTableColumns.Rows.Count - 1;
                             }
                             else
                                 _iIndex = _iRowIndex;
@@ -113,7 +114,6 @@ namespace VellaTro.ControlClass
                                 else
                                     _dtblTableColumns.Rows[_iIndex][7] = true.ToString();
                             }
-                            _iIndex++;
                         }
 
                     }

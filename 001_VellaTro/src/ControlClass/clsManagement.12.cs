@@ -614,6 +614,7 @@ namespace VellaTro.ControlClass
                                 objcol[8] = drRow["COLUMN_ID"];
 
                                 dtTableColumns.Rows.Add(objcol);
+                                i1 = dtTableColumns.Rows.Count - 1;
                             }
                             else
                             {
@@ -637,10 +638,6 @@ namespace VellaTro.ControlClass
                                     dtTableColumns.Rows[i1][7] = bool.TrueString;
                                 }
                             }
-
-                            // i1 advances once for every source row, whether or not that row added
-                            // a new table row.
-                            i1 = i1 + 1;
                         }
                     }
                     catch (Exception)
