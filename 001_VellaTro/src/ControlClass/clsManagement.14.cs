@@ -227,7 +227,7 @@ namespace VellaTro.ControlClass
                     /// <summary>
                     /// The grid shows the DisplayName text, not the property name, as the label.
                     /// </summary>
-                    [ReadOnly(true), Category("Identity"), DisplayName("Constraint Type")]
+                    [ReadOnly(true), Category("Identity"), DisplayName("Constraint Name")]
                     public String CONSTRAINT_NAME { get; set; }
 
                     /// <summary>
@@ -300,7 +300,7 @@ namespace VellaTro.ControlClass
                     /// The grid label comes from DisplayName, so this entry is labelled by that
                     /// text rather than by the property name.
                     /// </summary>
-                    [ReadOnly(true), Category("Tables and Columns Specifications"), DisplayName("Primary Key Base Table")]
+                    [ReadOnly(true), Category("Tables and Columns Specifications"), DisplayName("Primary Key Columns")]
                     public String REFERENCE_COLUMN { get; set; }
                 }
 
@@ -317,7 +317,7 @@ namespace VellaTro.ControlClass
                     /// <summary>
                     /// The grid shows the DisplayName text, not the property name, as the label.
                     /// </summary>
-                    [ReadOnly(true), Category("Identity"), DisplayName("Constraint Type")]
+                    [ReadOnly(true), Category("Identity"), DisplayName("Constraint Name")]
                     public String CONSTRAINT_NAME { get; set; }
 
                     /// <summary>
