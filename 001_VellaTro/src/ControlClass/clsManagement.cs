@@ -300,19 +300,22 @@ namespace VellaTro.ControlClass
 
                 private void KillDBSession(string Target_UserName, string Target_ConnStr)
                 {
-                    // Only the first returned session is killed, using its first two columns as
-                    // the session's identifiers. Errors from the kill are ignored so the drop can
+                    // Every returned session is killed, using its first two columns as the
+                    // session's identifiers. Errors from the kill are ignored so the drop can
                     // still be tried.
                     DataTable _dt = clsExecution.getTableData(clsGlobal.eDBConnectionType.ORACLE, Target_ConnStr, clsScript.ORACLEScript.Sessions.GetSessions(Target_UserName), false);
                     if (_dt != null && _dt.Rows.Count > 0)
                     {
-                        try
+                        foreach (DataRow _row in _dt.Rows)
                         {
-                            clsExecution.ExecuteCmd(clsGlobal.eDBConnectionType.ORACLE, Target_ConnStr,
-                            clsScript.ORACLEScript.Sessions.GetKillSessionSTMT(clsGeneral.ToStringNew( _dt.Rows[0][0]),
-                            clsGeneral.ToStringNew(_dt.Rows[0][1])), null);
+                            try
+                            {
+                                clsExecution.ExecuteCmd(clsGlobal.eDBConnectionType.ORACLE, Target_ConnStr,
+                                clsScript.ORACLEScript.Sessions.GetKillSessionSTMT(clsGeneral.ToStringNew( _row[0]),
+                                clsGeneral.ToStringNew(_row[1])), null);
+                            }
+                            catch { }
                         }
-                        catch { }
                     }
 
                 }
