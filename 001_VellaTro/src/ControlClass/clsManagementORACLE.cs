@@ -170,7 +170,7 @@ namespace VellaTro.ControlClass
 
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetServerDetails());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetServerDetails()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -202,7 +202,7 @@ namespace VellaTro.ControlClass
 
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetDatabaseDetails());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetDatabaseDetails()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -228,7 +228,7 @@ namespace VellaTro.ControlClass
 
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetCheckLimitOfProcessNumberInDB());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetCheckLimitOfProcessNumberInDB()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -258,7 +258,7 @@ namespace VellaTro.ControlClass
                 NotificationAlerts = string.Empty;
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetAlerts());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetAlerts()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -309,7 +309,7 @@ namespace VellaTro.ControlClass
                 DHRClr = Color.White;
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetHitRatioDetails());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetHitRatioDetails()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -505,7 +505,7 @@ namespace VellaTro.ControlClass
                 LibPinHits = string.Empty;
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetLibraryCache());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetLibraryCache()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -593,7 +593,7 @@ namespace VellaTro.ControlClass
                 DDClr = Color.White;
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetDataDictionaryRatio());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetDataDictionaryRatio()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -635,7 +635,7 @@ namespace VellaTro.ControlClass
                 SessClr = Color.White;
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetCheckNumberOfProcessInDB());
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.ADMIN.GetCheckNumberOfProcessInDB()))
                     if (dbRead != null)
                     {
                         if (dbRead.HasRows)
@@ -900,7 +900,7 @@ namespace VellaTro.ControlClass
                 String result = string.Empty;
                 try
                 {
-                    var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.Analysis.GetUnindexedConstraintColumns(OWNER, TableName, ForeignKeyName));
+                    using (var dbRead = clsExecution.getORACLEDataReader(ConnectionString, clsScript.ORACLEScript.Analysis.GetUnindexedConstraintColumns(OWNER, TableName, ForeignKeyName)))
                     if (dbRead != null)
                     {
                         if (dbRead.Read())
