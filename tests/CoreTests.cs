@@ -140,6 +140,15 @@ namespace BackEnd.Tests
             Assert.Equal("O'Neil", rows[0].Element("Name").Value);
             Assert.Null(rows[0].Element("Born"));
             Assert.Equal(file, b.XmlData[0].XMLFile);
+
+            // A layout of one open tag: it holds the rows, which are named after the table.
+            info._XMLFormat.XMLElementNodes.Add(new clsXML.XMLElement { LabelText = "Data", XMLType = clsXML.eXMLType.OpenTag });
+            file = Path.Combine(_Dir, "Data.xml");
+            using (DataTableReader r = People().CreateDataReader())
+                b.Generate(r, info, file, 2);
+            root = XElement.Load(file);
+            Assert.Equal("Data", root.Name.LocalName);
+            Assert.Equal(2, root.Elements("People").Count());
         }
 
         [Fact]

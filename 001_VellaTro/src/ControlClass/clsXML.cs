@@ -172,6 +172,12 @@ namespace VellaTro.ControlClass
                     xmlElement[0].Add(xmlElement[1]);
                 }
 
+                if (xmlElement.Count == 1)
+                {
+                    xmlElement.Add(new XElement(xTableInfo._SourceTableName));
+                    xmlElement[0].Add(xmlElement[1]);
+                }
+
                 // The innermost element is the template for one row, and its parent receives every
                 // row. The outermost element is the one saved. The chain needs at least two
                 // elements for the parent to exist.
