@@ -217,6 +217,11 @@ namespace BackEnd.Tests
             var p = new clsCompareDatabase.CompareDatabaseProcess(Oracle2Oracle(clsCompareDatabase.comparisonType.CompareSelectiveObjects));
             Assert.Equal("NAME VARCHAR2(30) NOT NULL DEFAULT 'x'", p.getColumnDefinition(dt.Rows[0], clsGlobal.eDBConnectionType.ORACLE));
             Assert.Equal("AMOUNT NUMBER(10, 2) NULL DEFAULT '0'", p.getColumnDefinition(dt.Rows[1], clsGlobal.eDBConnectionType.ORACLE));
+
+            var sq = new System.Data.DataTable();
+            foreach (var c in new[] { "COLUMN_NAME", "DATA_TYPE", "CHARACTER_MAXIMUM_LENGTH", "NUMERIC_PRECISION", "NUMERIC_SCALE", "IS_NULLABLE", "COLUMN_DEFAULT" }) sq.Columns.Add(c);
+            sq.Rows.Add("NOTE", "nvarchar", "-1", null, null, "YES", null);
+            Assert.Equal("NOTE nvarchar(MAX) NULL", p.getColumnDefinition(sq.Rows[0], clsGlobal.eDBConnectionType.SQL));
         }
 
         [Fact]

@@ -140,8 +140,9 @@ namespace VellaTro
                 }
                 _Definition = clsGeneral.ToStringNew(row["COLUMN_NAME"]) + " " + clsGeneral.ToStringNew(row["DATA_TYPE"]);
                 // Length is appended for character, binary, TIME, DATETIME2 and RAW types. For
-                // example, VARCHAR with length 50 becomes "NAME VARCHAR(50)". A length of zero or
-                // less adds nothing, which also covers a null length if ToInteger maps it to 0.
+                // example, VARCHAR with length 50 becomes "NAME VARCHAR(50)". A length of -1 adds
+                // "(MAX)"; any other length of zero or less adds nothing, which also covers a null
+                // length if ToInteger maps it to 0.
                 if (clsGeneral.ToStringNew(row["DATA_TYPE"]).ToUpper().Contains("CHAR")
                     || clsGeneral.ToStringNew(row["DATA_TYPE"]).ToUpper().Contains("BINARY")
                     || clsGeneral.ToStringNew(row["DATA_TYPE"]).ToUpper().Equals("TIME")
@@ -153,6 +154,8 @@ namespace VellaTro
                     // and a numeric word would be treated as character.
                     if (clsGeneral.ToInteger(row[DataLengthColumn]) > 0)
                         _Definition = _Definition + string.Format("({0})", row[DataLengthColumn]);
+                    else if (clsGeneral.ToInteger(row[DataLengthColumn]) == -1)
+                        _Definition = _Definition + "(MAX)";
                 }
                 else if (clsGeneral.ToStringNew(row["DATA_TYPE"]).ToUpper().Contains("NUMBER") ||
                             clsGeneral.ToStringNew(row["DATA_TYPE"]).ToUpper().Contains("DECIMAL") ||
