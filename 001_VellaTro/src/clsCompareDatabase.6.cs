@@ -127,7 +127,7 @@ namespace VellaTro
                     // Repeated column names, such as joined tables that both return ID, get a
                     // number suffix so the DataTable accepts them. The second ID becomes ID2 and
                     // the third becomes ID3, because the count starts at 1 and adds one per
-                    // existing case-insensitive match.
+                    // existing case-insensitive match and per suffixed name already taken.
                     if (dataTable.Columns.Contains(_ColName))
                     {
                         int _count = 1;
@@ -137,6 +137,10 @@ namespace VellaTro
                             {
                                 _count++;
                             }
+                        }
+                        while (dataTable.Columns.Contains(_ColName + _count.ToString()))
+                        {
+                            _count++;
                         }
                         _ColName = _ColName + _count.ToString();
                     }
