@@ -120,6 +120,9 @@ namespace VellaTro
                 }
                 #endregion
 
+                IDisposable SourceReaderToClose = null;
+                IDisposable TargetReaderToClose = null;
+
                 // Everything from here is inside one try block. Any failure, cancellation
                 // included, ends this pair only: it is counted in TotalError and the finally block
                 // still publishes the result.
@@ -199,13 +202,14 @@ namespace VellaTro
                             {
                                 SourceDataReader = clsExecution.getSQLDataReader(_CompareDatabaseObjects._SourceConnection._ConnectionString, SourceDataQuery);
                             }
+                            SourceReaderToClose = SourceDataReader as IDisposable;
 
 
                             if (IsExportDataToFile == true)
                             {
                                 // Row progress is attached to the writer that streams all rows.
                                 // The header-only writers below raise no row progress here.
-                                ResultData2File._ExportData2File_Source.ExportRowProgress += new ExportDataToFile.ExportProgressDelegete(ExportRowProgress);
+                                if (_CompareDatabaseObjects._DataOutputOption.ShowSourceRecords == true) ResultData2File._ExportData2File_Source.ExportRowProgress += new ExportDataToFile.ExportProgressDelegete(ExportRowProgress);
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords == true)
                                 {
@@ -277,10 +281,11 @@ namespace VellaTro
                             {
                                 TargetDataReader = clsExecution.getSQLDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, TargetDataQuery);
                             }
+                            TargetReaderToClose = TargetDataReader as IDisposable;
 
                             if (IsExportDataToFile == true)
                             {
-                                ResultData2File._ExportData2File_Target.ExportRowProgress += new ExportDataToFile.ExportProgressDelegete(ExportRowProgress);
+                                if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords == true) ResultData2File._ExportData2File_Target.ExportRowProgress += new ExportDataToFile.ExportProgressDelegete(ExportRowProgress);
 
                                 if (_CompareDatabaseObjects._DataOutputOption.ShowCommonRecords == true)
                                 {
@@ -332,6 +337,7 @@ namespace VellaTro
                         #region Source Connection Type is ORACLE 
                         #region Displaying Source Data Schema
                         OracleDataReader SourceDataReader = clsExecution.getORACLEDataReader(_CompareDatabaseObjects._SourceConnection._ConnectionString, SourceDataQuery);
+                        SourceReaderToClose = SourceDataReader;
                         // Reads the result schema before the first Read and fills the column lists
                         // of the source-only and common outputs from it. The headers written below
                         // and every row added later depend on these columns being in place first.
@@ -371,6 +377,7 @@ namespace VellaTro
                             // Oracle target: the schema is read before the loop, as on the source
                             // side.
                             OracleDataReader TargetDataReader = clsExecution.getORACLEDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, TargetDataQuery);
+                            TargetReaderToClose = TargetDataReader;
                             // Fills the target-only and target common tables from the target
                             // reader schema, with the mapped columns.
                             getTableColumns(TargetDataReader, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, MappedColumns, false);
@@ -418,9 +425,8 @@ namespace VellaTro
                                     throw new Exception("Operation is cancelled.");
                                 }
 
-                                // Both readers are advanced before anything is classified. Whether
-                                // a row needs a lookup in the other side depends on whether that
-                                // other reader still had a row on this pass.
+                                // Both readers are advanced before anything is classified, and each
+                                // row read is looked up in the other database.
                                 SourceContinue = SourceDataReader.Read();
                                 TargetContinue = TargetDataReader.Read();
                                 // Exits here rather than through the while condition, so no row is
@@ -432,12 +438,11 @@ namespace VellaTro
                                 TableDataRow Data;
                                 if (SourceContinue == true)
                                 {  // executed at least once, there are records remaining in source --> GET RECORDS IN SOURCE
-                                    // The target reader is used up, so every remaining source row
-                                    // counts as source only. No count query is run, which saves
-                                    // one round trip per row. This holds only because the target
-                                    // has already been fully read; it does not prove the row is
-                                    // absent from the target.
-                                    if (!TargetContinue)
+                                    // Only when the target has no rows at all does every source
+                                    // row count as source only without a count query. Once the
+                                    // target reader is used up, source rows still go through the
+                                    // lookup below, as they may still exist in the target.
+                                    if (TargetDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -563,9 +568,9 @@ namespace VellaTro
 
                                 if (TargetContinue == true)
                                 { // executed at least once, there are records remaining in target --> GET RECORDS IN TARGET
-                                    // The source reader is used up, so the remaining target rows
-                                    // are target only and no lookup is made.
-                                    if (!SourceContinue)
+                                    // As for source rows, only an empty source makes every target
+                                    // row target only without a count query.
+                                    if (SourceDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -659,6 +664,7 @@ namespace VellaTro
                             // SQL Server target under an Oracle source. Same flow as the Oracle
                             // target, with a SqlDataReader.
                             SqlDataReader TargetDataReader = clsExecution.getSQLDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, TargetDataQuery);
+                            TargetReaderToClose = TargetDataReader;
 
                             #region Displaying Target Data Schema
                             getTableColumns(TargetDataReader, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, MappedColumns, false);
@@ -698,7 +704,7 @@ namespace VellaTro
                                 TableDataRow Data;
                                 if (SourceContinue == true)
                                 { // executed at least once, there are records remaining in source --> GET RECORDS IN SOURCE
-                                    if (!TargetContinue)
+                                    if (TargetDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -798,7 +804,7 @@ namespace VellaTro
                                 
                                 if (TargetContinue == true)
                                 { // executed at least once, there are records remaining in target --> GET RECORDS IN TARGET
-                                    if (!SourceContinue)
+                                    if (SourceDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -831,7 +837,9 @@ namespace VellaTro
                                     {  //  is has more rows
                                         Data = getDataRow(TargetDataReader, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Source, _DataResult.CommonData_Target, false);
 
+                                        _SqlHelper.ConnectionType = _CompareDatabaseObjects._SourceConnection._ConnectionType;
                                         SelectionCountScript = _SqlHelper.GenerateSelectionCountSQLScript(SourceTableName, Data.MappedDataRow_Source, MappedSourceColumns);
+                                        _SqlHelper.ConnectionType = _CompareDatabaseObjects._TargetConnection._ConnectionType;
                                         int SourceRecord = clsGeneral.ToInteger(clsExecution.ExecuteCmdScalar(_CompareDatabaseObjects._SourceConnection._ConnectionType, _CompareDatabaseObjects._SourceConnection._ConnectionString, SelectionCountScript, false));
                                         if (SourceRecord == 0)
                                         {  // GET TARGET ONLY RECORDS
@@ -883,6 +891,7 @@ namespace VellaTro
                         // SQL Server source: same steps as the Oracle source branch above, with a
                         // SqlDataReader.
                         SqlDataReader SourceDataReader = clsExecution.getSQLDataReader(_CompareDatabaseObjects._SourceConnection._ConnectionString, SourceDataQuery);
+                        SourceReaderToClose = SourceDataReader;
                         getTableColumns(SourceDataReader, _CompareDatabaseObjects._SourceConnection._ConnectionType, _DataResult.SourceDataOnly, _DataResult.CommonData_Source, MappedColumns, true);
 
                         if (IsExportDataToFile == true)
@@ -917,6 +926,7 @@ namespace VellaTro
                             // Oracle target under a SQL Server source. Same flow as the other
                             // combinations.
                             OracleDataReader TargetDataReader = clsExecution.getORACLEDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, TargetDataQuery);
+                            TargetReaderToClose = TargetDataReader;
                             getTableColumns(TargetDataReader, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, MappedColumns, false);
 
                             if (_CompareDatabaseObjects._DataOutputOption.ShowTargetRecords == true)
@@ -954,7 +964,7 @@ namespace VellaTro
                                 TableDataRow Data;
                                 if (SourceContinue == true)
                                 {  // executed at least once, there are records remaining in source --> GET RECORDS IN SOURCE
-                                    if (!TargetContinue)
+                                    if (TargetDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -1053,7 +1063,7 @@ namespace VellaTro
 
                                 if (TargetContinue == true)
                                 { // executed at least once, there are records remaining in target --> GET RECORDS IN TARGET
-                                    if (!SourceContinue)
+                                    if (SourceDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -1087,7 +1097,9 @@ namespace VellaTro
                                     {  //  is has more rows
                                         Data = getDataRow(TargetDataReader, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Source, _DataResult.CommonData_Target, false);
 
+                                        _SqlHelper.ConnectionType = _CompareDatabaseObjects._SourceConnection._ConnectionType;
                                         SelectionCountScript = _SqlHelper.GenerateSelectionCountSQLScript(SourceTableName, Data.MappedDataRow_Source, MappedSourceColumns);
+                                        _SqlHelper.ConnectionType = _CompareDatabaseObjects._TargetConnection._ConnectionType;
                                         int SourceRecord = clsGeneral.ToInteger(clsExecution.ExecuteCmdScalar(_CompareDatabaseObjects._SourceConnection._ConnectionType, _CompareDatabaseObjects._SourceConnection._ConnectionString, SelectionCountScript, false));
                                         if (SourceRecord == 0)
                                         {  // GET TARGET ONLY RECORDS
@@ -1136,6 +1148,7 @@ namespace VellaTro
                             // SQL Server on both sides. This is the only combination that clears
                             // row references and forces a garbage collection on each pass.
                             SqlDataReader TargetDataReader = clsExecution.getSQLDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, TargetDataQuery);
+                            TargetReaderToClose = TargetDataReader;
 
                             #region Displaying Target Data Schema
                             getTableColumns(TargetDataReader, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, MappedColumns, false);
@@ -1173,13 +1186,13 @@ namespace VellaTro
                                 SourceContinue = SourceDataReader.Read();
                                 TargetContinue = TargetDataReader.Read();
                                 // Same lockstep read as the other branches: one row from each side
-                                // per pass, with lookups only while both sides still have rows.
+                                // per pass, each looked up in the other database.
                                 if (!SourceContinue && !TargetContinue)
                                     break;
 
                                 if (SourceContinue == true)
                                 {  // executed at least once, there are records remaining in source --> GET RECORDS IN SOURCE
-                                    if (!TargetContinue)
+                                    if (TargetDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -1291,7 +1304,7 @@ namespace VellaTro
                                 
                                 if (TargetContinue == true)
                                 { // executed at least once, there are records remaining in target --> GET RECORDS IN TARGET
-                                    if (!SourceContinue)
+                                    if (SourceDataCount == 0)
                                     {  // has no more rows (has no records because "reader" is still not empty)
                                         try
                                         {
@@ -1401,6 +1414,9 @@ namespace VellaTro
                 }
                 finally
                 {
+                    if (SourceReaderToClose != null) SourceReaderToClose.Dispose();
+                    if (TargetReaderToClose != null) TargetReaderToClose.Dispose();
+
                     // The progress event is always raised here with the final Compared or Error
                     // status, whichever way the try block ended.
                     OnCompareDatabase(_CompareDatabaseEventArgs);
