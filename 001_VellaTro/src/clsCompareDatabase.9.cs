@@ -173,6 +173,9 @@ namespace VellaTro
                     }
                 }                
 
+                // Readers opened for this table pair, closed in the finally block.
+                List<IDisposable> openReaders = new List<IDisposable>();
+
                 try
                 {
                     // The table pair is stored before the queries run, so a result added in the
@@ -209,6 +212,7 @@ namespace VellaTro
                         // The source reader is opened first. Its columns must be known before any
                         // header is written or any row is compared.
                         OracleDataReader orSource = clsExecution.getORACLEDataReader(_CompareDatabaseObjects._SourceConnection._ConnectionString, strSourceSQLStatement);
+                        openReaders.Add(orSource);
                         // sort the column count for source data Table
                         getTableColumns(orSource, _CompareDatabaseObjects._SourceConnection._ConnectionType, _DataResult.SourceDataOnly, _DataResult.CommonData_Source, TableColumnsPair, true);
 
@@ -245,6 +249,7 @@ namespace VellaTro
                         if (_CompareDatabaseObjects._TargetConnection._ConnectionType == clsGlobal.eDBConnectionType.ORACLE) 
                         {
                             OracleDataReader orTarget = clsExecution.getORACLEDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, strTargetSQLStatement);
+                            openReaders.Add(orTarget);
                             // The common-data layout is filled for the target too, but common rows
                             // are always written from the source reader.
                             getTableColumns(orTarget, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, TableColumnsPair, false);
@@ -507,6 +512,7 @@ namespace VellaTro
                             // The target here is SQL Server. From this point the loop matches the
                             // Oracle and Oracle branch, with only the reader type changed.
                             SqlDataReader orTarget = clsExecution.getSQLDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, strTargetSQLStatement);
+                            openReaders.Add(orTarget);
                             getTableColumns(orTarget, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, TableColumnsPair, false);
 
                             #region Output Record to File or Excel
@@ -726,6 +732,7 @@ namespace VellaTro
                         // The source is read with SqlDataReader when its connection type is not
                         // Oracle.
                         SqlDataReader orSource = clsExecution.getSQLDataReader(_CompareDatabaseObjects._SourceConnection._ConnectionString, strSourceSQLStatement);                       
+                        openReaders.Add(orSource);
                         
                         // sort the column count for source data Table
                         getTableColumns(orSource, _CompareDatabaseObjects._SourceConnection._ConnectionType, _DataResult.SourceDataOnly, _DataResult.CommonData_Source, TableColumnsPair, true);
@@ -765,6 +772,7 @@ namespace VellaTro
                         {
                             // The source is SQL Server and the target is Oracle.
                             OracleDataReader orTarget = clsExecution.getORACLEDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, strTargetSQLStatement);
+                            openReaders.Add(orTarget);
                             
                             /* get the table columns from the Oracle data reader */
                             getTableColumns(orTarget, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, TableColumnsPair, false);
@@ -985,6 +993,7 @@ namespace VellaTro
                         {
                             // Both sides are SQL Server.
                             SqlDataReader orTarget = clsExecution.getSQLDataReader(_CompareDatabaseObjects._TargetConnection._ConnectionString, strTargetSQLStatement);
+                            openReaders.Add(orTarget);
                             
                             getTableColumns(orTarget, _CompareDatabaseObjects._TargetConnection._ConnectionType, _DataResult.TargetDataOnly, _DataResult.CommonData_Target, TableColumnsPair, false);
 
@@ -1215,6 +1224,13 @@ namespace VellaTro
                 }
                 finally
                 {
+                    // Closes the data readers opened for this table pair. A reader that failed
+                    // to open is null.
+                    foreach (IDisposable reader in openReaders)
+                    {
+                        if (reader != null) reader.Dispose();
+                    }
+
                     // Raises one last event with either the Compared or the Error status, before
                     // the files are closed.
                     OnCompareDatabase(_CompareDatabaseEventArgs);
