@@ -242,6 +242,21 @@ namespace BackEnd.Tests
             Assert.Equal("HR.EMP2", p.ResultData.Single().TablePair.TargetObjects);
             Assert.Equal(clsCompareDatabase.CompareDatabaseProcess.CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors, done.Status);
         }
+
+        [Fact]
+        public void CompareAllObjects_ReportsTheClientsRefusalAsAnError()
+        {
+            var objs = Oracle2Oracle(clsCompareDatabase.comparisonType.CompareAllObjects);
+            objs._CompareAllObjects = new clsCompareDatabase.CompareAllObjects { ObjectTypes = new List<clsGlobal.eObjectType> { clsGlobal.eObjectType.Tables } };
+            var p = new clsCompareDatabase.CompareDatabaseProcess(objs);
+            var messages = new List<string>();
+            clsCompareDatabase.CompareDatabaseProcess.CompareDatabaseCompletedEventArgs done = null;
+            p.DatabaseCompareEvent += (s, e) => messages.Add(e.Message);
+            p.DatabaseCompareEventCompleted += (s, e) => done = e;
+            p.DatabaseComparison();
+            Assert.Contains(messages, m => m != null && m.Contains("src/XE"));
+            Assert.Equal(clsCompareDatabase.CompareDatabaseProcess.CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors, done.Status);
+        }
         #endregion
     }
 }

@@ -786,10 +786,10 @@ namespace VellaTro
                     }
 
                     // An object type with no case above leaves _Sql empty, and that empty string
-                    // is still passed to getTableData.
-                    _ds = ControlClass.clsExecution.getTableData(_Connection._ConnectionType, _Connection._ConnectionString, _Sql, false);
+                    // is still passed to getTableData, which then fails.
+                    _ds = ControlClass.clsExecution.getTableData(_Connection._ConnectionType, _Connection._ConnectionString, _Sql, true);
                 }
-                catch { }
+                catch { throw; }
                 
                 return _ds;
             }
@@ -811,8 +811,8 @@ namespace VellaTro
                     _SelectedObjects.objectType = _ObjectType;
                     _SelectedObjects.compareObjects = new List<clsCompareDatabase.ObjectPair>();
 
-                    // Both loads return an empty table on failure. An empty source makes every
-                    // target object target-only, and the reverse.
+                    // Both loads throw on failure, and the catch below records it as an error. An
+                    // empty source makes every target object target-only, and the reverse.
                     DataTable _SourceTable = LoadObjects(_ObjectType, _CompareDatabaseObjects._SourceConnection);
                     DataTable _TargetTable = LoadObjects(_ObjectType, _CompareDatabaseObjects._TargetConnection);
 
