@@ -214,5 +214,28 @@ namespace BackEnd.Tests
             Assert.Contains("UPDATE TGT SET NAME = 'Ann' WHERE ID = 1", scripts["UPDATE"]);
             Assert.Contains("DELETE FROM TGT WHERE ID = 2", scripts["DELETE"]);
         }
+
+        [Fact]
+        public void ScriptValuesGoToTheTargetColumnsTheyAreMappedTo()
+        {
+            TransferDataScriptGen form = OpenScriptGen(out Form owner);
+            General.TableQueryRecordsConfig config = Field<General.TableQueryRecordsConfig>(form, "_TableQueryConfiguration");
+            config.OutputScript = General.TableQueryRecordsConfig.eOutputScript.ScriptToFile;
+            config.OutputScriptFileName = Path.Combine(_Dir, "UPDATE.sql");
+            Field<DataRetriever>(form, "retriever").TableSchema.Columns["NAME"].SetOrdinal(0);
+            Field<ComboBox>(form, "cboStatementType").SelectedItem = "UPDATE STATEMENT";
+            Field<ToolStripMenuItem>(form, "tsmAutoMapByColumnsOnly").PerformClick();
+
+            // The leading empty target item, as the grid stores it, unmaps the AGE row.
+            DataGridView mapping = Field<DataGridView>(form, "dgvTransferDataColumns");
+            mapping.Rows[2].Cells["colTargetColumns"].Value = DBNull.Value;
+            typeof(TransferDataScriptGen).GetMethod("dgExcelColumns_CellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { mapping, new DataGridViewCellEventArgs(3, 2) });
+            Click(form, "btnGenerateScript");
+            form.Close();
+            owner.Close();
+
+            Assert.Contains("UPDATE TGT SET NAME = 'O''Brien' WHERE ID = 2", Regex.Replace(File.ReadAllText(config.OutputScriptFileName), @"\s+", " "));
+        }
     }
 }

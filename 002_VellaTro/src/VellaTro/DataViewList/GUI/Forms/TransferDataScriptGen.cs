@@ -575,7 +575,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             for (int i = 0; i < dgvTransferDataColumns.Rows.Count; i++)
             {
                 DataGridViewComboBoxCell mComboCell = (DataGridViewComboBoxCell)dgvTransferDataColumns.Rows[i].Cells["colTargetColumns"];
-                if(mComboCell.Value == null) continue;
+                if(mComboCell.Value == null || mComboCell.Value.ToString() == string.Empty) continue;
 
                if(retriever.Columns[mComboCell.Value.ToString()].Table.PrimaryKey.Contains(retriever.Columns[mComboCell.Value.ToString()]))
                {
@@ -595,7 +595,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             // the target type alone.
             if (colIndex != 3) return;
 
-            if(mCombotargetCell.Value == null)
+            if(mCombotargetCell.Value == null || mCombotargetCell.Value.ToString() == string.Empty)
             mComboDataTypeCell.Value = null;
             else
                 mComboDataTypeCell.Value = GetColumnDataType(retriever.Columns[mCombotargetCell.Value.ToString()].DataType);
@@ -675,8 +675,8 @@ namespace VellaTro.DataViewList.GUI.Forms
                         if(!clsGeneral.IsNull(mComboCell.Value))
                         {
                             // ExcelColumnInUseIndex and ExcelColumns grow together, one entry per
-                            // mapped grid row, in grid order. The row loops pair the j-th entry
-                            // with DB_Table.Columns[j] after the trim.
+                            // mapped grid row, in grid order. The row loops write each mapped
+                            // row's value into the DB_Table column it maps to.
                             ExcelColumnInUseIndex.Add(i.ToString());
                             ExcelColumns.Add(mComboCell.Value.ToString());
 
@@ -918,14 +918,15 @@ namespace VellaTro.DataViewList.GUI.Forms
                     int ColIndex;
                     object LoadedData;
 
-                    // dRow[j] is filled by position: the j-th mapped grid row feeds the j-th
-                    // column left in DB_Table. Cells[0] is colSourceColumns, the source column
-                    // name used to read the value.
+                    // dRow is filled by name: each mapped grid row feeds the DB_Table column it
+                    // maps to. Cells[0] is colSourceColumns, the source column name used to read
+                    // the value.
                     for (int j = 0; j < ExcelColumnInUseIndex.Count; j++)
                     {
                         ColIndex = Convert.ToInt32(ExcelColumnInUseIndex[j]);
                         LoadedData = dTable.Rows[i][dgvTransferDataColumns.Rows[ColIndex].Cells[0].Value.ToString()];
-                        dRow[j] = GetDBObjectData(LoadedData, DB_Table.Columns[j]);
+                        string targetName = cboTableName.Text != string.Empty ? dgvTransferDataColumns.Rows[ColIndex].Cells["colTargetColumns"].Value.ToString() : dgvTransferDataColumns.Rows[ColIndex].Cells[0].Value.ToString();
+                        dRow[targetName] = GetDBObjectData(LoadedData, DB_Table.Columns[targetName]);
                     }
 
                     if (cboStatementType.Text.ToUpper().Equals("SELECT STATEMENT"))
@@ -1175,15 +1176,16 @@ namespace VellaTro.DataViewList.GUI.Forms
                     int ColIndex;
                     object LoadedData;
 
-                    // Same positional pairing as in script generation: the j-th mapped grid row
-                    // feeds DB_Table.Columns[j], and Cells[0] holds the source column name.
+                    // Same pairing as in script generation: each mapped grid row feeds the
+                    // DB_Table column it maps to, and Cells[0] holds the source column name.
                     for (int j = 0; j < ExcelColumnInUseIndex.Count; j++)
                     {
                         ColIndex = Convert.ToInt32(ExcelColumnInUseIndex[j]);
                         string colName = dgvTransferDataColumns.Rows[ColIndex].Cells[0].Value.ToString();
                        
                         LoadedData = dTable.Rows[i][colName];
-                        dRow[j] = GetDBObjectData(LoadedData, DB_Table.Columns[j]);
+                        string targetName = cboTableName.Text != string.Empty ? dgvTransferDataColumns.Rows[ColIndex].Cells["colTargetColumns"].Value.ToString() : colName;
+                        dRow[targetName] = GetDBObjectData(LoadedData, DB_Table.Columns[targetName]);
                     }
 
                     string mExecuteCMD;
@@ -1606,7 +1608,7 @@ namespace VellaTro.DataViewList.GUI.Forms
                 {
                     for (int i = 0; i < dgvTransferData.SelectedRows.Count; i++)
                     {
-                        mDataRows.Add(dvSelectedTable.Rows[dgvTransferData.SelectedRows[i].Index]);
+                        mDataRows.Add(((DataRowView)dgvTransferData.SelectedRows[i].DataBoundItem).Row);
                     }
                 }
                 else
