@@ -79,6 +79,10 @@ namespace BackEnd.Tests
 
             join.JoinTableType = QueryBuilderHelper.JoinTables.JoinType.CROSS;
             Assert.EndsWith("FROM ORDERS o CROSS JOIN LINES l", Flat(qb.GetSQLQuery()));
+
+            join.JoinTableType = QueryBuilderHelper.JoinTables.JoinType.INNER;
+            join.Swap();
+            Assert.EndsWith("FROM LINES l INNER JOIN ORDERS o ON l.ORDER_ID = o.ID", Flat(qb.GetSQLQuery()));
         }
 
         [Fact]

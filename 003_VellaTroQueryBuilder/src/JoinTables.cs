@@ -79,14 +79,23 @@ namespace VellaTro.QueryBuilder
             }
 
             /// <summary>
-            /// Swaps whole Table objects, but the ON pairs are left as they are, so their column
-            /// sides no longer match the tables.
+            /// Swaps whole Table objects and the column sides of each ON pair, so the pairs
+            /// still match the tables.
             /// </summary>
             public void Swap()
             {
                 var temp = Table_1;
                 Table_1 = Table_2;
                 Table_2 = temp;
+                if (ONClauseColumns != null)
+                {
+                    foreach (var col in ONClauseColumns)
+                    {
+                        var tempCol = col.Column_Table_1;
+                        col.Column_Table_1 = col.Column_Table_2;
+                        col.Column_Table_2 = tempCol;
+                    }
+                }
             }
 
             public class TableColumn

@@ -558,7 +558,7 @@ namespace VellaTro.QueryBuilder
             tvTables.Nodes[2].Text = _JoinTables.Table_2._TableAliasName;
 
             // Only the on-screen order of the two grid columns swaps. Cell values stay in column 0
-            // and column 1, which OK reads as Column_Table_1 and Column_Table_2.
+            // and column 1, and OK reads Column_Table_1 from the one shown first.
             int TempIndex = dgvMapONClause.Columns[0].DisplayIndex;
             dgvMapONClause.Columns[0].DisplayIndex = dgvMapONClause.Columns[1].DisplayIndex;
             dgvMapONClause.Columns[1].DisplayIndex = TempIndex;
@@ -872,6 +872,7 @@ namespace VellaTro.QueryBuilder
                                     _JoinTables.MapONClauseColumns.Clear();
                                 }
 
+                                int Table1Column = dgvMapONClause.Columns[0].DisplayIndex;
                                 foreach (DataGridViewRow DGVRow in dgvMapONClause.Rows)
                                 {
                                     // Rows with either side blank are skipped, including the
@@ -880,8 +881,8 @@ namespace VellaTro.QueryBuilder
                                     {
                                         _JoinTables.MapONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn
                                         {
-                                            Column_Table_1 = clsGeneral.ToStringNew(DGVRow.Cells[0].Value),
-                                            Column_Table_2 = clsGeneral.ToStringNew(DGVRow.Cells[1].Value),
+                                            Column_Table_1 = clsGeneral.ToStringNew(DGVRow.Cells[Table1Column].Value),
+                                            Column_Table_2 = clsGeneral.ToStringNew(DGVRow.Cells[1 - Table1Column].Value),
                                             IsSelected = true
                                         });
                                     }
