@@ -426,11 +426,10 @@ namespace VellaTro.QueryBuilder
                 else
                 {
                     // The text is trimmed and then given one trailing space before the join text
-                    // is appended. When the box was empty, nothing is appended and the box holds
-                    // just that space.
+                    // is appended.
                     this.rtbWHERECondition.Text = this.rtbWHERECondition.Text.TrimEnd();
                     this.rtbWHERECondition.Text += " ";
-                    if (this.rtbWHERECondition.Text.Trim() != string.Empty)
+                    if (_JoinON_WHERE.Trim() != string.Empty)
                     {
                         this.rtbWHERECondition.Text += _JoinON_WHERE.Trim();
                         return;
