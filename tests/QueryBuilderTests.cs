@@ -58,6 +58,10 @@ namespace BackEnd.Tests
                 Flat(qb.GetSQLQuery()));
             ListView orderBy = Field<ListView>(qb, "lvORDERByList");
             Assert.Equal("<Empty>", orderBy.Items[orderBy.Items.Count - 1].Text);
+
+            // The outer WHERE, not the one inside its subquery, ends the FROM clause; TOP leads the first column.
+            qb = Open(clsGlobal.eDBConnectionType.SQL, "SELECT TOP 3 o.ID FROM ORDERS o WHERE o.ID IN (SELECT l.ORDER_ID FROM LINES l WHERE l.QTY > 1)");
+            Assert.Equal("SELECT TOP 3 O.ID FROM ORDERS O WHERE O.ID IN (SELECT L.ORDER_ID FROM LINES L WHERE L.QTY > 1)", Flat(qb.GetSQLQuery()));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Resources;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using VellaTro.ControlClass;
 
@@ -167,7 +168,7 @@ namespace VellaTro.QueryBuilder
 
                                 if (getObjectName(node.Text) == getAliasName(node.Text))
                                 {
-                                    SQLString += "\t" + rootNode.Text;
+                                    SQLString += "\t" + node.Text;
                                 }
                                 else
                                 {
@@ -367,14 +368,16 @@ namespace VellaTro.QueryBuilder
 
 
                 // The text from FROM onward is split on spaces, and parentheses are counted per
-                // token. This marks where the last bracket closes, so that clause keywords inside
-                // a subquery are not taken as the outer query's clauses.
+                // token up to the first clause keyword outside brackets. This marks where the last
+                // bracket of the FROM clause closes, so that clause keywords inside a subquery are
+                // not taken as the outer query's clauses.
                 string[] strParts = mScript.Split(' ');
 
                 List<string> subQeryPart = new List<string>();
                 int A = 0, B = 0;
                 foreach (string item in strParts)
                 {
+                    if (A == B && Regex.IsMatch(item, @"(^|\s)(WHERE|GROUP|HAVING|ORDER)$", RegexOptions.IgnoreCase)) break;
                     if (item.Contains("(")) A++;
                     if (item.Contains(")")) B++;
                     subQeryPart.Add(item);
@@ -390,7 +393,7 @@ namespace VellaTro.QueryBuilder
 
                 if (A > 0)
                 {
-                    IndexOfLastBracket = subQeryPart.LastIndexOf(")");
+                    IndexOfLastBracket = string.Join(" ", subQeryPart.ToArray()).LastIndexOf(")");
                 }
 
                 // Each keyword that is found is checked against IndexOfLastBracket. If it sits at
@@ -401,17 +404,20 @@ namespace VellaTro.QueryBuilder
                 {
                     if (mScript.ToUpper().Contains("WHERE "))
                     {
-                        // WHERE is located with LastIndexOf, while the other keywords use IndexOf.
-                        // This is so a WHERE inside an earlier subquery does not end the FROM
-                        // clause too soon.
-                        lenWhereClause = mScript.ToUpper().LastIndexOf("WHERE ");
+                        // WHERE is searched for only after IndexOfLastBracket, while the other
+                        // keywords use IndexOf from the start. This is so a WHERE inside an earlier
+                        // subquery does not end the FROM clause too soon.
+                        lenWhereClause = mScript.ToUpper().IndexOf("WHERE ", IndexOfLastBracket + 1);
 
                         if (lenWhereClause > IndexOfLastBracket)
                         {
                             string FROM_CLAUSE_WITH_GROUB_BY = mScript.ToUpper().Substring(0, lenWhereClause);
                             DecodeFromClause(FROM_CLAUSE_WITH_GROUB_BY);
 
+                            // The FROM clause and its brackets are cut off, so no later keyword
+                            // lies inside them.
                             mScript = mScript.Substring(lenWhereClause);
+                            IndexOfLastBracket = -1;
                         }
                         else
                             lenWhereClause = -1;
@@ -437,6 +443,7 @@ namespace VellaTro.QueryBuilder
                                 DecodeFromClause(FROM_CLAUSE_WITH_GROUP_BY);
 
                                 mScript = mScript.Substring(lenGroupByClause);
+                                IndexOfLastBracket = -1;
                             }
                             else
                                 lenGroupByClause = -1;
@@ -588,7 +595,7 @@ namespace VellaTro.QueryBuilder
             {
                 if (!clsGeneral.IsEmpty(val.Trim()))
                 {
-                    if (val.ToUpper().Contains(" DISTINCT ") || val.ToUpper().Contains(" TOP "))
+                    if ((" " + val.ToUpper()).Contains(" DISTINCT ") || (" " + val.ToUpper()).Contains(" TOP "))
                     {
 
                         string[] strParts = val.Split(' ');
@@ -658,14 +665,10 @@ namespace VellaTro.QueryBuilder
                     List<string> subQeryPart = new List<string>();
                     foreach (string item in strValues)
                     {
-                        if (item.Contains("("))
+                        if (item.Contains("(") || item.Contains(")"))
                         {
-                            A++;
-                            subQeryPart.Add(item);
-                        }
-                        else if (item.Contains(")"))
-                        {
-                            B++;
+                            A += item.Count(c => c == '(');
+                            B += item.Count(c => c == ')');
                             subQeryPart.Add(item);
                         }
                         else
@@ -676,6 +679,7 @@ namespace VellaTro.QueryBuilder
                                 {
                                     tvFROMClauseSelected.Nodes.Add(string.Empty, string.Join(", ", subQeryPart.ToArray()), 0, 0);
                                     subQeryPart.Clear();
+                                    tvFROMClauseSelected.Nodes.Add(item, DecodeValueAlias(item), 0, 0);
                                 }
                                 else
                                 {
@@ -688,6 +692,10 @@ namespace VellaTro.QueryBuilder
                             }
 
                         }
+                    }
+                    if (subQeryPart.Count > 0)
+                    {
+                        tvFROMClauseSelected.Nodes.Add(string.Empty, string.Join(", ", subQeryPart.ToArray()), 0, 0);
                     }
                     return;
                     #endregion
