@@ -52,21 +52,30 @@ namespace VellaTro.QueryBuilder
                 _JoinTables.Table_1._TableName = tempTableName2;
                 _JoinTables.Table_2._TableName = tempTableName;
 
-                // The result of the retry is ignored; ONClauseColumns holds whatever the swapped
-                // lookup left, which may be empty.
-                IsTablesJoinSuccessful(ref _JoinTables);
+                // ONClauseColumns holds whatever the swapped lookup left, which may be empty.
+                bool IsRetryOK = IsTablesJoinSuccessful(ref _JoinTables);
 
-                // Names are put back after the retry, but the ON columns it found keep the swapped
-                // order: Column_Table_1 refers to the original Table_2.
+                // Names are put back after the retry, and the ON columns it found are turned back
+                // to the original table order.
                 _JoinTables.Table_1._TableName = tempTableName;
                 _JoinTables.Table_2._TableName = tempTableName2;
+
+                if (IsRetryOK)
+                {
+                    foreach (var Pair in _JoinTables.ONClauseColumns)
+                    {
+                        var tempColumn = Pair.Column_Table_1;
+                        Pair.Column_Table_1 = Pair.Column_Table_2;
+                        Pair.Column_Table_2 = tempColumn;
+                    }
+                }
             }
         }
 
         /// <summary>
-        /// Fills ONClauseColumns from Table_2's key constraints and returns true only when at least
-        /// one column pair was found. Joining a table to itself uses its primary key columns on
-        /// both sides.
+        /// Fills ONClauseColumns from Table_2's key constraints, each pair as Table_1's referenced
+        /// column and Table_2's foreign key column, and returns true only when at least one column
+        /// pair was found. Joining a table to itself uses its primary key columns on both sides.
         /// </summary>
         public bool IsTablesJoinSuccessful(ref JoinTables _JoinTables)
         {
@@ -83,9 +92,8 @@ namespace VellaTro.QueryBuilder
                 //Get Foreign Keys associated with Column to Table 
                 DataSet dSet = clsExecution.getData(ConnectionType, ConnectionString, Query, false);
 
-                // The check is on any table being returned, yet rows are read from the second
-                // result table, so a single-table result would throw.
-                if (dSet.Tables.Count > 0)
+                // Rows are read from the second result table, so it must be present.
+                if (dSet.Tables.Count > 1)
                 {
 
                     bool IsForeignKeyExists = false;
@@ -126,7 +134,7 @@ namespace VellaTro.QueryBuilder
 
                             foreach (var Key in ConstraintKey)
                             {
-                                item.Add(new JoinTables.TableColumn() { Column_Table_1 = Key.Trim(), Column_Table_2 = string.Empty });
+                                item.Add(new JoinTables.TableColumn() { Column_Table_1 = string.Empty, Column_Table_2 = Key.Trim() });
                             }
                         }
                         else if (drw["CONSTRAINT_TYPE"].ToString().Trim().Equals(string.Empty))
@@ -154,7 +162,7 @@ namespace VellaTro.QueryBuilder
                                     // list.
                                     foreach (var Column in Columns.Split(','))
                                     {
-                                        item[index].Column_Table_2 = Column.Trim();
+                                        item[index].Column_Table_1 = Column.Trim();
                                         index++;
                                     }
 
@@ -196,7 +204,7 @@ namespace VellaTro.QueryBuilder
                             {
                                 // Every foreign key column of Table_2 that refers to Table_1 is
                                 // added, even when it comes from several constraints.
-                                _JoinTables.ONClauseColumns.Add(new JoinTables.TableColumn() { Column_Table_1 = tableColumn["SOURCE_COLUMN"].ToString().Trim(), Column_Table_2 = tableColumn["REFERENCE_COLUMN"].ToString().Trim() });
+                                _JoinTables.ONClauseColumns.Add(new JoinTables.TableColumn() { Column_Table_1 = tableColumn["REFERENCE_COLUMN"].ToString().Trim(), Column_Table_2 = tableColumn["SOURCE_COLUMN"].ToString().Trim() });
                                 IsStatusOK = true;
                             }
                         }
