@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using VellaTro.ControlClass;
 
@@ -11,9 +12,9 @@ namespace VellaTro.QueryBuilder
 
         /// <summary>
         /// Builds the FROM list from the top-level nodes of the selected tree. A top-level node
-        /// with children is a join node, so its direct children are emitted instead of the node
-        /// itself. Every entry is comma-separated; the FROM keyword is added at the end, even when
-        /// the list is empty.
+        /// with children is a join node, so its leaf tables, including those of nested joins, are
+        /// emitted instead of the node itself. Every entry is comma-separated; the FROM keyword is
+        /// added at the end, even when the list is empty.
         /// </summary>
         private string BuildFROMStatement()
         {
@@ -23,10 +24,10 @@ namespace VellaTro.QueryBuilder
             foreach (TreeNode TableNode in tvFROMClauseSelected.Nodes)
             {
                 // A join node's own text is a caption such as "INNER JOIN", not a table, so only
-                // its direct children are written out.
+                // its leaf nodes, including those under nested joins, are written out.
                 if (TableNode.Nodes.Count > 0)
                 {
-                    foreach (TreeNode joinTableNode in TableNode.Nodes)
+                    foreach (TreeNode joinTableNode in GetJoinLeafNodes(TableNode))
                     {
                         // A sub-query child is written as its query text in parentheses, with the
                         // node text as the alias.
@@ -84,6 +85,19 @@ namespace VellaTro.QueryBuilder
             SQLStatement = string.Format("FROM \n{0}", SQLStatement);
 
             return SQLStatement;
+        }
+
+        private List<TreeNode> GetJoinLeafNodes(TreeNode parent)
+        {
+            List<TreeNode> leaves = new List<TreeNode>();
+            foreach (TreeNode child in parent.Nodes)
+            {
+                if (child.Nodes.Count > 0)
+                    leaves.AddRange(GetJoinLeafNodes(child));
+                else
+                    leaves.Add(child);
+            }
+            return leaves;
         }
 
         /// <summary>
@@ -242,6 +256,11 @@ namespace VellaTro.QueryBuilder
             return true;
         }
 
+        private static string ReplaceAliasQualifier(string text, string OldAliasName, string NewAliasName)
+        {
+            return Regex.Replace(text, @"(?<!\w)" + Regex.Escape(OldAliasName + "."), m => NewAliasName + ".");
+        }
+
         /*
          * Update the alias name references in all clause after
          * name change or after alias name change
@@ -260,28 +279,28 @@ namespace VellaTro.QueryBuilder
             /*Update column list*/
             foreach (ListViewItem item in lvSelectColumnsList.Items)
             {
-                // This is plain text replacement of "old." with "new.", applied to every
+                // This is a replacement of whole "old." qualifiers with "new.", applied to every
                 // occurrence in the column, WHERE, GROUP BY, HAVING and ORDER BY texts. The
                 // placeholder rows are left as they are.
                 if (item.Text != "<Empty>")
-                    item.Text = item.Text.Replace(OldAliasName + ".", NewAliasName + ".");
+                    item.Text = ReplaceAliasQualifier(item.Text, OldAliasName, NewAliasName);
             }
 
             /*Update where clause*/
-            rtbWHERECondition.Text = rtbWHERECondition.Text.Replace(OldAliasName + ".", NewAliasName + ".");
+            rtbWHERECondition.Text = ReplaceAliasQualifier(rtbWHERECondition.Text, OldAliasName, NewAliasName);
 
             /*Update group by list*/
             foreach (ListViewItem item in lvGroupBySelected.Items)
-                item.Text = item.Text.Replace(OldAliasName + ".", NewAliasName + ".");
+                item.Text = ReplaceAliasQualifier(item.Text, OldAliasName, NewAliasName);
 
             /*Update having clause*/
-            rtbHavingCondition.Text = rtbHavingCondition.Text.Replace(OldAliasName + ".", NewAliasName + ".");
+            rtbHavingCondition.Text = ReplaceAliasQualifier(rtbHavingCondition.Text, OldAliasName, NewAliasName);
 
             /*Update order by list*/
             foreach (ListViewItem item in lvORDERByList.Items)
             {
                 if (item.Text != "<Empty>")
-                    item.Text = item.Text.Replace(OldAliasName + ".", NewAliasName + ".");
+                    item.Text = ReplaceAliasQualifier(item.Text, OldAliasName, NewAliasName);
             }
         }
 
