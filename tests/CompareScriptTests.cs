@@ -95,7 +95,7 @@ namespace BackEnd.Tests
         public void CreateTable_SqlDestinationKeepsTypeNames_ExcelGivesNothing()
         {
             var dest = new clsImportExportData.Connection { _ExportType = clsGlobal.eExportType.Database, _ConnectionType = clsGlobal.eDBConnectionType.SQL };
-            Assert.Equal("CREATE TABLE dbo.T\n(\n  ID int NOT NULL,\n  NAME nvarchar(50) NULL,\n  NOTES nvarchar(2147483647) NULL\n)",
+            Assert.Equal("CREATE TABLE dbo.T\n(\n  ID int NOT NULL,\n  NAME nvarchar(50) NULL,\n  NOTES nvarchar(MAX) NULL\n)",
                 new clsImportExportData.TableInfo().getCreateSQL(dest, Columns(), "dbo.T"));
             dest._ExportType = clsGlobal.eExportType.Excel;
             Assert.Equal(string.Empty, new clsImportExportData.TableInfo().getCreateSQL(dest, Columns(), "dbo.T"));
@@ -156,6 +156,24 @@ namespace BackEnd.Tests
             Assert.Equal(string.Empty, p.ScriptBuilder.ToString());
             Assert.Equal(clsGenerateScript.GenerateScriptProcess.GenerateScriptCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors, done.Status);
         }
+
+        [Fact]
+        public void RunScriptLineByLine_FileStartingWithABlankLine_RunsEveryLine()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".sql");
+            File.WriteAllText(file, "\r\nselect 1 from dual\r\n");
+            var o = new clsGenerateScript.RunScriptOnDatabase.RunScriptObject { ConnectionType = clsGlobal.eDBConnectionType.ORACLE,
+                OracleConnection = new clsConnections.ORACLEDBConnection { ServerName_SID_Value = "orahost/XE", UserName = "hr", Password = "x", IsSavePassword = true } };
+            o.scriptFileObjects.Add(new clsGenerateScript.RunScriptOnDatabase.RunScriptObject.ScriptFileObject { FilePath = file, fileName = "a.sql",
+                Text_ScriptExecutionType = clsGenerateScript.RunScriptOnDatabase.RunScriptObject.ScriptFileObject.eScriptExecutionType.LineByLine });
+            var p = new clsGenerateScript.RunScriptOnDatabase.RunScriptProcess(o);
+            var messages = new List<string>();
+            p.RunScriptOperation += (s, e) => messages.Add(e.Message);
+            try { p.PerformRunScript(); }
+            finally { File.Delete(file); }
+            // Both lines go to the server, which the client refuses here.
+            Assert.Contains(messages, m => m != null && m.EndsWith("Scripts Executed with 2 Lines in Error"));
+        }
         #endregion
 
         #region Compare engine
@@ -199,6 +217,11 @@ namespace BackEnd.Tests
             var p = new clsCompareDatabase.CompareDatabaseProcess(Oracle2Oracle(clsCompareDatabase.comparisonType.CompareSelectiveObjects));
             Assert.Equal("NAME VARCHAR2(30) NOT NULL DEFAULT 'x'", p.getColumnDefinition(dt.Rows[0], clsGlobal.eDBConnectionType.ORACLE));
             Assert.Equal("AMOUNT NUMBER(10, 2) NULL DEFAULT '0'", p.getColumnDefinition(dt.Rows[1], clsGlobal.eDBConnectionType.ORACLE));
+
+            var sq = new System.Data.DataTable();
+            foreach (var c in new[] { "COLUMN_NAME", "DATA_TYPE", "CHARACTER_MAXIMUM_LENGTH", "NUMERIC_PRECISION", "NUMERIC_SCALE", "IS_NULLABLE", "COLUMN_DEFAULT" }) sq.Columns.Add(c);
+            sq.Rows.Add("NOTE", "nvarchar", "-1", null, null, "YES", null);
+            Assert.Equal("NOTE nvarchar(MAX) NULL", p.getColumnDefinition(sq.Rows[0], clsGlobal.eDBConnectionType.SQL));
         }
 
         [Fact]
@@ -217,6 +240,21 @@ namespace BackEnd.Tests
             p.DatabaseComparison();
             Assert.Contains(messages, m => m.Contains("src/XE"));
             Assert.Equal("HR.EMP2", p.ResultData.Single().TablePair.TargetObjects);
+            Assert.Equal(clsCompareDatabase.CompareDatabaseProcess.CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors, done.Status);
+        }
+
+        [Fact]
+        public void CompareAllObjects_ReportsTheClientsRefusalAsAnError()
+        {
+            var objs = Oracle2Oracle(clsCompareDatabase.comparisonType.CompareAllObjects);
+            objs._CompareAllObjects = new clsCompareDatabase.CompareAllObjects { ObjectTypes = new List<clsGlobal.eObjectType> { clsGlobal.eObjectType.Tables } };
+            var p = new clsCompareDatabase.CompareDatabaseProcess(objs);
+            var messages = new List<string>();
+            clsCompareDatabase.CompareDatabaseProcess.CompareDatabaseCompletedEventArgs done = null;
+            p.DatabaseCompareEvent += (s, e) => messages.Add(e.Message);
+            p.DatabaseCompareEventCompleted += (s, e) => done = e;
+            p.DatabaseComparison();
+            Assert.Contains(messages, m => m != null && m.Contains("src/XE"));
             Assert.Equal(clsCompareDatabase.CompareDatabaseProcess.CompareDatabaseCompletedEventArgs.eOverallProgressStatus.CompletedWithErrors, done.Status);
         }
         #endregion

@@ -69,7 +69,7 @@ namespace BackEnd.Tests
             Assert.Equal(" = 'kept'", f.GetOperatorsSymbolAndData("equals", "'kept'", null));
             Assert.Equal(" NOT LIKE '%a''b%'", f.GetOperatorsSymbolAndData("Not Contain", "a'b", null));
             Assert.Equal(" BETWEEN '1' AND '9'", f.GetOperatorsSymbolAndData("Between", 1, 9));
-            Assert.Equal(" IN (1,2)", f.GetOperatorsSymbolAndData("In", "1,2", null));
+            Assert.Equal(" IN ('1','2')", f.GetOperatorsSymbolAndData("In", "1,2", null));
 
             f.AddSortToList("Name DESC");
             Assert.Equal("DESC", f._DataSortList[0].SortOrder);
@@ -80,6 +80,7 @@ namespace BackEnd.Tests
             clsFilter.ObjectFilterSettings o = new clsFilter.ObjectFilterSettings();
             Assert.Equal(" IS NULL ", o.GetOperatorsSymbolAndData("Equals", "  "));
             Assert.Equal("LIKE 'x''y%'", o.GetOperatorsSymbolAndData("Start with", "x'y"));
+            Assert.Equal("IN ('EMP','O''Neil')", o.GetOperatorsSymbolAndData("In", "EMP, 'O''Neil'"));
             Assert.Equal(string.Empty, o.GetOperatorsSymbolAndData("", "x"));
         }
 
@@ -139,6 +140,15 @@ namespace BackEnd.Tests
             Assert.Equal("O'Neil", rows[0].Element("Name").Value);
             Assert.Null(rows[0].Element("Born"));
             Assert.Equal(file, b.XmlData[0].XMLFile);
+
+            // A layout of one open tag: it holds the rows, which are named after the table.
+            info._XMLFormat.XMLElementNodes.Add(new clsXML.XMLElement { LabelText = "Data", XMLType = clsXML.eXMLType.OpenTag });
+            file = Path.Combine(_Dir, "Data.xml");
+            using (DataTableReader r = People().CreateDataReader())
+                b.Generate(r, info, file, 2);
+            root = XElement.Load(file);
+            Assert.Equal("Data", root.Name.LocalName);
+            Assert.Equal(2, root.Elements("People").Count());
         }
 
         [Fact]
