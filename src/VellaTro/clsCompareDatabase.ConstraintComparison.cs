@@ -175,7 +175,7 @@ namespace VellaTro {
                     Istheyasksame = _SourceKeyTable.Rows[0]["SOURCE_TABLE"].ToString().Equals(clsGeneral.ToObjectNameNoSchema(TargetFKTableName), StringComparison.CurrentCultureIgnoreCase)
                                                          && clsGeneral.ToSortList(targetSourceColumnList).SequenceEqual(clsGeneral.ToSortList(TargetFKColumns.ToUpper().Split(',').ToList()))
                                                          && _SourceKeyTable.Rows[0]["REFERENCE_TABLE"].ToString().Equals(clsGeneral.ToObjectNameNoSchema(TargetRefTable), StringComparison.CurrentCultureIgnoreCase)
-                                                         && clsGeneral.ToSortList(targetReferenceColumnList).SequenceEqual(clsGeneral.ToSortList(TargetRefClomuns.ToString().ToUpper().Split(',').ToList()));
+                                                         && clsGeneral.ToSortList(targetReferenceColumnList).SequenceEqual(clsGeneral.ToSortList(TargetRefClomuns.ToUpper().Split(',').ToList()));
                 } else {
                     Istheyasksame = clsGeneral.ToObjectNameNoSchema(SourceTable).Equals(_TargetKeyTable.Rows[0]["SOURCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
                                                         && clsGeneral.ToSortList(SourceFKColumn.ToUpper().Split(',').ToList()).SequenceEqual(clsGeneral.ToSortList(sourceSourceColumnList))

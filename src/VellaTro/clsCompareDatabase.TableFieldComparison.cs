@@ -1295,7 +1295,6 @@ namespace VellaTro
                                     if (Data != null)
                                     {
                                         Data.MainDataRow = null;
-                                        Data.MainDataRow = null;
                                         Data.MappedDataRow_Source = null;
                                         Data.MappedDataRow_Target = null;
                                         Data = null;
@@ -1374,7 +1373,6 @@ namespace VellaTro
 
                                     if (Data != null)
                                     {
-                                        Data.MainDataRow = null;
                                         Data.MainDataRow = null;
                                         Data.MappedDataRow_Source = null;
                                         Data.MappedDataRow_Target = null;

@@ -19,9 +19,8 @@ namespace VellaTro
         {
             string _cmd;
             string ConnString;
-            // Value 0 of the connection type selects SQL Server. Any other value is treated as
-            // Oracle.
-            if ((int)ConnectionType == 0)
+            // SQL Server is chosen here. Any other connection type is treated as Oracle.
+            if (ConnectionType == VellaTro.ControlClass.clsGlobal.eDBConnectionType.SQL)
             {
                 _cmd = EnableAllConstraints ? VellaTro.ControlClass.clsScript.SQLScript.ObjectOperations.EnableAllConstraints() : VellaTro.ControlClass.clsScript.SQLScript.ObjectOperations.DisableAllConstraints();
                 // ConnectionIndex must be valid for the list of the chosen provider, or the
@@ -46,9 +45,9 @@ namespace VellaTro
             string _cmd;
             string ConnString;
 
-            // The same provider rule applies as for constraints: 0 means SQL Server and everything
+            // The same provider rule applies as for constraints: SQL Server here, and everything
             // else means Oracle.
-            if ((int)ConnectionType == 0)
+            if (ConnectionType == VellaTro.ControlClass.clsGlobal.eDBConnectionType.SQL)
             {
                 _cmd = EnableAllTriggers ? VellaTro.ControlClass.clsScript.SQLScript.ObjectOperations.EnableAllTriggers() : VellaTro.ControlClass.clsScript.SQLScript.ObjectOperations.DisableAllTriggers();
                 ConnString = VellaTro.ControlClass.clsGlobal._clsConnectionInitializer.SQL_CONNECTIONSLIST[ConnectionIndex].GetConnectionString();

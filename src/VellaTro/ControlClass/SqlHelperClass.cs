@@ -192,7 +192,7 @@ namespace VellaTro.ControlClass
                 }
             }
             else if (type == typeof(byte) || type == typeof(int) || type == typeof(short) || type == typeof(Int32) || type == typeof(long))
-                return argValue.ToString().ToString();
+                return argValue.ToString();
             else if (type == typeof(bool))
             {
                 // Parsing the text form accepts a boxed bool and writes 1 or 0, which works for
@@ -230,7 +230,7 @@ namespace VellaTro.ControlClass
                 return "#" + iDateTime.ToString(_DATEFORMAT, System.Globalization.DateTimeFormatInfo.InvariantInfo) + "#";
             }
             else if (type == typeof(int) || type == typeof(short) || type == typeof(Int32) || type == typeof(long))
-                return argValue.ToString().ToString();
+                return argValue.ToString();
             else if (type == typeof(bool))
             {
                 return bool.Parse(argValue.ToString()) ? "1" : "0";

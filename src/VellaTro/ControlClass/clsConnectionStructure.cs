@@ -988,7 +988,7 @@ namespace VellaTro.ControlClass
                             {
                                 if (!string.IsNullOrEmpty(drw["MAX_LENGTH"].ToString()) && Convert.ToInt32(drw["MAX_LENGTH"]) > 0)
                                 {
-                                    ColumnName += "(" + drw["MAX_LENGTH"].ToString().ToString() + ")";
+                                    ColumnName += "(" + drw["MAX_LENGTH"].ToString() + ")";
                                 }
                             }
                             if (DBOjectType == eDatabaseObjectsType.Procedures)

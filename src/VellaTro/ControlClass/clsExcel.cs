@@ -214,7 +214,7 @@ namespace VellaTro.ControlClass
                     objConn.Open();
 
                     // Get the data table containg the schema
-                    objTable = (DataTable)objConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
+                    objTable = objConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
 
                     if (objTable == null)
                     {
@@ -254,7 +254,7 @@ namespace VellaTro.ControlClass
                     objConn.Open();
 
                     // Get the data table containg the schema
-                    objTable = (DataTable)objConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
+                    objTable = objConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
                     
                     if (objTable == null)
                     {
@@ -805,10 +805,8 @@ namespace VellaTro.ControlClass
             /// </summary>
             public void BindDataToExcel(DataSet ds)
             {
-                DataTable table;
-                foreach (DataTable table_loopVariable in ds.Tables)
+                foreach (DataTable table in ds.Tables)
                 {
-                    table = table_loopVariable;
                     // startCol records where this table begins before AddDataTableToExcel advances
                     // colIndex past its columns.
                     startCol = colIndex;
@@ -920,7 +918,7 @@ namespace VellaTro.ControlClass
                     // When headers are skipped, columnIndex still moves past the table's width so
                     // the next ColumnWise table starts in the same place it would have with
                     // headers. Example: 4 columns with ColumnSpace 1 advance it by 4.
-                    columnIndex = columnIndex + ((int)table.Columns.Count*excelStyle.ColumnSpace);
+                    columnIndex = columnIndex + (table.Columns.Count*excelStyle.ColumnSpace);
                 }
                 #endregion
 

@@ -105,8 +105,7 @@ namespace VellaTro.ControlClass
                             resultList.Add("DATA_COMPRESSION = " + DATA_COMPRESSION.ToString() + " ON PARTITIONS (" + OnPartitionValue + ")");
                         }
 
-                        string result = System.String.Join(", ", resultList.ToArray());
-                        return result;
+                        return System.String.Join(", ", resultList.ToArray());
                     }
 
                     /// <summary>
@@ -127,8 +126,7 @@ namespace VellaTro.ControlClass
                         resultList.Add("ALLOW_ROW_LOCKS = " + ALLOW_ROW_LOCKS.ToString());
                         resultList.Add("ALLOW_PAGE_LOCKS = " + ALLOW_PAGE_LOCKS.ToString());
 
-                        string result = System.String.Join(", ", resultList.ToArray());
-                        return result;
+                        return System.String.Join(", ", resultList.ToArray());
                     }
                 }
 

@@ -201,7 +201,7 @@ namespace VellaTro.ControlClass
                             }
                             else
                             {
-                                dr = (DataRow)ds.Tables[0].NewRow();
+                                dr = ds.Tables[0].NewRow();
                             }
 
                             oWrapper = new RowWrapper(dr);

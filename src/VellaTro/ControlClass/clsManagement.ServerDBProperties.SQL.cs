@@ -440,12 +440,10 @@ namespace VellaTro.ControlClass
                         ServerDetails.Started = DateTime.Now.AddMilliseconds(-msTicks);
                         //instance
                         obj = clsExecution.ExecuteCmdScalar(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, "SELECT @@SERVICENAME", true);
-                        string instance = obj != null ? obj.ToString() : "(N/A)";
-                        ServerDetails.Instance = instance;
+                        ServerDetails.Instance = obj != null ? obj.ToString() : "(N/A)";
                         //process id
                         obj = clsExecution.ExecuteCmdScalar(clsGlobal.eDBConnectionType.SQL, ConnectionString, "SELECT ServerProperty('ProcessID')", true);
-                        string processID = obj != null ? obj.ToString() : "(N/A)";
-                        ServerDetails.Process_ID = processID;
+                        ServerDetails.Process_ID = obj != null ? obj.ToString() : "(N/A)";
                     }
                     catch (Exception)
                     {

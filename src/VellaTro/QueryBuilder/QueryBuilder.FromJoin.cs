@@ -345,8 +345,7 @@ namespace VellaTro.QueryBuilder
         /// <returns>The query as a string.</returns>
         public string GetSQLQuery()
         {
-            var query = BuildSQLQuery();
-            return query.ToString();
+            return BuildSQLQuery().ToString();
         }
 
         #region JOIN Methods
@@ -588,12 +587,9 @@ namespace VellaTro.QueryBuilder
                 else
                 {
                     string T1 = getObjectName(tvFROMClauseAvailable.SelectedNode.Text);
-                    string syn1;
                     string a1 = getAliasName(tvFROMClauseAvailable.SelectedNode.Text);
 
-                    syn1 = getObjectName(tvFROMClauseAvailable.SelectedNode.Parent.Parent.Text);
-
-                    string T2 = syn1;
+                    string T2 = getObjectName(tvFROMClauseAvailable.SelectedNode.Parent.Parent.Text);
                     string a2 = getAliasName(tvFROMClauseAvailable.SelectedNode.Parent.Parent.Text);
 
                     // The join is added only if these two tables are not already joined in the

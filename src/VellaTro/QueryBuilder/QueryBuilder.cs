@@ -870,26 +870,22 @@ namespace VellaTro.QueryBuilder
             // Each list is filled once per control; a non-empty list is left as is.
             if (cboSELECTSQLFunctions.Items.Count == 0)
             {
-                QueryBuilderHelper SelectFunction = new QueryBuilderHelper();
-                cboSELECTSQLFunctions.Items.AddRange(SelectFunction.SQLFunctions(this._ConnectionType).ToArray());
+                cboSELECTSQLFunctions.Items.AddRange(new QueryBuilderHelper().SQLFunctions(this._ConnectionType).ToArray());
             }
 
             if (cboWHERESQLFunctions.Items.Count == 0)
             {
-                QueryBuilderHelper WhereFunction = new QueryBuilderHelper();
-                cboWHERESQLFunctions.Items.AddRange(WhereFunction.SQLFunctions(this._ConnectionType).ToArray());
+                cboWHERESQLFunctions.Items.AddRange(new QueryBuilderHelper().SQLFunctions(this._ConnectionType).ToArray());
             }
 
             if (cboHavingSQLFunction.Items.Count == 0)
             {
-                QueryBuilderHelper HavingFunction = new QueryBuilderHelper();
-                cboHavingSQLFunction.Items.AddRange(HavingFunction.SQLFunctions(this._ConnectionType).ToArray());
+                cboHavingSQLFunction.Items.AddRange(new QueryBuilderHelper().SQLFunctions(this._ConnectionType).ToArray());
             }
 
             if (cboORDERBYSQLFunction.Items.Count == 0)
             {
-                QueryBuilderHelper OrderByFunction = new QueryBuilderHelper();
-                cboORDERBYSQLFunction.Items.AddRange(OrderByFunction.SQLFunctions(this._ConnectionType).ToArray());
+                cboORDERBYSQLFunction.Items.AddRange(new QueryBuilderHelper().SQLFunctions(this._ConnectionType).ToArray());
             }
         }
 

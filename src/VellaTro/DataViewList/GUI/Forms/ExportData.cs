@@ -417,7 +417,7 @@ namespace VellaTro.DataViewList.GUI.Forms
             lblDataLoaded.Text = _XmlData.XmlTotalRecords.ToString();
             // For XML data, row progress spans all files, so the maximum is the total record count
             // and each file skips its own reset (SetRowCount false).
-            pbDataExported.Maximum = (int)_XmlData.XmlTotalRecords;
+            pbDataExported.Maximum = _XmlData.XmlTotalRecords;
 
             lblDataExported.Text = "0";
             pbDataExported.Value = 0;
