@@ -91,16 +91,16 @@ namespace VellaTro {
             /// according to its own database type, and both tables must have at least one row.
             /// </summary>
             private bool IsSourceAndTargetForeignKeyConstrainttheSame(DataTable _SourceKeyTable, clsGlobal.eDBConnectionType _SourceConnectionType, DataTable _TargetKeyTable, clsGlobal.eDBConnectionType _TargetConnectionType) {
-                bool Istheyasksame = false;
+                bool IsTheSame = false;
 
-                string TargetFKTableName = string.Empty, TargetFKColumns = string.Empty, TargetRefTable = string.Empty, TargetRefClomuns = string.Empty;
+                string TargetFKTableName = string.Empty, TargetFKColumns = string.Empty, TargetRefTable = string.Empty, TargetRefColumns = string.Empty;
                 string SourceTable = string.Empty, SourceFKColumn = string.Empty, SourceRefTable = string.Empty, SourceRefColumns = string.Empty;
 
-                List<string> targetSourceColumnList = new List<string>();
-                List<string> targetReferenceColumnList = new List<string>();
+                List<string> sourceKeyColumnList = new List<string>();
+                List<string> sourceRefColumnList = new List<string>();
 
-                List<string> sourceSourceColumnList = new List<string>();
-                List<string> sourceReferenceColumnList = new List<string>();
+                List<string> targetKeyColumnList = new List<string>();
+                List<string> targetRefColumnList = new List<string>();
 
                 if (_SourceConnectionType == clsGlobal.eDBConnectionType.SQL) {
                     string[] _KeyInfo = clsGeneral.ToStringNew(_SourceKeyTable.Rows[0]["CONSTRAINT_KEYS"]).Split(':');
@@ -121,11 +121,10 @@ namespace VellaTro {
                     SourceRefColumns = SourceRefColumns.Replace(" ", string.Empty);
                 } else {
                     // Oracle column names are trimmed and upper-cased so the comparison ignores
-                    // case. The list names here are crossed: the source side fills the "target"
-                    // lists, and the checks below rely on that.
+                    // case.
                     foreach (DataRow _KeyDetail in _SourceKeyTable.Rows) {
-                        targetSourceColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["SOURCE_COLUMN"]).Trim().ToUpper());
-                        targetReferenceColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["REFERENCE_COLUMN"]).Trim().ToUpper());
+                        sourceKeyColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["SOURCE_COLUMN"]).Trim().ToUpper());
+                        sourceRefColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["REFERENCE_COLUMN"]).Trim().ToUpper());
                     }
                 }
 
@@ -138,15 +137,15 @@ namespace VellaTro {
 
                     string refInfo = _KeyInfo[1].Trim().Substring(_KeyInfo[1].Trim().LastIndexOf('.') + 1);
                     TargetRefTable = refInfo.Substring(0, refInfo.IndexOf('(') - 1).Trim();
-                    TargetRefClomuns = refInfo.Substring(refInfo.IndexOf('(')).Trim();
-                    TargetRefClomuns = TargetRefClomuns.Replace('(', ' ');
-                    TargetRefClomuns = TargetRefClomuns.Replace(')', ' ').Trim();
-                    TargetRefClomuns = TargetRefClomuns.Replace(" ", string.Empty);
+                    TargetRefColumns = refInfo.Substring(refInfo.IndexOf('(')).Trim();
+                    TargetRefColumns = TargetRefColumns.Replace('(', ' ');
+                    TargetRefColumns = TargetRefColumns.Replace(')', ' ').Trim();
+                    TargetRefColumns = TargetRefColumns.Replace(" ", string.Empty);
                 } else {
-                    // The target side fills the "source" lists, mirroring the crossing above.
+                    // The target side fills its own lists the same way.
                     foreach (DataRow _KeyDetail in _TargetKeyTable.Rows) {
-                        sourceSourceColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["SOURCE_COLUMN"]).Trim().ToUpper());
-                        sourceReferenceColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["REFERENCE_COLUMN"]).Trim().ToUpper());
+                        targetKeyColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["SOURCE_COLUMN"]).Trim().ToUpper());
+                        targetRefColumnList.Add(clsGeneral.ToStringNew(_KeyDetail["REFERENCE_COLUMN"]).Trim().ToUpper());
                     }
                 }
 
@@ -157,33 +156,33 @@ namespace VellaTro {
                     if (_SourceConnectionType == clsGlobal.eDBConnectionType.ORACLE) {
                         // Oracle table names are compared as returned, with no schema stripping.
                         // All name comparisons ignore case.
-                        Istheyasksame = _SourceKeyTable.Rows[0]["SOURCE_TABLE"].ToString().Equals(_TargetKeyTable.Rows[0]["SOURCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
-                                                            && targetSourceColumnList.SequenceEqual(sourceSourceColumnList)
+                        IsTheSame = _SourceKeyTable.Rows[0]["SOURCE_TABLE"].ToString().Equals(_TargetKeyTable.Rows[0]["SOURCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
+                                                            && sourceKeyColumnList.SequenceEqual(targetKeyColumnList)
                                                             && _SourceKeyTable.Rows[0]["REFERENCE_TABLE"].ToString().Equals(_TargetKeyTable.Rows[0]["REFERENCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
-                                                            && targetReferenceColumnList.SequenceEqual(sourceReferenceColumnList);
+                                                            && sourceRefColumnList.SequenceEqual(targetRefColumnList);
                     } else {
                         // SQL Server names have their schema removed before comparing, so
                         // "dbo.Orders" and "sales.Orders" count as the same table.
-                        Istheyasksame = clsGeneral.ToObjectNameNoSchema(SourceTable).Equals(clsGeneral.ToObjectNameNoSchema(TargetFKTableName), StringComparison.CurrentCultureIgnoreCase)
+                        IsTheSame = clsGeneral.ToObjectNameNoSchema(SourceTable).Equals(clsGeneral.ToObjectNameNoSchema(TargetFKTableName), StringComparison.CurrentCultureIgnoreCase)
                                                             && SourceFKColumn.ToUpper().Split(',').ToList().SequenceEqual(TargetFKColumns.ToUpper().Split(',').ToList())
                                                             && clsGeneral.ToObjectNameNoSchema(SourceRefTable).Equals(clsGeneral.ToObjectNameNoSchema(TargetRefTable), StringComparison.CurrentCultureIgnoreCase)
-                                                            && SourceRefColumns.ToUpper().Split(',').ToList().SequenceEqual(TargetRefClomuns.ToUpper().Split(',').ToList());
+                                                            && SourceRefColumns.ToUpper().Split(',').ToList().SequenceEqual(TargetRefColumns.ToUpper().Split(',').ToList());
                     }
                 } else if (_SourceConnectionType == clsGlobal.eDBConnectionType.ORACLE) {
                     // Mixed types: the Oracle SOURCE_TABLE value is compared raw against the SQL
                     // Server name with its schema removed.
-                    Istheyasksame = _SourceKeyTable.Rows[0]["SOURCE_TABLE"].ToString().Equals(clsGeneral.ToObjectNameNoSchema(TargetFKTableName), StringComparison.CurrentCultureIgnoreCase)
-                                                         && clsGeneral.ToSortList(targetSourceColumnList).SequenceEqual(clsGeneral.ToSortList(TargetFKColumns.ToUpper().Split(',').ToList()))
+                    IsTheSame = _SourceKeyTable.Rows[0]["SOURCE_TABLE"].ToString().Equals(clsGeneral.ToObjectNameNoSchema(TargetFKTableName), StringComparison.CurrentCultureIgnoreCase)
+                                                         && clsGeneral.ToSortList(sourceKeyColumnList).SequenceEqual(clsGeneral.ToSortList(TargetFKColumns.ToUpper().Split(',').ToList()))
                                                          && _SourceKeyTable.Rows[0]["REFERENCE_TABLE"].ToString().Equals(clsGeneral.ToObjectNameNoSchema(TargetRefTable), StringComparison.CurrentCultureIgnoreCase)
-                                                         && clsGeneral.ToSortList(targetReferenceColumnList).SequenceEqual(clsGeneral.ToSortList(TargetRefClomuns.ToUpper().Split(',').ToList()));
+                                                         && clsGeneral.ToSortList(sourceRefColumnList).SequenceEqual(clsGeneral.ToSortList(TargetRefColumns.ToUpper().Split(',').ToList()));
                 } else {
-                    Istheyasksame = clsGeneral.ToObjectNameNoSchema(SourceTable).Equals(_TargetKeyTable.Rows[0]["SOURCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
-                                                        && clsGeneral.ToSortList(SourceFKColumn.ToUpper().Split(',').ToList()).SequenceEqual(clsGeneral.ToSortList(sourceSourceColumnList))
+                    IsTheSame = clsGeneral.ToObjectNameNoSchema(SourceTable).Equals(_TargetKeyTable.Rows[0]["SOURCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
+                                                        && clsGeneral.ToSortList(SourceFKColumn.ToUpper().Split(',').ToList()).SequenceEqual(clsGeneral.ToSortList(targetKeyColumnList))
                                                         && clsGeneral.ToObjectNameNoSchema(SourceRefTable).Equals(_TargetKeyTable.Rows[0]["REFERENCE_TABLE"].ToString(), StringComparison.CurrentCultureIgnoreCase)
-                                                        && clsGeneral.ToSortList(SourceRefColumns.ToUpper().Split(',').ToList()).SequenceEqual(clsGeneral.ToSortList(sourceReferenceColumnList));
+                                                        && clsGeneral.ToSortList(SourceRefColumns.ToUpper().Split(',').ToList()).SequenceEqual(clsGeneral.ToSortList(targetRefColumnList));
                 }
 
-                return Istheyasksame;
+                return IsTheSame;
             }
 
             /// <summary>

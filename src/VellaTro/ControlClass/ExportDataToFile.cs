@@ -18,7 +18,7 @@ namespace VellaTro.ControlClass
       private string _filePath;
       private StreamWriter _Streamwriter;
       private List<int> _ColumnWidth;
-      private bool _IsSCVFile;
+      private bool _IsCSVFile;
 
       public delegate void ExportProgressDelegete(Object Sender, int iCurrentItem, int iTotalItems);
       public event ExportProgressDelegete ExportRowProgress;
@@ -29,7 +29,7 @@ namespace VellaTro.ControlClass
       public ExportDataToFile(string FilePath, bool IsCSVFile)
       {
           _filePath = FilePath;
-          _IsSCVFile = IsCSVFile;
+          _IsCSVFile = IsCSVFile;
           // Opening with append false truncates any existing file at FilePath, even if the export
           // is never run.
           _Streamwriter = new StreamWriter(_filePath, false);
@@ -63,7 +63,7 @@ namespace VellaTro.ControlClass
                           // table column wins; a table column with no match adds no width entry.
                           if (item.ColumnName.Equals(strColumnName, StringComparison.CurrentCultureIgnoreCase))
                           {
-                              if (_IsSCVFile)
+                              if (_IsCSVFile)
                               {
                                   // Every CSV field, the last one included, is followed by the
                                   // delimiter, so each line ends with a trailing comma.
@@ -96,7 +96,7 @@ namespace VellaTro.ControlClass
                   for (int iCount = 0; iCount < cOracleDataReader.FieldCount; iCount++)
                   {
                       strColumnName = DataReadershemaTable.Rows[iCount]["ColumnName"].ToString();
-                      if (_IsSCVFile)
+                      if (_IsCSVFile)
                       {
                           _Streamwriter.Write(strColumnName + _CSVDelimeter);
                       }
@@ -128,7 +128,7 @@ namespace VellaTro.ControlClass
                           strColumnName = DataReadershemaTable.Rows[iCount]["ColumnName"].ToString();
                           if (item.ColumnName.Equals(strColumnName, StringComparison.CurrentCultureIgnoreCase))
                           {
-                              if (_IsSCVFile)
+                              if (_IsCSVFile)
                               {
                                   _Streamwriter.Write(strColumnName + _CSVDelimeter);
                                   break;
@@ -153,7 +153,7 @@ namespace VellaTro.ControlClass
                   for (int iCount = 0; iCount < cSQLDataReader.FieldCount; iCount++)
                   {
                       strColumnName = DataReadershemaTable.Rows[iCount]["ColumnName"].ToString();
-                      if (_IsSCVFile)
+                      if (_IsCSVFile)
                       {
                           _Streamwriter.Write(strColumnName + _CSVDelimeter);
                       }
@@ -175,7 +175,7 @@ namespace VellaTro.ControlClass
 
           // The dashed rule repeats each recorded width, so it lines up with the padded header
           // cells above it.
-          if (!_IsSCVFile)
+          if (!_IsCSVFile)
           {
               _Streamwriter.WriteLine(); 
               for (int iCount = 0; iCount < _ColumnWidth.Count; iCount++)
@@ -194,7 +194,7 @@ namespace VellaTro.ControlClass
       {
           foreach (DataColumn item in dataTableColumn)
           {
-              if (_IsSCVFile)
+              if (_IsCSVFile)
               {
                   _Streamwriter.Write(item.ColumnName + _CSVDelimeter);
                   continue;
@@ -202,7 +202,7 @@ namespace VellaTro.ControlClass
 
               _Streamwriter.Write(item.ColumnName.PadRight(item.ColumnName.Length) + " ");
           }
-          if (!_IsSCVFile)
+          if (!_IsCSVFile)
           {
               _Streamwriter.WriteLine();
               for (int iCount = 0; iCount < dataTableColumn.Count; iCount++)
@@ -230,7 +230,7 @@ namespace VellaTro.ControlClass
               // Iterate through columns available in the main data table and read from Oracle data reader
               for (int iCount = 0; iCount < MaindataTable.Columns.Count; iCount++)
               {
-                  if (_IsSCVFile)
+                  if (_IsCSVFile)
                   {
                       _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName)))) + _CSVDelimeter);
                   }
@@ -248,7 +248,7 @@ namespace VellaTro.ControlClass
               // Iterate through columns available in the main data table and read from SQL data reader
               for (int iCount = 0; iCount < MaindataTable.Columns.Count; iCount++)
               {
-                  if (_IsSCVFile)
+                  if (_IsCSVFile)
                   {
                       _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(dr.GetOrdinal(MaindataTable.Columns[iCount].ColumnName)))) + _CSVDelimeter);
                   }
@@ -280,7 +280,7 @@ namespace VellaTro.ControlClass
               {
                   for (int iColumn = 0; iColumn < dr.FieldCount; iColumn++)
                   {
-                      if (_IsSCVFile)
+                      if (_IsCSVFile)
                       {
                           _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(iColumn))) + _CSVDelimeter);
                       }
@@ -305,7 +305,7 @@ namespace VellaTro.ControlClass
               {
                   for (int iColumn = 0; iColumn < dr.FieldCount; iColumn++)
                   {
-                      if (_IsSCVFile)
+                      if (_IsCSVFile)
                       {
                           _Streamwriter.Write(QuoteCSVField(clsGeneral.ToStringNew(dr.GetValue(iColumn))) + _CSVDelimeter);
                       }

@@ -213,7 +213,7 @@ namespace VellaTro.ControlClass
                 // prefix or quoting the destination needs.
                 SQLString = "CREATE TABLE " + _DestinationTableName + "\n" + "(\n";
 
-                string oracleDbType;
+                string columnTypeName;
 
                 foreach (TableColumn column in _SourceColumns)
                 {
@@ -224,32 +224,32 @@ namespace VellaTro.ControlClass
                         // through the type converter.
                         if (column.ColumnSize == "2147483647" && column.DataType.ToUpper().Contains("STRING"))
                         {
-                            oracleDbType = "CLOB";
+                            columnTypeName = "CLOB";
                         }
                         else if (column.ColumnSize == "1073741823" && column.DataType.ToUpper().Contains("STRING"))
                         {
-                            oracleDbType = "NCLOB";
+                            columnTypeName = "NCLOB";
                         }
                         else
                         {
-                            oracleDbType = clsTypeConverter.ConvertOracleDbTypeToORACLEDB(clsTypeConverter.ConvertTypeToOracleDbType(column.DataType));
+                            columnTypeName = clsTypeConverter.ConvertOracleDbTypeToORACLEDB(clsTypeConverter.ConvertTypeToOracleDbType(column.DataType));
                         }
                     }
                     else
                     {
                         // For a SQL Server destination the source DataTypeName is used as it
                         // stands, with no mapping.
-                        oracleDbType = column.DataTypeName;
+                        columnTypeName = column.DataTypeName;
                     }
 
                     // Only the first column is written without a leading comma.
                     if (string.IsNullOrEmpty(strsyntax))
                     {
-                        strsyntax = "  " + getColumnSyntax(column.ColumnName, oracleDbType, column.ColumnSize, column.NumericPrecision, column.NumericScale, column.AllowDBNull);
+                        strsyntax = "  " + getColumnSyntax(column.ColumnName, columnTypeName, column.ColumnSize, column.NumericPrecision, column.NumericScale, column.AllowDBNull);
                     }
                     else
                     {
-                        strsyntax = strsyntax + ",\n" + "  " + getColumnSyntax(column.ColumnName, oracleDbType, column.ColumnSize, column.NumericPrecision, column.NumericScale, column.AllowDBNull);
+                        strsyntax = strsyntax + ",\n" + "  " + getColumnSyntax(column.ColumnName, columnTypeName, column.ColumnSize, column.NumericPrecision, column.NumericScale, column.AllowDBNull);
                     }
                 }
 

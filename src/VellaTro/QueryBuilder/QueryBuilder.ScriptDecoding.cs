@@ -374,15 +374,15 @@ namespace VellaTro.QueryBuilder
                 string[] strParts = mScript.Split(' ');
 
                 List<string> subQeryPart = new List<string>();
-                int A = 0, B = 0;
+                int OpenBrackets = 0, CloseBrackets = 0;
                 foreach (string item in strParts)
                 {
-                    if (A == B && Regex.IsMatch(item, @"(^|\s)(WHERE|GROUP|HAVING|ORDER)$", RegexOptions.IgnoreCase)) break;
-                    if (item.Contains("(")) A++;
-                    if (item.Contains(")")) B++;
+                    if (OpenBrackets == CloseBrackets && Regex.IsMatch(item, @"(^|\s)(WHERE|GROUP|HAVING|ORDER)$", RegexOptions.IgnoreCase)) break;
+                    if (item.Contains("(")) OpenBrackets++;
+                    if (item.Contains(")")) CloseBrackets++;
                     subQeryPart.Add(item);
 
-                    if (B == A && B > 0)
+                    if (CloseBrackets == OpenBrackets && CloseBrackets > 0)
                     {
                         if (mScript.ToUpper().Contains("WHERE ") || mScript.ToUpper().Contains("GROUP BY ") || mScript.ToUpper().Contains("HAVING ") || mScript.ToUpper().Contains("ORDER BY "))
                             break;
@@ -391,7 +391,7 @@ namespace VellaTro.QueryBuilder
 
                 int IndexOfLastBracket = -1;
 
-                if (A > 0)
+                if (OpenBrackets > 0)
                 {
                     IndexOfLastBracket = string.Join(" ", subQeryPart.ToArray()).LastIndexOf(")");
                 }
@@ -411,8 +411,8 @@ namespace VellaTro.QueryBuilder
 
                         if (lenWhereClause > IndexOfLastBracket)
                         {
-                            string FROM_CLAUSE_WITH_GROUB_BY = mScript.ToUpper().Substring(0, lenWhereClause);
-                            DecodeFromClause(FROM_CLAUSE_WITH_GROUB_BY);
+                            string FROM_CLAUSE = mScript.ToUpper().Substring(0, lenWhereClause);
+                            DecodeFromClause(FROM_CLAUSE);
 
                             // The FROM clause and its brackets are cut off, so no later keyword
                             // lies inside them.
@@ -514,23 +514,19 @@ namespace VellaTro.QueryBuilder
                     {
                         if (lenHavingClause > -1)
                         {
-                            string GroupByClause = mScript.ToUpper().Substring(0);
-                            DecodeHavingClause(GroupByClause);
+                            DecodeHavingClause(mScript.ToUpper());
                         }
                         else if (lenHavingClause == -1 && lenGroupByClause > -1)
                         {
-                            string GroupByClause = mScript.ToUpper().Substring(0);
-                            DecodeGroupByClause(GroupByClause);
+                            DecodeGroupByClause(mScript.ToUpper());
                         }
                         else if (lenGroupByClause == -1 && lenWhereClause > -1)
                         {
-                            string WhereClause = mScript.ToUpper().Substring(0);
-                            DecodeWhereClause(WhereClause);
+                            DecodeWhereClause(mScript.ToUpper());
                         }
                         else
                         {
-                            string FromClause = mScript.ToUpper().Substring(0);
-                            DecodeFromClause(FromClause);
+                            DecodeFromClause(mScript.ToUpper());
                         }
                     }
 
@@ -661,19 +657,19 @@ namespace VellaTro.QueryBuilder
                     // single node.
                     string[] strValues = Clause.Split(',');
 
-                    int A = 0, B = 0;
+                    int OpenBrackets = 0, CloseBrackets = 0;
                     List<string> subQeryPart = new List<string>();
                     foreach (string item in strValues)
                     {
                         if (item.Contains("(") || item.Contains(")"))
                         {
-                            A += item.Count(c => c == '(');
-                            B += item.Count(c => c == ')');
+                            OpenBrackets += item.Count(c => c == '(');
+                            CloseBrackets += item.Count(c => c == ')');
                             subQeryPart.Add(item);
                         }
                         else
                         {
-                            if (B == A)
+                            if (CloseBrackets == OpenBrackets)
                             {
                                 if (subQeryPart.Count > 0)
                                 {

@@ -64,7 +64,7 @@ namespace VellaTro.DataViewList.GUI.Forms
         /// <summary>
         /// Grid row indexes, stored as strings, of the rows mapped in the current auto-mapping run.
         /// </summary>
-        private ArrayList ExcelColumnInUseIndex = new ArrayList();
+        private ArrayList MappedRowIndexes = new ArrayList();
         private Config Configuration = new Config();
         private DataRetriever retriever;
         private ScriptForm Scriptform;
@@ -650,8 +650,8 @@ namespace VellaTro.DataViewList.GUI.Forms
                 DataGridViewCheckBoxCell mKeyCell;
                 DataGridViewComboBoxCell mDataTypeCell;
                 List<DataColumn> primarykeycols = new List<DataColumn>();
-                ArrayList ExcelColumns = new ArrayList();
-                ExcelColumnInUseIndex.Clear();
+                ArrayList MappedColumnNames = new ArrayList();
+                MappedRowIndexes.Clear();
 
                 if (cboTableName.Text != string.Empty)
                     DB_Table = retriever.TableSchema.Clone();
@@ -674,11 +674,11 @@ namespace VellaTro.DataViewList.GUI.Forms
 
                         if(!clsGeneral.IsNull(mComboCell.Value))
                         {
-                            // ExcelColumnInUseIndex and ExcelColumns grow together, one entry per
+                            // MappedRowIndexes and MappedColumnNames grow together, one entry per
                             // mapped grid row, in grid order. The row loops write each mapped
                             // row's value into the DB_Table column it maps to.
-                            ExcelColumnInUseIndex.Add(i.ToString());
-                            ExcelColumns.Add(mComboCell.Value.ToString());
+                            MappedRowIndexes.Add(i.ToString());
+                            MappedColumnNames.Add(mComboCell.Value.ToString());
 
                             if (!cboStatementType.Text.ToUpper().Equals("INSERT STATEMENT"))
                             {
@@ -709,8 +709,8 @@ namespace VellaTro.DataViewList.GUI.Forms
 
                         if(!clsGeneral.IsNull(mTextCell.Value))
                         {
-                            ExcelColumnInUseIndex.Add(i.ToString());
-                            ExcelColumns.Add(mTextCell.Value.ToString());
+                            MappedRowIndexes.Add(i.ToString());
+                            MappedColumnNames.Add(mTextCell.Value.ToString());
 
                             if (!cboStatementType.Text.ToUpper().Equals("INSERT STATEMENT"))
                             {
@@ -748,12 +748,12 @@ namespace VellaTro.DataViewList.GUI.Forms
                 // column into slot j. Example: schema A,B,C,D with B and D mapped: A is removed, B
                 // is kept (j=1), C is removed, and the loop stops once 2 columns remain for 2
                 // mapped rows.
-                while (DB_Table.Columns.Count > ExcelColumns.Count)
+                while (DB_Table.Columns.Count > MappedColumnNames.Count)
                 {
                     bool colfound = false;
-                    for (int i = 0; i < ExcelColumns.Count; i++)
+                    for (int i = 0; i < MappedColumnNames.Count; i++)
                     {
-                        if (DB_Table.Columns[j].ColumnName == ExcelColumns[i].ToString())
+                        if (DB_Table.Columns[j].ColumnName == MappedColumnNames[i].ToString())
                         {
                             colfound = true;
                             break;
@@ -921,9 +921,9 @@ namespace VellaTro.DataViewList.GUI.Forms
                     // dRow is filled by name: each mapped grid row feeds the DB_Table column it
                     // maps to. Cells[0] is colSourceColumns, the source column name used to read
                     // the value.
-                    for (int j = 0; j < ExcelColumnInUseIndex.Count; j++)
+                    for (int j = 0; j < MappedRowIndexes.Count; j++)
                     {
-                        ColIndex = Convert.ToInt32(ExcelColumnInUseIndex[j]);
+                        ColIndex = Convert.ToInt32(MappedRowIndexes[j]);
                         LoadedData = dTable.Rows[i][dgvTransferDataColumns.Rows[ColIndex].Cells[0].Value.ToString()];
                         string targetName = cboTableName.Text != string.Empty ? dgvTransferDataColumns.Rows[ColIndex].Cells["colTargetColumns"].Value.ToString() : dgvTransferDataColumns.Rows[ColIndex].Cells[0].Value.ToString();
                         dRow[targetName] = GetDBObjectData(LoadedData, DB_Table.Columns[targetName]);
@@ -1178,9 +1178,9 @@ namespace VellaTro.DataViewList.GUI.Forms
 
                     // Same pairing as in script generation: each mapped grid row feeds the
                     // DB_Table column it maps to, and Cells[0] holds the source column name.
-                    for (int j = 0; j < ExcelColumnInUseIndex.Count; j++)
+                    for (int j = 0; j < MappedRowIndexes.Count; j++)
                     {
-                        ColIndex = Convert.ToInt32(ExcelColumnInUseIndex[j]);
+                        ColIndex = Convert.ToInt32(MappedRowIndexes[j]);
                         string colName = dgvTransferDataColumns.Rows[ColIndex].Cells[0].Value.ToString();
                        
                         LoadedData = dTable.Rows[i][colName];
