@@ -674,7 +674,7 @@ namespace VellaTro.ControlClass
             }
 
             StringBuilder sb = new StringBuilder();
-            StringBuilder sbkeyValue = new StringBuilder();
+            StringBuilder UpdateStatement = new StringBuilder();
             ParameterNames.Clear();
             string strValue = string.Empty;
             string strColumn = string.Empty;
@@ -796,39 +796,39 @@ namespace VellaTro.ControlClass
             if (sb.Length == 0)
                 return string.Empty;
 
-            sbkeyValue.Append("UPDATE ").Append(SQLTableName)
+            UpdateStatement.Append("UPDATE ").Append(SQLTableName)
                 .Append(" SET ").Append(sb.ToString());
             if (includedColumnNames.Count > 0)
             {
-                sbkeyValue.Append(" WHERE ");
+                UpdateStatement.Append(" WHERE ");
 
                 if (PrimaryKeys.Length != 0)
                 {
                     for (int ii = 0; ii < PrimaryKeys.Length; ii++)
                     {
                         if (ii != 0)
-                            sbkeyValue.Append(" AND ");
+                            UpdateStatement.Append(" AND ");
 
                         strValue = this.ToSQLString(row[PrimaryKeys[ii].ColumnName], row.Table.Columns[PrimaryKeys[ii].ColumnName].DataType, null);
                         if (strValue == "NULL")
-                            sbkeyValue.Append(PrimaryKeys[ii].ColumnName + " IS NULL");
+                            UpdateStatement.Append(PrimaryKeys[ii].ColumnName + " IS NULL");
                         else
-                            sbkeyValue.Append(PrimaryKeys[ii].ColumnName + " = " + strValue);
+                            UpdateStatement.Append(PrimaryKeys[ii].ColumnName + " = " + strValue);
                     }
                 }
                 else
                 {
                     strValue = this.ToSQLString(row[includedColumnNames[0].ToString()], row.Table.Columns[includedColumnNames[0].ToString()].DataType, null);
                     if (strValue == "NULL")
-                        sbkeyValue.Append(includedColumnNames[0].ToString() + " IS NULL");
+                        UpdateStatement.Append(includedColumnNames[0].ToString() + " IS NULL");
                     else
-                        sbkeyValue.Append(includedColumnNames[0].ToString() + " = " + strValue);
+                        UpdateStatement.Append(includedColumnNames[0].ToString() + " = " + strValue);
                 }
 
-                sbkeyValue.Append(ToSQLDelimeter());
-                sbkeyValue.Append(System.Environment.NewLine).Append(System.Environment.NewLine);
+                UpdateStatement.Append(ToSQLDelimeter());
+                UpdateStatement.Append(System.Environment.NewLine).Append(System.Environment.NewLine);
             }
-            return sbkeyValue.ToString();
+            return UpdateStatement.ToString();
         }
 
         public string GenerateDeletionSQLScriptFromDataTable(DataTable table)

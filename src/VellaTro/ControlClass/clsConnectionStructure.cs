@@ -209,16 +209,16 @@ namespace VellaTro.ControlClass
             public static void PopulateConnectionNames(ref TreeView pTView, int ImageIndex)
             {
                 pTView.Nodes.Clear();
-                String ConNameXX = string.Empty;
+                String ServerName = string.Empty;
                 for (int i = 0; i < clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST.Count; i++)
                 {
-                    ConNameXX = clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST[i].GetServerName();
-                    if (GetTreeNode(pTView, ConNameXX) == null)
+                    ServerName = clsGlobal._clsConnectionInitializer.ORACLE_CONNECTIONSLIST[i].GetServerName();
+                    if (GetTreeNode(pTView, ServerName) == null)
                     {
                         // One node is added per distinct server name, compared without regard to
                         // case. The empty child makes the node expandable before anything is
                         // loaded.
-                        pTView.Nodes.Add(ConNameXX, ConNameXX, ImageIndex, ImageIndex).Nodes.Add(string.Empty, string.Empty, -1, -1);
+                        pTView.Nodes.Add(ServerName, ServerName, ImageIndex, ImageIndex).Nodes.Add(string.Empty, string.Empty, -1, -1);
                     }
                 }
             }

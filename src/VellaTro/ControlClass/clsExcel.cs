@@ -707,8 +707,8 @@ namespace VellaTro.ControlClass
             /// </summary>
             private SortedList _listrow;
             private int _totalItems = 1;
-            private int j, rowIndex = 1, colIndex, startCol, newrow = 1;
-            private int i;
+            private int _bindCount, rowIndex = 1, colIndex, startCol, newrow = 1;
+            private int _tablesBound;
             ExportStyle _style = ExportStyle.ColumnWise;
             Microsoft.Office.Interop.Excel.ApplicationClass excel;
             Microsoft.Office.Interop.Excel.Workbooks workbooks;
@@ -739,8 +739,8 @@ namespace VellaTro.ControlClass
 
             /// <summary>
             /// Starts Excel and adds a workbook straight away, so every instance must be disposed
-            /// to release the COM objects. totalItems is compared with the call counter j to decide
-            /// when SheetWise stops adding sheets.
+            /// to release the COM objects. totalItems is compared with the call counter _bindCount
+            /// to decide when SheetWise stops adding sheets.
             /// </summary>
             public BulkExport(ExportStyle style, int totalItems)
             {
@@ -830,7 +830,7 @@ namespace VellaTro.ControlClass
                                 break;
                         }
 
-                    i++;
+                    _tablesBound++;
                 }
                     switch (_style)
                     {
@@ -869,9 +869,9 @@ namespace VellaTro.ControlClass
                                 this.worksheets = null;
                             }
 
-                            // No new sheet is added after the final item, where j equals
+                            // No new sheet is added after the final item, where _bindCount equals
                             // totalItems - 1, so the workbook does not end with an empty sheet.
-                            if (j != _totalItems - 1)
+                            if (_bindCount != _totalItems - 1)
                             {
                                 this.worksheets = excel.Worksheets;
                                 this.worksheet = (Microsoft.Office.Interop.Excel.Worksheet)worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -879,11 +879,11 @@ namespace VellaTro.ControlClass
                             break;
                     }
                     
-                    j++;
-                    // j counts completed BindDataToExcel calls and is reported as progress out of
-                    // _totalItems.
+                    _bindCount++;
+                    // _bindCount counts completed BindDataToExcel calls and is reported as progress
+                    // out of _totalItems.
                     if (this.BulkExportProgress != null)
-                        this.BulkExportProgress(j, _totalItems);
+                        this.BulkExportProgress(_bindCount, _totalItems);
             }
 
             /// <summary>

@@ -714,11 +714,11 @@ namespace VellaTro.ControlClass
                         // The script is split on every semicolon, so a semicolon inside a string
                         // literal or a PL/SQL block also splits it. Empty pieces are dropped, so a
                         // trailing semicolon adds no extra command.
-                        var str = strCmd.Trim().Split(new string[] { ";"},StringSplitOptions.RemoveEmptyEntries);
+                        var Statements = strCmd.Trim().Split(new string[] { ";"},StringSplitOptions.RemoveEmptyEntries);
 
                         // A transaction is opened only when there are two or more statements. A
                         // single statement runs without one and is committed on its own.
-                        if (str.Length > 1)
+                        if (Statements.Length > 1)
                         {
                            oTran = mycon.BeginTransaction();                            
                         }
@@ -736,7 +736,7 @@ namespace VellaTro.ControlClass
                                 // single-statement case runs outside a transaction.
                                 mySqlCommand.Transaction = oTran;
 
-                                foreach (var cmd in str)
+                                foreach (var cmd in Statements)
                                 {
                                     mySqlCommand.CommandText = cmd;
                                     mySqlCommand.ExecuteNonQuery();

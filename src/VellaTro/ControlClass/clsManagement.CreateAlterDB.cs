@@ -160,12 +160,12 @@ namespace VellaTro.ControlClass
                     }
                     else
                     {
-                        List<string> rolesw = new List<string>();
+                        List<string> DefaultRoles = new List<string>();
                         foreach (OracleRole role in roleDefault)
                         {
-                            rolesw.Add(role.Role);
+                            DefaultRoles.Add(role.Role);
                         }
-                        create += string.Format("ALTER USER {0} DEFAULT ROLE {1}", Name, string.Join(", ", rolesw));
+                        create += string.Format("ALTER USER {0} DEFAULT ROLE {1}", Name, string.Join(", ", DefaultRoles));
                     }
                 }
 
@@ -261,12 +261,12 @@ namespace VellaTro.ControlClass
                         }
                         else
                         {
-                            List<string> rolesw = new List<string>();
+                            List<string> DefaultRoles = new List<string>();
                             foreach (OracleRole role in roleDefault)
                             {
-                                rolesw.Add(role.Role);
+                                DefaultRoles.Add(role.Role);
                             }
-                            update += string.Format("ALTER USER {0} DEFAULT ROLE {1};\n", Name, string.Join(", ", rolesw));
+                            update += string.Format("ALTER USER {0} DEFAULT ROLE {1};\n", Name, string.Join(", ", DefaultRoles));
                         }
                     }
                     else
@@ -277,9 +277,9 @@ namespace VellaTro.ControlClass
 
                 // Role revokes come after the DEFAULT ROLE statement, so that statement is built
                 // only from the Roles list and never names a removed role.
-                foreach (string rolex in ModifiedOracleDB.RolesRemoved)
+                foreach (string RemovedRole in ModifiedOracleDB.RolesRemoved)
                 {
-                    update += string.Format("REVOKE {0} FROM {1};\n", rolex, Name);
+                    update += string.Format("REVOKE {0} FROM {1};\n", RemovedRole, Name);
                 }
                 return update;
             }

@@ -30,7 +30,7 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public SQLObjectDetails.UserRoleDetails GetUserRoleGeneralDetails(string TypeName, bool IsUser)
                 {
-                    SQLObjectDetails.UserRoleDetails ratObj = new UserRoleDetails();
+                    SQLObjectDetails.UserRoleDetails UserRoleDetail = new UserRoleDetails();
 
                     try
                     {
@@ -48,23 +48,23 @@ namespace VellaTro.ControlClass
 
                         if (ds != null && ds.Tables.Count > 0)
                         {
-                            PropertyInfo[] tableDetailProps = ratObj.GetType().GetProperties();
+                            PropertyInfo[] UserRoleProps = UserRoleDetail.GetType().GetProperties();
 
                             DataRowCollection dr = ds.Tables[0].Rows;
 
                             // Every public property of UserRoleDetails must have a column with the
                             // same name in the first result table, and that table must have at
                             // least one row, otherwise the indexer throws.
-                            foreach (PropertyInfo prop in tableDetailProps)
+                            foreach (PropertyInfo prop in UserRoleProps)
                             {
                                 // Boolean properties expect an int column where 1 means true and
                                 // anything else false; the cast throws if the column holds another
                                 // type or DBNull. Every other property gets the column's text
                                 // form.
                                 if (prop.PropertyType == typeof(System.Boolean))
-                                    ratObj.GetType().GetProperty(prop.Name).SetValue(ratObj, ((((int)dr[0][prop.Name]) == 1) ? true : false), null);
+                                    UserRoleDetail.GetType().GetProperty(prop.Name).SetValue(UserRoleDetail, ((((int)dr[0][prop.Name]) == 1) ? true : false), null);
                                 else
-                                    ratObj.GetType().GetProperty(prop.Name).SetValue(ratObj, dr[0][prop.Name].ToString(), null);
+                                    UserRoleDetail.GetType().GetProperty(prop.Name).SetValue(UserRoleDetail, dr[0][prop.Name].ToString(), null);
                             }
                         }
                     }
@@ -75,7 +75,7 @@ namespace VellaTro.ControlClass
                         throw;
                     }
 
-                    return ratObj;
+                    return UserRoleDetail;
                 }
 
                 #endregion

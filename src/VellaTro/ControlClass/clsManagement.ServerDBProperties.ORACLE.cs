@@ -395,21 +395,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetServerVersion()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.ServerVersion(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -418,21 +418,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetServerVersion_ProductComponent()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.ServerVersion_ProductComponent(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -441,21 +441,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetDatabaseCompatilityLevel()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.DatabaseCompatibilityLevel(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -464,21 +464,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetServerOptionsFeatures()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.ServerOptionsAndFeatures(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -489,7 +489,7 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetServerDatabases(out ServerDatabaseSummary _ServerDBSummary)
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     _ServerDBSummary = new ServerDatabaseSummary();
                     try
                     {
@@ -497,13 +497,13 @@ namespace VellaTro.ControlClass
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
 
                             //Add Record Count
-                            _ServerDBSummary.No_Of_Databases = GetfData.Rows.Count;
+                            _ServerDBSummary.No_Of_Databases = ResultTable.Rows.Count;
 
                             double TotalMB = 0;
-                            foreach (DataRow dataRow in GetfData.Rows)
+                            foreach (DataRow dataRow in ResultTable.Rows)
                             {
                                 TotalMB += Convert.ToDouble(dataRow["MBytes"]);
                             }
@@ -516,7 +516,7 @@ namespace VellaTro.ControlClass
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -525,21 +525,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetDatabasesRolePrivileges()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.DatabaseRolePrivileges(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -548,21 +548,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetDatabasesRolePrivilegesDetails(string Role)
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.DatabaseRolePrivilegesDetails(Role), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -571,21 +571,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetServerSuperUsers()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.ServerSuperUsers(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>
@@ -594,21 +594,21 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 public DataTable GetDatabaseWarningSettings()
                 {
-                    DataTable GetfData = new DataTable();
+                    DataTable ResultTable = new DataTable();
                     try
                     {
                         DataSet dsDatabases = clsExecution.getData(clsGlobal.eDBConnectionType.ORACLE, ConnectionString, clsScript.ORACLEScript.ServerDBProperty.DatabaseWarningSettings(), false);
 
                         if (dsDatabases != null && dsDatabases.Tables.Count > 0)
                         {
-                            GetfData = dsDatabases.Tables[0];
+                            ResultTable = dsDatabases.Tables[0];
                         }
                     }
                     catch (Exception)
                     {
                         throw;
                     }
-                    return GetfData;
+                    return ResultTable;
                 }
 
                 /// <summary>

@@ -658,47 +658,47 @@ namespace VellaTro.ControlClass
 
                     try
                     {
-                        DataSet _UserPermission = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.ServerUserPermission(), false);
-                        DataSet _UserPermission2 = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.ServerPermission(Permission), false);
+                        DataSet AllPermissions = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.ServerUserPermission(), false);
+                        DataSet UserPermissions = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.ServerPermission(Permission), false);
                         // The array is laid out as PERMISSION, GRANTOR, GRANT, WITHGRANT, DENY,
                         // REVOKE, the same order as the columns added above.
-                        var temp2 = new object[6];
+                        var PermissionRow = new object[6];
                         // Each permission in the full list gets one output row. Its four state
                         // flags start as false and are then set from the first matching row for
                         // this user.
-                        foreach (DataRow row in _UserPermission.Tables[0].Rows)
+                        foreach (DataRow row in AllPermissions.Tables[0].Rows)
                         {
-                            temp2[0] = row["permission_name"];
-                            temp2[1] = row["GRANTOR"];
-                            temp2[2] = false;
-                            temp2[3] = false;
-                            temp2[4] = false;
-                            temp2[5] = false;
+                            PermissionRow[0] = row["permission_name"];
+                            PermissionRow[1] = row["GRANTOR"];
+                            PermissionRow[2] = false;
+                            PermissionRow[3] = false;
+                            PermissionRow[4] = false;
+                            PermissionRow[5] = false;
                             // Only the first row whose permission_name matches is looked at, and
                             // every branch breaks. One flag at most is set per permission, and an
                             // unknown state leaves all four false.
-                            foreach (DataRow dp in _UserPermission2.Tables[0].Rows)
+                            foreach (DataRow dp in UserPermissions.Tables[0].Rows)
                             {
-                                if (temp2[0].ToString() == dp["permission_name"].ToString())
+                                if (PermissionRow[0].ToString() == dp["permission_name"].ToString())
                                 {
                                     if (dp["state_desc"].ToString().Trim().ToUpper().Equals("DENY"))
                                     {
-                                        temp2[4] = true;
+                                        PermissionRow[4] = true;
                                         break;
                                     }
                                     else if (dp["state_desc"].ToString().Trim().ToUpper().Equals("REVOKE"))
                                     {
-                                        temp2[5] = true;
+                                        PermissionRow[5] = true;
                                         break;
                                     }
                                     else if (dp["state_desc"].ToString().Trim().ToUpper().Equals("GRANT"))
                                     {
-                                        temp2[2] = true;
+                                        PermissionRow[2] = true;
                                         break;
                                     }
                                     else if (dp["state_desc"].ToString().Trim().ToUpper().Equals("GRANT_WITH_GRANT_OPTION"))
                                     {
-                                        temp2[3] = true;
+                                        PermissionRow[3] = true;
                                         break;
                                     }
                                     else
@@ -707,7 +707,7 @@ namespace VellaTro.ControlClass
                             }
                             // The same object array is reused for every row. This works because
                             // Rows.Add copies the values into the new row when it is called.
-                            dt.Rows.Add(temp2);
+                            dt.Rows.Add(PermissionRow);
                         }
                     }
                     catch (Exception)
@@ -733,46 +733,46 @@ namespace VellaTro.ControlClass
                     try
                     {
                         DataSet dsUsers = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.ServerDBUsers(), false);
-                        bool flag;
-                        var temp2 = new object[2];
+                        bool IsFound;
+                        var NewRow = new object[2];
                         // Counts sessions per database, leaving out rows whose host name is "."
                         // once trimmed. The first session for a database adds a row with count 1,
                         // and each later one adds 1 to it.
-                        foreach (DataRow dspauth in dsUsers.Tables[0].Rows)
+                        foreach (DataRow SessionRow in dsUsers.Tables[0].Rows)
                         {
-                            flag = false;
-                            foreach (DataRow dt1 in dt.Rows)
+                            IsFound = false;
+                            foreach (DataRow CountRow in dt.Rows)
                             {
                                 // An existing database row is matched before the empty-name check
                                 // below. Rows with an empty DBName can still add to a count only
                                 // if an empty-named row already exists, and the code never adds
                                 // one.
-                                if (dspauth["DBName"].ToString() == dt1["database_name"].ToString() && !dspauth["HostName"].ToString().Trim().Equals("."))
+                                if (SessionRow["DBName"].ToString() == CountRow["database_name"].ToString() && !SessionRow["HostName"].ToString().Trim().Equals("."))
                                 {
                                     // An empty DatabaseName counts every database. Any other value
                                     // counts only that database. A null name matches neither
                                     // branch, so nothing is ever added.
                                     if (DatabaseName == string.Empty)
-                                        dt1["No_Of_Users"] = Convert.ToInt32(dt1["No_Of_Users"]) + 1;
-                                    else if (DatabaseName == dspauth["DBName"].ToString())
-                                        dt1["No_Of_Users"] = Convert.ToInt32(dt1["No_Of_Users"]) + 1;
-                                    flag = true;
+                                        CountRow["No_Of_Users"] = Convert.ToInt32(CountRow["No_Of_Users"]) + 1;
+                                    else if (DatabaseName == SessionRow["DBName"].ToString())
+                                        CountRow["No_Of_Users"] = Convert.ToInt32(CountRow["No_Of_Users"]) + 1;
+                                    IsFound = true;
                                     break;
                                 }
                             }
-                            if (!flag && dspauth["DBName"].ToString() != string.Empty && !dspauth["HostName"].ToString().Trim().Equals("."))
+                            if (!IsFound && SessionRow["DBName"].ToString() != string.Empty && !SessionRow["HostName"].ToString().Trim().Equals("."))
                             {
                                 if (DatabaseName == string.Empty)
                                 {
-                                    temp2[0] = dspauth["DBName"];
-                                    temp2[1] = 1;
-                                    dt.Rows.Add(temp2);
+                                    NewRow[0] = SessionRow["DBName"];
+                                    NewRow[1] = 1;
+                                    dt.Rows.Add(NewRow);
                                 }
-                                else if (DatabaseName == dspauth["DBName"].ToString())
+                                else if (DatabaseName == SessionRow["DBName"].ToString())
                                 {
-                                    temp2[0] = dspauth["DBName"];
-                                    temp2[1] = 1;
-                                    dt.Rows.Add(temp2);
+                                    NewRow[0] = SessionRow["DBName"];
+                                    NewRow[1] = 1;
+                                    dt.Rows.Add(NewRow);
                                 }
                             }
                         }
@@ -952,48 +952,48 @@ namespace VellaTro.ControlClass
 
                     try
                     {
-                        DataSet _UserPermission = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.DatabaseUserPermissions(), false);
-                        DataSet _UserPermission2 = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.DatabasePermission(Permission), false);
-                        var temp2 = new object[6];
+                        DataSet AllPermissions = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.DatabaseUserPermissions(), false);
+                        DataSet UserPermissions = clsExecution.getData(clsGlobal.eDBConnectionType.SQL, this.ConnectionString, clsScript.SQLScript.ServerDBProperty.DatabasePermission(Permission), false);
+                        var PermissionRow = new object[6];
                         // Same first-match-per-permission logic as the server version above, here
                         // run over the database permission queries.
-                        foreach (DataRow row in _UserPermission.Tables[0].Rows)
+                        foreach (DataRow row in AllPermissions.Tables[0].Rows)
                         {
-                            temp2[0] = row["permission_name"];
-                            temp2[1] = row["GRANTOR"];
-                            temp2[2] = false;
-                            temp2[3] = false;
-                            temp2[4] = false;
-                            temp2[5] = false;
-                            foreach (DataRow dp in _UserPermission2.Tables[0].Rows)
+                            PermissionRow[0] = row["permission_name"];
+                            PermissionRow[1] = row["GRANTOR"];
+                            PermissionRow[2] = false;
+                            PermissionRow[3] = false;
+                            PermissionRow[4] = false;
+                            PermissionRow[5] = false;
+                            foreach (DataRow dp in UserPermissions.Tables[0].Rows)
                             {
-                                if (temp2[0].ToString() == dp["permission_name"].ToString())
+                                if (PermissionRow[0].ToString() == dp["permission_name"].ToString())
                                 {
                                     if (dp["state_desc"].ToString().Trim().ToUpper().Equals("DENY"))
                                     {
-                                        temp2[4] = true;
+                                        PermissionRow[4] = true;
                                         break;
                                     }
                                     else if (dp["state_desc"].ToString().Trim().ToUpper().Equals("REVOKE"))
                                     {
-                                        temp2[5] = true;
+                                        PermissionRow[5] = true;
                                         break;
                                     }
                                     else if (dp["state_desc"].ToString().Trim().ToUpper().Equals("GRANT"))
                                     {
-                                        temp2[2] = true;
+                                        PermissionRow[2] = true;
                                         break;
                                     }
                                     else if (dp["state_desc"].ToString().Trim().ToUpper().Equals("GRANT_WITH_GRANT_OPTION"))
                                     {
-                                        temp2[3] = true;
+                                        PermissionRow[3] = true;
                                         break;
                                     }
                                     else
                                         break;
                                 }
                             }
-                            dt.Rows.Add(temp2);
+                            dt.Rows.Add(PermissionRow);
                         }
                     }
                     catch (Exception)

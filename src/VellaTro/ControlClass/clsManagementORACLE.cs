@@ -599,20 +599,20 @@ namespace VellaTro.ControlClass
                         if (dbRead.HasRows)
                         {
                             dbRead.Read();
-                            Decimal dlhr = dbRead.GetDecimal(2);
+                            Decimal DictionaryHitRatio = dbRead.GetDecimal(2);
                             DDGets = dbRead.GetDecimal(0).ToString();
                             DDMiss = dbRead.GetDecimal(1).ToString();
-                            DDHitRatio = dlhr.ToString();
+                            DDHitRatio = DictionaryHitRatio.ToString();
 
-                            if (dlhr >= 99)
+                            if (DictionaryHitRatio >= 99)
                             {
                                 DDClr = Color.LimeGreen;
                             }
-                            else if (dlhr > 95)
+                            else if (DictionaryHitRatio > 95)
                             {
                                 DDClr = Color.GreenYellow;
                             }
-                            else if (dlhr > 90)
+                            else if (DictionaryHitRatio > 90)
                             {
                                 DDClr = Color.Yellow;
                             }
