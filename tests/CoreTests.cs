@@ -51,6 +51,11 @@ namespace BackEnd.Tests
             SqlHelperClass h = new SqlHelperClass { ConnectionType = clsGlobal.eDBConnectionType.ORACLE };
             Assert.Equal("TO_DATE('2021-03-04', 'yyyy-MM-dd')", h.ToSQLString(new DateTime(2021, 3, 4), typeof(DateTime), "D"));
             Assert.Equal("TO_DATE('2024-03-05 13:05:09', 'yyyy-MM-dd  HH24:MI:SS')", h.ToSQLString(new DateTime(2024, 3, 5, 13, 5, 9, 123), typeof(DateTime), "D"));
+            // A fraction is written with a point, also where the culture writes a comma.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal("1.5", h.ToSQLString(1.5m, typeof(decimal), "D")); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
             // Binary values become bind parameters when executing, NULL in a script.
             Assert.Equal(":PIC", h.ToSQLString(new byte[] { 1 }, typeof(byte[]), "PIC"));
             Assert.Equal(new List<string> { "PIC" }, h.ParameterNames);
@@ -252,6 +257,28 @@ namespace BackEnd.Tests
             Assert.Equal("2", rows[2][0]);
             Assert.Equal(new[] { "1", "O'Neil" }, rows[3]);
             Assert.Equal(5, rows.Count);
+        }
+
+        [Fact]
+        public void Excel2_EachWorkbookGetsItsOwnSheetsAndAppendedRowsGoBelowTheRest()
+        {
+            Func<DataTable, Oracle.ManagedDataAccess.Client.OracleDataReader> reader = dt => (Oracle.ManagedDataAccess.Client.OracleDataReader)Activator.CreateInstance(
+                typeof(Oracle.ManagedDataAccess.Client.OracleDataReader), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { dt.CreateDataReader() }, null);
+            clsExcel.Export2 e = new clsExcel.Export2();
+            e.CreateNewWorkSheets(Path.Combine(_Dir, "a.xls"), "Source");
+            e.ExportDataColumnAndAllRows2Excel("Source", reader(People()), 2);
+            Oracle.ManagedDataAccess.Client.OracleDataReader one = reader(People());
+            one.Read();
+            e.ExportDataRow2Excel("Source", one, People());
+            // The next table pair's workbook has sheets of the same names.
+            e.CreateNewWorkSheets(Path.Combine(_Dir, "b.xls"), "Source");
+            e.ExportDataColumn2Excel("Source", People());
+
+            var books = (List<clsExcel.ExcelWorkBook>)typeof(clsExcel.Export2).GetField("_ExcelWorkBooks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e);
+            Func<int, string, object> cell = (book, at) => books[book].excelSheets[0].worksheet.get_Range(at, Type.Missing).Value;
+            Assert.Equal(2, cell(0, "A3"));
+            Assert.Equal("O'Neil", cell(0, "B4"));
+            Assert.Equal("Id", cell(1, "A1"));
         }
 
         // ---- clsConnections / clsGeneral: saved connections ----

@@ -32,7 +32,7 @@ namespace BackEnd.Tests
         /// <summary>
         /// Clicks the button; message boxes it opens are closed by a UI timer, as a user would.
         /// </summary>
-        private static void Click(object form, string button)
+        internal static void Click(object form, string button)
         {
             using (Timer timer = new Timer { Interval = 50 })
             {

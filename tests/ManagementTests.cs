@@ -38,7 +38,11 @@ namespace BackEnd.Tests
             var b = Blank(new SQL.BackupDBParameters { Database_Name = "[Sales]", Differential = true, BacksetName = "x" });
             b.Backup_Device.Add("DISK = 'd.bak'");
             b.Mirror_To.Add("DISK = 'm.bak'");
-            Assert.Equal("BACKUP DATABASE [Sales] TO DISK = 'd.bak' MIRROR TO DISK = 'm.bak' WITH DIFFERENTIAL", Flat(b.GetBackupSyntax()));
+            Assert.Equal("BACKUP DATABASE [Sales] TO DISK = 'd.bak' MIRROR TO DISK = 'm.bak' WITH DIFFERENTIAL, NAME = x, STATS = 1", Flat(b.GetBackupSyntax()));
+
+            b.Backup_Type = SQL.BackupDBParameters.eBackupType.Files_or_filegroups;
+            b.File_or_Filegroup.Add("FILEGROUP = 'FG_A'");
+            Assert.StartsWith("BACKUP DATABASE [Sales] FILEGROUP = 'FG_A' TO DISK = 'd.bak'", Flat(b.GetBackupSyntax()));
 
             b.Backup_Type = SQL.BackupDBParameters.eBackupType.Transaction_Log;
             b.LogBackupByNoRecovery = true;
@@ -125,6 +129,18 @@ namespace BackEnd.Tests
                 Assert.Contains("EXPDP", proc.ProcessOutput[0].ProcessOutput.ToString());
                 Assert.Contains("IMPDP", proc.ProcessOutput[1].ProcessOutput.ToString());
                 Assert.Contains("EXP", proc.ProcessOutput[2].ProcessOutput.ToString());
+
+                // Cancelled at its first line of output, a stand-in EXPDP on PATH is stopped before it finishes.
+                string expdp = Path.Combine(dir, "EXPDP"), path = Environment.GetEnvironmentVariable("PATH");
+                File.WriteAllText(expdp, "#!/bin/sh\necho started\nsleep 1\ntouch finished\n");
+                System.Diagnostics.Process.Start("chmod", "+x " + expdp).WaitForExit();
+                cfg._DataPumpBackupRestoreParam._ParametersIMPDP.Clear();
+                cfg._TraditionalBackupRestoreParam._ParametersEXP.Clear();
+                Environment.SetEnvironmentVariable("PATH", dir + Path.PathSeparator + path);
+                try { new clsManagement.BackupRestoreDatabase.OracleBackupRestoreProcess(cfg) { CancelOperation = true }.BackupRestoreDatabase(); }
+                finally { Environment.SetEnvironmentVariable("PATH", path); }
+                System.Threading.Thread.Sleep(1500);
+                Assert.False(File.Exists(Path.Combine(dir, "finished")));
             });
         }
 
@@ -211,6 +227,19 @@ namespace BackEnd.Tests
                 "ALTER DATABASE [Sales] ADD FILE (NAME = N'Sales2', FILENAME = 'c:\\d\\s2.ndf', SIZE = 10MB, FILEGROWTH = 0)  TO FILEGROUP [PRIMARY]\n" +
                 "ALTER DATABASE [Sales] MODIFY FILE (NAME = N'Sales_log', SIZE = 40MB)\n" +
                 "ALTER DATABASE [Sales] SET RECOVERY FULL", db.GenerateAlterScript(mod));
+
+            // Two filegroups turned read-only share one declaration; the <Default> collation keeps the current one.
+            db.FileGroups.Add(new MSDB.MSSQLFilegroups { Name = "FG_A" });
+            db.FileGroups.Add(new MSDB.MSSQLFilegroups { Name = "FG_B" });
+            mod = db.Clone();
+            mod.FileGroups.Clear();
+            mod.FileGroups.Add(new MSDB.MSSQLFilegroups { Name = "FG_A", ReadOnly = true });
+            mod.FileGroups.Add(new MSDB.MSSQLFilegroups { Name = "FG_B", ReadOnly = true });
+            mod.Collation = "<Default>";
+            string s = db.GenerateAlterScript(mod);
+            Assert.Single(Regex.Matches(s, "declare @readonly bit"));
+            Assert.Contains("MODIFY FILEGROUP [FG_B] READONLY", s);
+            Assert.DoesNotContain("COLLATE", s);
         }
 
         [Fact]
@@ -218,6 +247,7 @@ namespace BackEnd.Tests
         {
             var u = new ORADB { Name = "APP", Password = "pw", DefaultTablespace = "USERS" };
             u.DBQuotas.Add(new ORADB.OracleDBQuotas { TablespaceName = "USERS", Quota = ORADB.eQuota.Value, Value = 2, Unit = "GB" });
+            Assert.Equal("\tQUOTA UNLIMITED ON TEMP\n", new ORADB.OracleDBQuotas { TablespaceName = "TEMP", Quota = ORADB.eQuota.Unlimited }.GenerateScript());
             u.SystemPrivileges.Add(new ORADB.OracleSystemPrivilege { SystemPrivilege = "CREATE SESSION", AdminOption = true });
             u.Roles.Add(new ORADB.OracleRole { Role = "CONNECT" });
             Assert.Equal("CREATE USER APP\n\tIDENTIFIED By pw\n\tDEFAULT TABLESPACE USERS\n\tQUOTA 2048M ON USERS\n\tACCOUNT UNLOCK;\n" +

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -87,6 +88,37 @@ namespace BackEnd.Tests
             join.JoinTableType = QueryBuilderHelper.JoinTables.JoinType.INNER;
             join.Swap();
             Assert.EndsWith("FROM LINES l INNER JOIN ORDERS o ON l.ORDER_ID = o.ID", Flat(qb.GetSQLQuery()));
+
+            // A join two levels down is named in the outer ON clause by the alias of its first table.
+            QueryBuilderHelper.JoinTables middle = new QueryBuilderHelper.JoinTables { JoinTableType = QueryBuilderHelper.JoinTables.JoinType.CROSS };
+            middle.Table_1._JoinTables = join;
+            middle.Table_2._TableName = "PRODUCTS";
+            middle.Table_2._TableAliasName = "p";
+            QueryBuilderHelper.JoinTables outer = new QueryBuilderHelper.JoinTables();
+            outer.Table_1._JoinTables = middle;
+            outer.Table_2._TableName = "CUSTOMERS";
+            outer.Table_2._TableAliasName = "c";
+            outer.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = "CUST_ID", Column_Table_2 = "ID" });
+            from.Nodes[0].Tag = outer;
+            Assert.EndsWith("CROSS JOIN PRODUCTS p) INNER JOIN CUSTOMERS c ON l.CUST_ID = c.ID", Flat(qb.GetSQLQuery()));
+
+            // A join of two nested joins proposes their shared columns; unticking one there leaves the nested join's own ON clause whole.
+            QueryBuilderHelper.JoinTables left = qb.getJoinTables("o", "l", "ORDERS", "LINES"), right = qb.getJoinTables("s", "r", "SHIPMENTS", "RETURNS");
+            left.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = "ID", Column_Table_2 = "ORDER_ID" });
+            left.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = "REGION", Column_Table_2 = "REGION" });
+            right.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = "ID", Column_Table_2 = "REGION" });
+            QueryBuilderHelper.JoinTables both = new QueryBuilderHelper.JoinTables();
+            both.Table_1._JoinTables = left;
+            both.Table_2._JoinTables = right;
+            frmTableJoin dialog = new frmTableJoin { _JoinTables = both, _JoinOperationType = frmTableJoin.JoinOperationType.edit, _ConnectionType = clsGlobal.eDBConnectionType.SQL, _ConnectionString = string.Empty };
+            dialog.Show();
+            ListView proposed = (ListView)typeof(frmTableJoin).GetField("lvUsingColumns", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            Assert.Equal(new[] { "ID", "REGION" }, proposed.Items.Cast<ListViewItem>().Select(i => i.Text));
+            proposed.Items[0].Checked = false;
+            DataViewListTests.Click(dialog, "btnOK");
+            Assert.False(both.ONClauseColumns[0].IsSelected);
+            Assert.True(left.ONClauseColumns[0].IsSelected);
+            dialog.Close();
         }
 
         [Fact]

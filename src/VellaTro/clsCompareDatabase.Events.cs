@@ -234,8 +234,26 @@ namespace VellaTro
             }
 
             /// <summary>
-            /// Same rule as the other overloads, across an Oracle source and a SQL Server target,
-            /// where the providers' CLR types often differ for the same column.
+            /// Object.Equals, except that numbers and flags of different CLR types, such as an
+            /// Oracle decimal and a SQL Server int or bit, are compared by value.
+            /// </summary>
+            private static bool ProviderValuesEqual(object SourceValue, object TargetValue)
+            {
+                if (SourceValue.Equals(TargetValue)) return true;
+                if (SourceValue is string || TargetValue is string) return false;
+                try
+                {
+                    return Convert.ToDecimal(SourceValue) == Convert.ToDecimal(TargetValue);
+                }
+                catch
+                {
+                    return false;
+                }
+            }
+
+            /// <summary>
+            /// Across an Oracle source and a SQL Server target, where the providers' CLR types
+            /// often differ for the same column, values are compared by ProviderValuesEqual.
             /// </summary>
             private bool CurrentRecordEqual(OracleDataReader _SourceReader, SqlDataReader _TargetReader, List<ObjectPair> _TableColumnsPair)
             {
@@ -243,7 +261,7 @@ namespace VellaTro
 
                 foreach (ObjectPair _pair in _TableColumnsPair)
                 {
-                    if (!_SourceReader.GetValue(_SourceReader.GetOrdinal(_pair.SourceObjects)).Equals(_TargetReader.GetValue(_TargetReader.GetOrdinal(_pair.TargetObjects))))
+                    if (!ProviderValuesEqual(_SourceReader.GetValue(_SourceReader.GetOrdinal(_pair.SourceObjects)), _TargetReader.GetValue(_TargetReader.GetOrdinal(_pair.TargetObjects))))
                     {
                         _bolCurflag = false;
                         break;
@@ -259,7 +277,7 @@ namespace VellaTro
 
                 foreach (ObjectPair _pair in _TableColumnsPair)
                 {
-                    if (!_SourceReader.GetValue(_SourceReader.GetOrdinal(_pair.SourceObjects)).Equals(_TargetReader.GetValue(_TargetReader.GetOrdinal(_pair.TargetObjects))))
+                    if (!ProviderValuesEqual(_SourceReader.GetValue(_SourceReader.GetOrdinal(_pair.SourceObjects)), _TargetReader.GetValue(_TargetReader.GetOrdinal(_pair.TargetObjects))))
                     {
                         _bolCurflag = false;
                         break;
@@ -318,13 +336,16 @@ namespace VellaTro
                     // without throwing.
                     TotalSuccess += 1;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    // A failed Excel save or close is reported like any other failed step.
+                    _CompareDatabaseEventArgs.Status = CompareDatabaseEventArgs.ProgressStatus.Error;
+                    _CompareDatabaseEventArgs.Message = ex.Message;
+                    TotalError++;
                 }
                 finally
                 {
-                    // Always raised. If an exception was swallowed, listeners still receive the
-                    // InProgress status set above.
+                    // Always raised, with either the Successful or the Error status.
                     OnCompareDatabase(_CompareDatabaseEventArgs);
                 }
             }

@@ -343,7 +343,7 @@ namespace VellaTro
 						if (clsGeneral.ToInteger(sourceStructure.Rows[j][sequence]) != clsGeneral.ToInteger(targetStructure.Rows[j][sequence2])
 							|| !spName.Equals(tpName, StringComparison.CurrentCultureIgnoreCase)
 							|| ParameterIsDefault(sourceStructure.Rows[j][sDefaultValue]) != ParameterIsDefault(targetStructure.Rows[j][sDefaultValue2])
-							|| clsGeneral.ToBoolean(sourceStructure.Rows[j][isOutput]) != clsGeneral.ToBoolean(targetStructure.Rows[j][isOutput2]))
+							|| ParameterIsOutput(sourceStructure.Rows[j][isOutput]) != ParameterIsOutput(targetStructure.Rows[j][isOutput2]))
 						{
 							objStructDiff.StructureDiffInSource.Add(getParameterDefinition(sourceStructure.Rows[j], _CompareDatabaseObjects._SourceConnection._ConnectionType, _ObjectType));
 							objStructDiff.StructureDiffInTarget.Add(getParameterDefinition(targetStructure.Rows[j], _CompareDatabaseObjects._TargetConnection._ConnectionType, _ObjectType));

@@ -168,9 +168,9 @@ namespace DataViewList.Classes
 
             private void SaveCompressedDocument()
             {
-                // FileMode.Open keeps the existing length, and gzip output overwrites the file
-                // from the start.
-                using (FileStream fileStream = File.Open(_CurrentFileName, FileMode.Open))
+                // FileMode.Create empties the file first, so none of the uncompressed XML written
+                // at initialisation is left behind a shorter gzip output.
+                using (FileStream fileStream = File.Open(_CurrentFileName, FileMode.Create))
                 {
                     using (GZipStream gZipStr = new GZipStream(fileStream, CompressionMode.Compress))
                     {

@@ -200,7 +200,7 @@ namespace VellaTro.ControlClass
                 return bool.Parse(argValue.ToString()) ? "1" : "0";
             }
             else if (type == typeof(decimal) || type == typeof(double))
-                return Convert.ToDecimal(argValue).ToString("G");
+                return Convert.ToDecimal(argValue).ToString("G", System.Globalization.NumberFormatInfo.InvariantInfo);
             else if (type == typeof(System.Guid))
                 return "'" + argValue.ToString() + "'";
             else
@@ -236,7 +236,7 @@ namespace VellaTro.ControlClass
                 return bool.Parse(argValue.ToString()) ? "1" : "0";
             }
             else if (type == typeof(decimal) || type == typeof(double))
-                return Convert.ToDecimal(argValue).ToString("G");
+                return Convert.ToDecimal(argValue).ToString("G", System.Globalization.NumberFormatInfo.InvariantInfo);
             else if (type == typeof(System.Guid))
                 return "'" + argValue.ToString() + "'";
             else
@@ -661,9 +661,10 @@ namespace VellaTro.ControlClass
             DataTable comparisonDT = new DataTable();
             try
             {
-                // The delimiter is removed because the query is run directly rather than as part
-                // of a script.
-                string strQuery = GenerateSelectionSQLScript(SQLTableName, row, includedColumnNames, PrimaryKeys).Replace(clsGeneral.ToStringNew(Delimeter), string.Empty);
+                // The delimiter, when there is one, is removed because the query is run directly
+                // rather than as part of a script.
+                string strQuery = GenerateSelectionSQLScript(SQLTableName, row, includedColumnNames, PrimaryKeys);
+                if (!string.IsNullOrEmpty(Delimeter)) strQuery = strQuery.Replace(Delimeter, string.Empty);
                 // If the read fails, the error is ignored and comparisonDT stays empty. Every
                 // non-key column is then written, as in a plain update.
                 comparisonDT = clsExecution.getTableData(ConnectionType, ConnectionString, strQuery, false);

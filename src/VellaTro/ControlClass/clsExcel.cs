@@ -1113,7 +1113,8 @@ namespace VellaTro.ControlClass
             /// <summary>
             /// Exports each table of the DataSet to its own sheet, because ExportCurrentData always
             /// passes SheetWise for DataSet tables whatever style is given. Excel is left visible
-            /// for the user. The finally block releases only the references, not the process.
+            /// for the user. The finally block releases only the references, not the process, and
+            /// clears the column selection for the next export.
             /// </summary>
             public void ExportDataToExcel(DataSet dsData, ExportStyle style)
             {
@@ -1146,6 +1147,7 @@ namespace VellaTro.ControlClass
                     workbook = null;
                     workbooks = null;
                     excel = null;
+                    ExcelColumnList.Clear();
                 }
             }
             #endregion
@@ -1187,6 +1189,7 @@ namespace VellaTro.ControlClass
                         workbook = null;
                         workbooks = null;
                         excel = null;
+                        ExcelColumnList.Clear();
                     }
                 }
                 #endregion
@@ -1339,9 +1342,12 @@ namespace VellaTro.ControlClass
                 /// </summary>
                 void ExportCurrentData(Microsoft.Office.Interop.Excel.Worksheet ActiveWorkSheet, DataSet dsData, ExportStyle style)
                 {
-                    
+                    // A column list that a table filled is emptied before the next table, so each
+                    // sheet gets its own table's columns.
+                    bool AllColumns = ExcelColumnList.Count == 0;
                     foreach (System.Data.DataTable dt in dsData.Tables)
                     {
+                        if (AllColumns) ExcelColumnList.Clear();
                         ExportCurrentData( ActiveWorkSheet, dt, ExportStyle.SheetWise);
                     }
                 }
@@ -1860,6 +1866,9 @@ namespace VellaTro.ControlClass
                 }
                 added.workbook.Activate();
                 _ExcelWorkBooks.Add(added);
+                // The next export looks its sheet up in this new workbook, even under a name
+                // used before.
+                CurrentSheetName = string.Empty;
             }
 
             /// <summary>
@@ -1906,7 +1915,7 @@ namespace VellaTro.ControlClass
 
             /// <summary>
             /// Writes the header at A1 and every reader row from A2. The stored row index advances
-            /// by only 1, because ExportAllDataRows2Excel receives rowIndex by value.
+            /// past the last row written, so a row appended later goes below them.
             /// </summary>
             public void ExportDataColumnAndAllRows2Excel(string SheetName, object DataReader, int TotalRecords)
             {
@@ -1918,7 +1927,7 @@ namespace VellaTro.ControlClass
                 }
                 int rowIndex = _ActivateSheet.CurrentRowIndex;               
                 AddExcelColumns(_ActivateSheet.worksheet, DataReader, 0, ref rowIndex);
-                ExportAllDataRows2Excel(_ActivateSheet.worksheet, DataReader, rowIndex, TotalRecords);
+                ExportAllDataRows2Excel(_ActivateSheet.worksheet, DataReader, ref rowIndex, TotalRecords);
                 _ActivateSheet.CurrentRowIndex = rowIndex;
             }
 
@@ -1943,7 +1952,7 @@ namespace VellaTro.ControlClass
             /// Any reader that is not an OracleDataReader is cast to SqlDataReader with "as".
             /// Another reader type produces null here.
             /// </summary>
-            void ExportAllDataRows2Excel(Microsoft.Office.Interop.Excel.Worksheet ActiveWorkSheet, object DataReader, int rowIndex, int TotalRecords)
+            void ExportAllDataRows2Excel(Microsoft.Office.Interop.Excel.Worksheet ActiveWorkSheet, object DataReader, ref int rowIndex, int TotalRecords)
             {
                 int rows = 0, arrColCol;
                 object[,] AllValues;

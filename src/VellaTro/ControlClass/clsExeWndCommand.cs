@@ -62,6 +62,23 @@ namespace VellaTro.ControlClass
         }
 
         /// <summary>
+        /// Ends a command started on the given process, with the tool the shell runs, and frees
+        /// the process. On Windows taskkill ends cmd.exe together with the tool it started;
+        /// elsewhere the process is the tool itself.
+        /// </summary>
+        public void StopCommand(Process _Process)
+        {
+            if (!_Process.HasExited)
+            {
+                if (Path.DirectorySeparatorChar == '\\')
+                    using (Process _Kill = Process.Start(new ProcessStartInfo("taskkill", "/T /F /PID " + _Process.Id) { UseShellExecute = false, CreateNoWindow = true })) _Kill.WaitForExit();
+                else
+                    _Process.Kill();
+            }
+            _Process.Close();
+        }
+
+        /// <summary>
         /// Sets the process to run the command line through cmd.exe on Windows and /bin/sh elsewhere.
         /// </summary>
         private static void SetStartInfo(Process _Process, string Command, string WorkingDir)
@@ -69,7 +86,8 @@ namespace VellaTro.ControlClass
             bool _Windows = Path.DirectorySeparatorChar == '\\';
             _Process.StartInfo.FileName = _Windows ? "cmd.exe" : "/bin/sh";
             // Mono reads Arguments with shell quoting rules: inside double quotes \ " $ ` are escaped.
-            _Process.StartInfo.Arguments = _Windows ? "/c " + Command : "-c \"" + Command.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("$", "\\$").Replace("`", "\\`") + "\"";
+            // exec makes /bin/sh become the tool, so stopping the process stops the tool.
+            _Process.StartInfo.Arguments = _Windows ? "/c " + Command : "-c \"exec " + Command.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("$", "\\$").Replace("`", "\\`") + "\"";
             _Process.StartInfo.WorkingDirectory = string.IsNullOrEmpty(WorkingDir) ? Environment.CurrentDirectory : WorkingDir;
             _Process.StartInfo.UseShellExecute = false;
             _Process.StartInfo.CreateNoWindow = true;

@@ -57,7 +57,7 @@ namespace VellaTro.ControlClass
                     else
                     {
                         // Works on copies so that repeated calls never change Value or Unit.
-                        _InternalUnit = Unit;
+                        _InternalUnit = Unit ?? string.Empty;
                         _InternalValue = Value;
 
                         if (_InternalUnit.Equals("GB", StringComparison.CurrentCultureIgnoreCase))
@@ -541,7 +541,8 @@ namespace VellaTro.ControlClass
                         {
                             // The current read-only bit is read at run time, so the MODIFY is
                             // skipped when the filegroup is already in the wanted state.
-                            createtemplate += "declare @readonly bit\n";
+                            // Declared once, as a batch may not declare a variable twice.
+                            if (!createtemplate.Contains("declare @readonly bit")) createtemplate += "declare @readonly bit\n";
                             createtemplate += string.Format("SELECT @readonly=convert(bit, (status & 0x08)) FROM sysfilegroups WHERE groupname=N'{0}'\n", modifiedfilegp.Name);
                             if (modifiedfilegp.ReadOnly)
                             {
@@ -572,8 +573,8 @@ namespace VellaTro.ControlClass
                 }
 
                 // An empty Collation or CompatibilityLevel in the modified object means "keep as
-                // is", not "reset".
-                if (!string.IsNullOrEmpty(ModifiedMSSQLDB.Collation) && Collation != ModifiedMSSQLDB.Collation)
+                // is", not "reset", and so does the "<Default>" collation placeholder.
+                if (!string.IsNullOrEmpty(ModifiedMSSQLDB.Collation) && !ModifiedMSSQLDB.Collation.Equals("<Default>", StringComparison.CurrentCultureIgnoreCase) && Collation != ModifiedMSSQLDB.Collation)
                     createtemplate += string.Format("ALTER DATABASE [{0}] COLLATE {1}\n", DatabaseName, ModifiedMSSQLDB.Collation);
 
                 if (!string.IsNullOrEmpty(ModifiedMSSQLDB.CompatibilityLevel) && CompatibilityLevel != ModifiedMSSQLDB.CompatibilityLevel)

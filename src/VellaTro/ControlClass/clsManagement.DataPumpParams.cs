@@ -1076,11 +1076,11 @@ namespace VellaTro.ControlClass
 						if (this.CancelOperation == true)
 							if (this._Process != null)
 							{
-								// Reading stops on both streams before Close, so neither handler
-								// keeps receiving data from a closed process.
+								// Reading stops on both streams before the tool is stopped, so
+								// neither handler keeps receiving data from a closed process.
 								this._Process.CancelOutputRead();
 								this._Process.CancelErrorRead();
-								this._Process.Close();
+								ExecCmd.StopCommand(this._Process);
 							}
 					};
 
@@ -1107,7 +1107,7 @@ namespace VellaTro.ControlClass
 							{
 								this._Process.CancelOutputRead();
 								this._Process.CancelErrorRead();
-								this._Process.Close();
+								ExecCmd.StopCommand(this._Process);
 							}
 					}; 
 

@@ -728,15 +728,10 @@ namespace VellaTro.ControlClass
                     {
                         this.Backup_Device = new List<String>();
                         this.Mirror_To = new List<String>();
-                        switch (this.Backup_Type)
-                        {
-                            case eBackupType.Files_or_filegroups:
-                                this.File_or_Filegroup = new List<String>();
-                                break;
-                            case eBackupType.Partial_Backup:
-                                this.read_only_filegroup = new List<String>();
-                                break;
-                        }
+                        // Both lists exist from the start, because Backup_Type is set only after
+                        // the constructor has run.
+                        this.File_or_Filegroup = new List<String>();
+                        this.read_only_filegroup = new List<String>();
                     }
 
                     #region Get Backup Syntax
@@ -755,18 +750,18 @@ namespace VellaTro.ControlClass
                                 _BackupString = string.Format(@"BACKUP DATABASE {0}
                                                          TO {1} {2} {3} ", this.Database_Name, (string.Join(", ", this.Backup_Device.ToArray())),
                                                                                  ( Mirror_To.Count>0 ? "MIRROR TO " + string.Join(", ", this.Mirror_To.ToArray())  : string.Empty),
-                                                                                 (this.Differential ? "WITH DIFFERENTIAL" : this.getWITHOPTIONS()));
+                                                                                 this.getWITHOPTIONS());
                                 break;
                             case eBackupType.Files_or_filegroups:
                                 _BackupString = string.Format(@"BACKUP DATABASE {0}
                                                          {1} TO {2} {3} {4}", this.Database_Name, (string.Join(", ", this.File_or_Filegroup.ToArray())),
                                                                                     (string.Join(", ", this.Backup_Device.ToArray())), (Mirror_To.Count>0 ? "MIRROR TO " + string.Join(", ", this.Mirror_To.ToArray()) : string.Empty),
-                                                                                    (this.Differential ? "WITH DIFFERENTIAL" : this.getWITHOPTIONS()));
+                                                                                    this.getWITHOPTIONS());
                                 break;
                             case eBackupType.Partial_Backup:
                                 _BackupString = string.Format(@"BACKUP DATABASE {0} READ_WRITE_FILEGROUPS {1}
                                                          TO {2} {3} {4}", this.Database_Name, (read_only_filegroup.Count > 0 ? ", " + string.Join(", ", this.read_only_filegroup.ToArray()) : string.Empty),(string.Join(", ", this.Backup_Device.ToArray())),(Mirror_To.Count>0 ? "MIRROR TO " + string.Join(", ", this.Mirror_To.ToArray()) : string.Empty),
-                                                                             (this.Differential ? "WITH DIFFERENTIAL" : this.getWITHOPTIONS()));
+                                                                             this.getWITHOPTIONS());
                                 break;
                             case eBackupType.Transaction_Log:
                                 _BackupString = string.Format(@"BACKUP LOG {0}
@@ -781,6 +776,12 @@ namespace VellaTro.ControlClass
                     public String getWITHOPTIONS()
                     {
                         List<String> _WITHOPTIONS = new List<string>();
+
+                        // DIFFERENTIAL leads the other options; a log backup takes none.
+                        if (this.Differential && this.Backup_Type != eBackupType.Transaction_Log)
+                        {
+                            _WITHOPTIONS.Add("DIFFERENTIAL");
+                        }
 
                         if (this.BacksetCOPY_ONLY)
                         {

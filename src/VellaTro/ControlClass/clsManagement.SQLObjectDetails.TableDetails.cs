@@ -180,7 +180,7 @@ namespace VellaTro.ControlClass
                                 strScript = clsScript.SQLScript.SecurityTypes.GetDatabaseAuditSpecDetails(objectName);
                                 break;
                             case clsGlobal.eObjectType.Symetric_keys:
-                                strScript = clsScript.SQLScript.SecurityTypes.GetSchemasDetails(objectName);
+                                strScript = clsScript.SQLScript.SecurityTypes.GetSymmetricKeyDetails(objectName);
                                 break;
                             default:
                                 strScript = string.Empty;

@@ -520,6 +520,14 @@ namespace VellaTro.ControlClass
                 }
 
                 /// <summary>
+                /// sys.symmetric_keys row of a key.
+                /// </summary>
+                public static string GetSymmetricKeyDetails(string KeyName)
+                {
+                    return "SELECT * FROM sys.symmetric_keys WHERE name = " + Lit(KeyName);
+                }
+
+                /// <summary>
                 /// Database audit specification names in column 0.
                 /// </summary>
                 public static string GetDatabaseAuditSpec()

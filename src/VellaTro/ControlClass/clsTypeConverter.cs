@@ -477,7 +477,7 @@ namespace VellaTro.ControlClass
                     bMsgboxIsVisible = false;
                     // Returning the property's current value makes the edit a no-op, leaving the
                     // previous integer in place.
-                    return context.PropertyDescriptor.GetValue(this);
+                    return context.PropertyDescriptor.GetValue(context.Instance);
                 }
             }
         }

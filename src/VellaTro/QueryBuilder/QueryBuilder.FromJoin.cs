@@ -984,14 +984,14 @@ namespace VellaTro.QueryBuilder
             if (IsFirstTable)
             {
                 if (joinTable.Table_1.IsJoinTable)
-                    TableName = getJoinTableName(joinTable.Table_1._JoinTables, true);
+                    TableName = getJoinTableAliasName(joinTable.Table_1._JoinTables, true);
                 else
                     TableName = joinTable.Table_1._TableAliasName;
             }
             else
             {
                 if (joinTable.Table_2.IsJoinTable)
-                    TableName = getJoinTableName(joinTable.Table_2._JoinTables, false);
+                    TableName = getJoinTableAliasName(joinTable.Table_2._JoinTables, false);
                 else
                     TableName = joinTable.Table_2._TableAliasName;
             }

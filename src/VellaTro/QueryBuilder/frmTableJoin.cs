@@ -160,10 +160,9 @@ namespace VellaTro.QueryBuilder
 					        if (Table1Col.Column_Table_1.Equals(Table2Col.Column_Table_1, StringComparison.CurrentCultureIgnoreCase) ||
 						        Table1Col.Column_Table_1.Equals(Table2Col.Column_Table_2, StringComparison.CurrentCultureIgnoreCase))
 					        {
-						        // The TableColumn object from the nested join is added itself, not
-						        // a copy, so ticking or unticking it later changes the nested
-						        // join's entry as well.
-						        _JoinTables.ONClauseColumns.Add(Table1Col);
+						        // A copy is added, so ticking or unticking it later leaves the nested
+						        // join's own entry as it is.
+						        _JoinTables.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = Table1Col.Column_Table_1, Column_Table_2 = Table1Col.Column_Table_2, IsSelected = Table1Col.IsSelected });
 						        // Stops after the first match so each left-side column is added at
 						        // most once.
 						        break;
@@ -252,10 +251,10 @@ namespace VellaTro.QueryBuilder
                             foreach (string Col1 in Table1Cols)
                             {
                                 // Only selected columns whose first name matches a plain column
-                                // name are kept; unticked ones are dropped.
+                                // name are kept, as copies; unticked ones are dropped.
                                 if (Table2Col.IsSelected && Table2Col.Column_Table_1.Equals(Col1, StringComparison.CurrentCultureIgnoreCase))
                                 {
-                                    _JoinTables.ONClauseColumns.Add(Table2Col);
+                                    _JoinTables.ONClauseColumns.Add(new QueryBuilderHelper.JoinTables.TableColumn { Column_Table_1 = Table2Col.Column_Table_1, Column_Table_2 = Table2Col.Column_Table_2, IsSelected = Table2Col.IsSelected });
                                     break;
                                 }
                             }
@@ -665,9 +664,8 @@ namespace VellaTro.QueryBuilder
 
 	        if (_JoinTables.Table_1.IsJoinTable)
 	        {
-		        // For a nested-join side, the ON clause is qualified by the left-most table of
-		        // that join. That is its alias when it sits one level down, and its table name
-		        // when it is deeper.
+		        // For a nested-join side, the ON clause is qualified by the alias of the
+		        // left-most table of that join, at any depth.
 		        Table1_AliasName = getJoinTableAliasName(_JoinTables.Table_1._JoinTables, true);
 		        Table1 = getJoinTableName(_JoinTables.Table_1._JoinTables, true);
 		        JoinStatement1 = GetJoinStatement(_JoinTables.Table_1._JoinTables);
@@ -781,7 +779,7 @@ namespace VellaTro.QueryBuilder
 	        {
 		        if (joinTable.Table_1.IsJoinTable)
 		        {
-			        TableAliasName = getJoinTableName(joinTable.Table_1._JoinTables, true);
+			        TableAliasName = getJoinTableAliasName(joinTable.Table_1._JoinTables, true);
 		        }
 		        else
 		        {
@@ -792,7 +790,7 @@ namespace VellaTro.QueryBuilder
 	        {
 		        if (joinTable.Table_2.IsJoinTable)
 		        {
-			        TableAliasName = getJoinTableName(joinTable.Table_2._JoinTables, false);
+			        TableAliasName = getJoinTableAliasName(joinTable.Table_2._JoinTables, false);
 		        }
 		        else
 		        {
