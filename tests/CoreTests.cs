@@ -274,7 +274,7 @@ namespace BackEnd.Tests
             e.CreateNewWorkSheets(Path.Combine(_Dir, "b.xls"), "Source");
             e.ExportDataColumn2Excel("Source", People());
 
-            var books = (List<clsExcel.ExcelWorkBook>)typeof(clsExcel.Export2).GetField("_ExcelWorkBooks", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e);
+            var books = DataViewListTests.Field<List<clsExcel.ExcelWorkBook>>(e, "_ExcelWorkBooks");
             Func<int, string, object> cell = (book, at) => books[book].excelSheets[0].worksheet.get_Range(at, Type.Missing).Value;
             Assert.Equal(2, cell(0, "A3"));
             Assert.Equal("O'Neil", cell(0, "B4"));

@@ -24,7 +24,7 @@ namespace BackEnd.Tests
 
         public void Dispose() { Directory.Delete(_Dir, true); }
 
-        private static T Field<T>(object form, string name)
+        internal static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }

@@ -112,7 +112,7 @@ namespace BackEnd.Tests
             both.Table_2._JoinTables = right;
             frmTableJoin dialog = new frmTableJoin { _JoinTables = both, _JoinOperationType = frmTableJoin.JoinOperationType.edit, _ConnectionType = clsGlobal.eDBConnectionType.SQL, _ConnectionString = string.Empty };
             dialog.Show();
-            ListView proposed = (ListView)typeof(frmTableJoin).GetField("lvUsingColumns", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            ListView proposed = DataViewListTests.Field<ListView>(dialog, "lvUsingColumns");
             Assert.Equal(new[] { "ID", "REGION" }, proposed.Items.Cast<ListViewItem>().Select(i => i.Text));
             proposed.Items[0].Checked = false;
             DataViewListTests.Click(dialog, "btnOK");
