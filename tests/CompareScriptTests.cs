@@ -212,11 +212,11 @@ namespace BackEnd.Tests
         {
             var dt = new System.Data.DataTable();
             foreach (var c in new[] { "COLUMN_NAME", "DATA_TYPE", "DATA_LENGTH", "DATA_PRECISION", "DATA_SCALE", "NULLABLE", "DATA_DEFAULT" }) dt.Columns.Add(c);
-            dt.Rows.Add("NAME", "VARCHAR2", "30", null, null, "N", "x");
-            dt.Rows.Add("AMOUNT", "NUMBER", "22", "10", "2", "Y", "'0'");
+            dt.Rows.Add("NAME", "VARCHAR2", "30", null, null, "N", "'x'");
+            dt.Rows.Add("AMOUNT", "NUMBER", "22", "10", "2", "Y", "0");
             var p = new clsCompareDatabase.CompareDatabaseProcess(Oracle2Oracle(clsCompareDatabase.comparisonType.CompareSelectiveObjects));
             Assert.Equal("NAME VARCHAR2(30) NOT NULL DEFAULT 'x'", p.getColumnDefinition(dt.Rows[0], clsGlobal.eDBConnectionType.ORACLE));
-            Assert.Equal("AMOUNT NUMBER(10, 2) NULL DEFAULT '0'", p.getColumnDefinition(dt.Rows[1], clsGlobal.eDBConnectionType.ORACLE));
+            Assert.Equal("AMOUNT NUMBER(10, 2) NULL DEFAULT 0", p.getColumnDefinition(dt.Rows[1], clsGlobal.eDBConnectionType.ORACLE));
 
             var sq = new System.Data.DataTable();
             foreach (var c in new[] { "COLUMN_NAME", "DATA_TYPE", "CHARACTER_MAXIMUM_LENGTH", "NUMERIC_PRECISION", "NUMERIC_SCALE", "IS_NULLABLE", "COLUMN_DEFAULT" }) sq.Columns.Add(c);

@@ -64,6 +64,18 @@ namespace BackEnd.Tests
             Assert.Throws<Exception>(() => h.ToSQLString(new object(), typeof(object), "X"));
         }
 
+        [Fact]
+        public void SqlHelper_DataViewFilterFindsItsOwnRow()
+        {
+            DataTable dt = People();
+            dt.Columns.Add("Level", typeof(byte));
+            dt.Columns.Add("Active", typeof(bool));
+            dt.Rows[0]["Level"] = (byte)3;
+            dt.Rows[0]["Active"] = true;
+            string filter = new SqlHelperClass().GenerateFilterClause4DataView(dt.Rows[0], dt.Columns);
+            Assert.Same(dt.Rows[0], new DataView(dt, filter, null, DataViewRowState.CurrentRows).Cast<DataRowView>().Single().Row);
+        }
+
         // ---- clsFilter: filter and sort fragments ----
 
         [Fact]

@@ -53,16 +53,17 @@ namespace BackEnd.Tests
         public void GivenScriptIsDecodedIntoThePagesAndRebuilt()
         {
             QueryBuilder qb = Open(clsGlobal.eDBConnectionType.SQL,
-                "SELECT o.ID, SUM(o.QTY) AS TOTAL FROM ORDERS o WHERE o.ID > 1 GROUP BY o.ID HAVING SUM(o.QTY) > 2 ORDER BY o.ID DESC");
+                "SELECT o.ID, SUM(o.QTY) as Total FROM ORDERS o WHERE o.NAME = 'abc' GROUP BY o.ID HAVING SUM(o.QTY) > 2 ORDER BY o.ID DESC");
 
-            Assert.Equal("SELECT O.ID, SUM(O.QTY) AS TOTAL FROM ORDERS O WHERE O.ID > 1 GROUP BY O.ID HAVING SUM(O.QTY) > 2 ORDER BY o.ID DESC",
+            // Only the FROM clause is upper-cased; the literal keeps its case.
+            Assert.Equal("SELECT o.ID, SUM(o.QTY) AS Total FROM ORDERS O WHERE o.NAME = 'abc' GROUP BY o.ID HAVING SUM(o.QTY) > 2 ORDER BY o.ID DESC",
                 Flat(qb.GetSQLQuery()));
             ListView orderBy = Field<ListView>(qb, "lvORDERByList");
             Assert.Equal("<Empty>", orderBy.Items[orderBy.Items.Count - 1].Text);
 
             // The outer WHERE, not the one inside its subquery, ends the FROM clause; TOP leads the first column.
             qb = Open(clsGlobal.eDBConnectionType.SQL, "SELECT TOP 3 o.ID FROM ORDERS o WHERE o.ID IN (SELECT l.ORDER_ID FROM LINES l WHERE l.QTY > 1)");
-            Assert.Equal("SELECT TOP 3 O.ID FROM ORDERS O WHERE O.ID IN (SELECT L.ORDER_ID FROM LINES L WHERE L.QTY > 1)", Flat(qb.GetSQLQuery()));
+            Assert.Equal("SELECT TOP 3 o.ID FROM ORDERS O WHERE o.ID IN (SELECT l.ORDER_ID FROM LINES l WHERE l.QTY > 1)", Flat(qb.GetSQLQuery()));
         }
 
         [Fact]
@@ -139,10 +140,10 @@ namespace BackEnd.Tests
         {
             QueryBuilder qb = Open(clsGlobal.eDBConnectionType.SQL, "SELECT DISTINCT TOP 5 o.ID FROM ORDERS o WHERE o.ID > 1");
 
-            Assert.Equal("SELECT DISTINCT TOP 5 O.ID FROM ORDERS O WHERE O.ID > 1", Flat(qb.GetSQLQuery()));
+            Assert.Equal("SELECT DISTINCT TOP 5 o.ID FROM ORDERS O WHERE o.ID > 1", Flat(qb.GetSQLQuery()));
 
             qb._ConnectionType = clsGlobal.eDBConnectionType.ORACLE;
-            Assert.Equal("SELECT DISTINCT O.ID FROM ORDERS O WHERE O.ID > 1 AND ROWNUM <= 5", Flat(qb.GetSQLQuery()));
+            Assert.Equal("SELECT DISTINCT o.ID FROM ORDERS O WHERE o.ID > 1 AND ROWNUM <= 5", Flat(qb.GetSQLQuery()));
         }
     }
 }

@@ -176,16 +176,11 @@ namespace VellaTro
                 else
                     _Definition = _Definition + " NOT NULL";
                 string _DefaultValue = clsGeneral.ToStringNew(row[ColumnDefault]);
-                // An empty or null default adds no DEFAULT clause at all.
+                // An empty or null default adds no DEFAULT clause at all. The dictionary already
+                // holds the default as an expression, so (getdate()), 0 and 'abc' are written as
+                // they are.
                 if (!string.IsNullOrEmpty(_DefaultValue))
                 {
-                    // Any default not already wrapped in single quotes gets wrapped. For example,
-                    // 0 becomes '0' and getdate() becomes 'getdate()', while 'abc' is left as it
-                    // is.
-                    if (!(_DefaultValue.StartsWith("'") && _DefaultValue.EndsWith("'")))
-                    {
-                        _DefaultValue = string.Format("'{0}'", _DefaultValue);
-                    }
                     _Definition = _Definition + string.Format(" DEFAULT {0}", _DefaultValue);
                 }
                 return _Definition;

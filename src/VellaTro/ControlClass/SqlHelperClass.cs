@@ -209,7 +209,7 @@ namespace VellaTro.ControlClass
 
         public string ToSQLString4DataView(object argValue, Type type, string defaultColumn)
         {
-            if (argValue == DBNull.Value || type == typeof(byte) || type == typeof(byte[]))
+            if (argValue == DBNull.Value || type == typeof(byte[]))
             {
                 if (string.IsNullOrEmpty(defaultColumn))
                     return "NULL";
@@ -227,13 +227,13 @@ namespace VellaTro.ControlClass
             else if (type == typeof(DateTime))
             {
                 DateTime iDateTime = (DateTime)argValue;
-                return "#" + iDateTime.ToString(_DATEFORMAT, System.Globalization.DateTimeFormatInfo.InvariantInfo) + "#";
+                return "#" + iDateTime.ToString(_DATEFORMAT + _TIMEFORMATSQL, System.Globalization.DateTimeFormatInfo.InvariantInfo) + "#";
             }
-            else if (type == typeof(int) || type == typeof(short) || type == typeof(Int32) || type == typeof(long))
+            else if (type == typeof(byte) || type == typeof(int) || type == typeof(short) || type == typeof(Int32) || type == typeof(long))
                 return argValue.ToString();
             else if (type == typeof(bool))
             {
-                return bool.Parse(argValue.ToString()) ? "1" : "0";
+                return bool.Parse(argValue.ToString()) ? "true" : "false";
             }
             else if (type == typeof(decimal) || type == typeof(double))
                 return Convert.ToDecimal(argValue).ToString("G", System.Globalization.NumberFormatInfo.InvariantInfo);

@@ -283,8 +283,7 @@ namespace VellaTro.ControlClass
             /// <summary>
             /// Returns a two-column table with one row per sheet column: the column name and the
             /// .NET type name that the provider maps it to. With IMEX=1, mixed columns come back as
-            /// String. When ConnectionString is null, the derived string is assigned first.
-            /// Otherwise the shared connection keeps whatever string it already holds.
+            /// String. A given ConnectionString is used; when it is null, the derived string is.
             /// </summary>
             public DataTable GetExcelSchemas(string ExcelSheetName, string ConnectionString = null)
             {
@@ -298,8 +297,7 @@ namespace VellaTro.ControlClass
                     dt.Columns.Add("DataType", System.Type.GetType("System.String"));
 
                     SchemaTable = new DataTable();
-                    if (ConnectionString == null)
-                        objConn.ConnectionString = this.ConnectionString;
+                    objConn.ConnectionString = ConnectionString ?? this.ConnectionString;
 
                     objConn.Open();
                     // Closing brackets are stripped so the sheet name cannot end the bracketed
@@ -552,8 +550,8 @@ namespace VellaTro.ControlClass
             
             /// <summary>
             /// Handles the expansion of a tree node. Level 0 is a directory and lists its files;
-            /// level 1 is a file and lists its sheets. Children are filled only while the node
-            /// still holds the empty placeholder.
+            /// level 1 is a file and lists its sheets. A directory is filled only while it still
+            /// holds the empty placeholder; a file reads its sheets on every expansion.
             /// </summary>
             public static void PopulateExcelSheetNames(TreeNode pNode, int ImageIndex)
             {
@@ -595,11 +593,11 @@ namespace VellaTro.ControlClass
                                     AddSheetNames(pNode, ImageIndex, FileName, ConnectionString);
                                 }
                             }
-                            else
+                            else if (ConnectDatabase(pNode.Tag.ToString(), ref ConnectionString))
                             {
-                                // An already loaded file node loses its sheet nodes and does not
-                                // get a placeholder back. From then on it has no children to show.
+                                // An already loaded file node reads its sheets again.
                                 pNode.Nodes.Clear();
+                                AddSheetNames(pNode, ImageIndex, pNode.Tag.ToString(), ConnectionString);
                             }
                             break;
                     }

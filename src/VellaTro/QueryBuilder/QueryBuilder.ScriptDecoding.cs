@@ -358,8 +358,8 @@ namespace VellaTro.QueryBuilder
 
 
                 lenSelectClause = mScript.ToUpper().IndexOf("FROM ");
-                // The SELECT clause is everything before the first "FROM ", upper-cased.
-                string SELECT_CLAUSE = mScript.ToUpper().Substring(0, lenSelectClause);
+                // The SELECT clause is everything before the first "FROM ".
+                string SELECT_CLAUSE = mScript.Substring(0, lenSelectClause);
 
                 DecodeSelectClause(SELECT_CLAUSE);
 
@@ -411,6 +411,9 @@ namespace VellaTro.QueryBuilder
 
                         if (lenWhereClause > IndexOfLastBracket)
                         {
+                            // Only the FROM clause is upper-cased: its table names are looked up
+                            // in the Oracle dictionary, which holds unquoted names in upper case.
+                            // The other clauses keep their text, so literals stay as written.
                             string FROM_CLAUSE = mScript.ToUpper().Substring(0, lenWhereClause);
                             DecodeFromClause(FROM_CLAUSE);
 
@@ -430,7 +433,7 @@ namespace VellaTro.QueryBuilder
 
                         if (lenWhereClause > -1)
                         {
-                            string WHERE_CLAUSE_WITH_GROUP_BY = mScript.ToUpper().Substring(0, lenGroupByClause);
+                            string WHERE_CLAUSE_WITH_GROUP_BY = mScript.Substring(0, lenGroupByClause);
                             DecodeWhereClause(WHERE_CLAUSE_WITH_GROUP_BY);
 
                             mScript = mScript.Substring(lenGroupByClause);
@@ -457,7 +460,7 @@ namespace VellaTro.QueryBuilder
 
                         if (lenHavingClause > IndexOfLastBracket)
                         {
-                            string GroupByClause = mScript.ToUpper().Substring(0, lenHavingClause);
+                            string GroupByClause = mScript.Substring(0, lenHavingClause);
                             DecodeGroupByClause(GroupByClause);
 
                             mScript = mScript.Substring(lenHavingClause);
@@ -479,17 +482,17 @@ namespace VellaTro.QueryBuilder
                             // checks must match the order in which mScript was cut above.
                             if (lenHavingClause > -1)
                             {
-                                string HavingClause = mScript.ToUpper().Substring(0, lenOrderByClause);
+                                string HavingClause = mScript.Substring(0, lenOrderByClause);
                                 DecodeHavingClause(HavingClause);
                             }
                             else if (lenHavingClause == -1 && lenGroupByClause > -1)
                             {
-                                string GroupByClause = mScript.ToUpper().Substring(0, lenOrderByClause);
+                                string GroupByClause = mScript.Substring(0, lenOrderByClause);
                                 DecodeGroupByClause(GroupByClause);
                             }
                             else if (lenGroupByClause == -1 && lenWhereClause > -1)
                             {
-                                string WhereClause = mScript.ToUpper().Substring(0, lenOrderByClause);
+                                string WhereClause = mScript.Substring(0, lenOrderByClause);
                                 DecodeWhereClause(WhereClause);
                             }
                             else
@@ -498,9 +501,6 @@ namespace VellaTro.QueryBuilder
                                 DecodeFromClause(FromClause);
                             }
 
-                            // ORDER BY is the only clause decoded from the original text. The
-                            // others pass through ToUpper first, so their values reach the
-                            // designer in upper case.
                             string OrderByClause = mScript.Substring(lenOrderByClause);
                             DecodeOrderByClause(OrderByClause);
                         }
@@ -514,15 +514,15 @@ namespace VellaTro.QueryBuilder
                     {
                         if (lenHavingClause > -1)
                         {
-                            DecodeHavingClause(mScript.ToUpper());
+                            DecodeHavingClause(mScript);
                         }
                         else if (lenHavingClause == -1 && lenGroupByClause > -1)
                         {
-                            DecodeGroupByClause(mScript.ToUpper());
+                            DecodeGroupByClause(mScript);
                         }
                         else if (lenGroupByClause == -1 && lenWhereClause > -1)
                         {
-                            DecodeWhereClause(mScript.ToUpper());
+                            DecodeWhereClause(mScript);
                         }
                         else
                         {
@@ -552,13 +552,12 @@ namespace VellaTro.QueryBuilder
         /// <summary>
         /// Turns "expr AS alias" into "alias(expr)". For example, "A.B AS C" becomes "C(A.B)". With
         /// several " AS " parts, only the last part is the alias: "a AS b AS c" becomes "c(a AS
-        /// b)". The split is case-sensitive, so only upper-case " AS " is recognised. Text without
-        /// it is returned trimmed.
+        /// b)". " AS " is recognised in any case. Text without it is returned trimmed.
         /// </summary>
         private string DecodeValueAlias(string Value)
         {
             Value = Value.Trim();
-            string[] strParts = Value.Trim().Split(new string[] { " AS " }, StringSplitOptions.None);
+            string[] strParts = Regex.Split(Value.Trim(), " AS ", RegexOptions.IgnoreCase);
 
             if (strParts.Count() <= 1)
             {
